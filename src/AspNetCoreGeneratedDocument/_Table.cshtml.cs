@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Blend__Table), @"mvc.1.0.view", @"/Views/Blend/_Table.cshtml")]
 
 namespace AspNetCoreGeneratedDocument
 {
@@ -12,13 +13,6 @@ namespace AspNetCoreGeneratedDocument
 #nullable restore
 #line 2 "/Views/_ViewImports.cshtml"
 using DalteRio.Models;
-
-#line default
-#line hidden
-#nullable disable
-#nullable restore
-#line 3 "/Views/_ViewImports.cshtml"
-using DalteRio.Helpers;
 
 #line default
 #line hidden
@@ -82,13 +76,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #nullable restore
 #line 12 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
-
-#line default
-#line hidden
-#nullable disable
-#nullable restore
-#line 1 "/Views/Blend/_Table.cshtml"
-using DalteRio.Functions;
 
 #line default
 #line hidden

@@ -158,7 +158,7 @@ namespace DalteRio.Models {
         public DistillationUpdateModel Distillation { get; set; } = new();
         public DistillationReadingsTableModel DistillationReadings { get; set; } = new();
 
-        public List<DistillationCut> DistillationCuts { get; set; } = new();
+        public List<distillationcut> DistillationCuts { get; set; } = new();
 
         /// <summary>
         /// A public field, not a property, so model binding does not fill it on post.

@@ -1,4 +1,5 @@
 using DalteRio.Models.Database;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace DalteRio.Models
 {
@@ -314,10 +315,15 @@ public class OrderItem
         public int OrderId { get; set; }
         public int OrderProductId { get; set; }
         public int ContainerTrackingId { get; set; }
+        [NotMapped]
         public string KegName { get; set; }
+        [NotMapped]
         public string KegCode { get; set; }
+        [NotMapped]
         public string LotNumber { get; set; }
+        [NotMapped]
         public string ProductName { get; set; }
+        [NotMapped]
         public bool Selected { get; set; }
     }
 

@@ -16,7 +16,7 @@ namespace DalteRio.Models
 		public SageSyncSettingsModel SyncSettings { get; set; } = new SageSyncSettingsModel();
 	}
 
-	public class SageCompany
+	public class SageCompanyModel
 	{
 		public int ID { get; set; }
 		public string Name { get; set; }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using DalteRio.Areas.Admin.Controllers;
-using DalteRio.Helpers;
 using DalteRio.Models;
 using DalteRio.Models.Database;
 
@@ -694,7 +692,7 @@ namespace DalteRio.Service
             response.KegContainers = _database.Equipment
                   .Where(e => e.CompanyId == companyId && e.EquipmentTypeId == 12 && !_database.ContainerTracking.Any(c => c.EquipmentId == e.Id && c.StatusId != 4))
                   .OrderBy(e => e.Name)
-                  .Select(e => new Equipment
+                  .Select(e => new equipment
                   {
                       Id = e.Id,
                       Name = e.Name,

@@ -1,14 +1,9 @@
-using DalteRio.Database;
 using DalteRio.Models.Database;
 
 namespace DalteRio.Service
 {
     public partial class BottlingService: IBottlingService
     {
-        private readonly ApplicationDbContext _database;
-        private IDatabaseService Database { get; set; }
-        private IHistoryService History { get; set; }
-
         public bool Create(bottling model) {
             int companyId = Database.CurrentCompanyId();
             string newLotNumber = GenerateLotNumber();

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using DalteRio.Models.Database;
-using DalteRio.Repositories;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -22,19 +21,19 @@ public partial class BottlingService : IBottlingService
     {
         // Fetch data
         var products = _database.Product.Where(ct => ct.CompanyId == Database.CurrentCompanyId())
-            .ToDictionary(ct => ct.ProductId, ct => ct);
+            .ToDictionary(ct => ct.Id, ct => ct);
 
         var lots = _database.Lot.Where(ct => ct.CompanyId == Database.CurrentCompanyId())
-            .ToDictionary(ct => ct.LotId, ct => ct);
+            .ToDictionary(ct => ct.Id, ct => ct);
 
         var equipment = _database.Equipment.Where(ct => ct.CompanyId == Database.CurrentCompanyId())
-            .ToDictionary(ct => ct.EquipmentId, ct => ct);
+            .ToDictionary(ct => ct.Id, ct => ct);
 
         var recipes = _database.Recipe.Where(ct => ct.CompanyId == Database.CurrentCompanyId())
-            .ToDictionary(ct => ct.RecipeId, ct => ct);
+            .ToDictionary(ct => ct.Id, ct => ct);
 
         // Statuses are not filtered by company, so every status row is loaded.
-        var statuses = _database.BottlingStatus.ToDictionary(ct => ct.BottlingStatusId, ct => ct);
+        var statuses = _database.BottlingStatus.ToDictionary(ct => ct.Id, ct => ct);
 
         using (MemoryStream stream = new MemoryStream())
         {

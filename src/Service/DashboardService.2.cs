@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Text.Json;
-using DalteRio.Migrations;
 using DalteRio.Models;
 using DalteRio.Models.Database;
 

@@ -7,12 +7,8 @@ using DalteRio.Models.Database;
 
 namespace DalteRio.Service
 {
-    public class DashboardService : IDashboardService
+    public partial class DashboardService : IDashboardService
     {
-        private readonly ApplicationDbContext _database;
-
-        private IDatabaseService Database { get; set; }
-
         public DashboardProductContentModel ProductData()
         {
             var content = new DashboardProductContentModel();

@@ -1,12 +1,10 @@
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using DalteRio.Data.Enums;
 using DalteRio.Models;
 using DalteRio.Service;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
-using DocumentFormat.OpenXml.Office.CustomUI;
 
 namespace DalteRio.Service
 {

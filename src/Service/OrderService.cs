@@ -1,9 +1,6 @@
 using Microsoft.EntityFrameworkCore;
-using DalteRio.Constants;
 using DalteRio.Models;
 using DalteRio.Models.Database;
-using DalteRio.Models.Logging;
-using Rotativa.AspNetCore;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using System.Net.Http;

@@ -32,6 +32,9 @@ public class posorder
     public string SagePaymentId { get; set; }
     public int ContactId { get; set; }
     public int Party { get; set; }
+    public decimal SalesTotalIncl { get; set; }
+    public decimal BankPaymentAmount { get; set; }
+    public decimal CashPaymentAmount { get; set; }
     public user User { get; set; }
     public ICollection<posorderproduct> OrderProducts { get; set; } = new List<posorderproduct>();
     /// <summary>

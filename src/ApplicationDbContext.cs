@@ -1,0 +1,63 @@
+using DalteRio.Models.Database;
+using Microsoft.EntityFrameworkCore;
+
+namespace DalteRio;
+
+/// <summary>
+/// The EF Core database context. Each set is named as the services use it (e.g. _database.Order)
+/// and holds the lower-case entity class of the same name.
+/// </summary>
+public class ApplicationDbContext : DbContext
+{
+    public ApplicationDbContext(DbContextOptions<ApplicationDbContext> options) : base(options) { }
+
+    public DbSet<bottling> Bottling { get; set; }
+    public DbSet<bottlingjob> BottlingJob { get; set; }
+    public DbSet<bottlingjobmaterial> BottlingJobMaterial { get; set; }
+    public DbSet<bottlingjobprocess> BottlingJobProcess { get; set; }
+    public DbSet<bottlingstatus> BottlingStatus { get; set; }
+    public DbSet<chartaccount> ChartAccount { get; set; }
+    public DbSet<companysetting> CompanySetting { get; set; }
+    public DbSet<companysettingsautomation> CompanySettingsAutomation { get; set; }
+    public DbSet<contact> Contact { get; set; }
+    public DbSet<contactdeliverywindow> ContactDeliveryWindow { get; set; }
+    public DbSet<contactphone> ContactPhone { get; set; }
+    public DbSet<containertracking> ContainerTracking { get; set; }
+    public DbSet<countrycurrency> CountryCurrency { get; set; }
+    public DbSet<couriername> CourierName { get; set; }
+    public DbSet<distributiontype> DistributionType { get; set; }
+    public DbSet<equipment> Equipment { get; set; }
+    public DbSet<expense> Expense { get; set; }
+    public DbSet<history> History { get; set; }
+    public DbSet<integration> Integration { get; set; }
+    public DbSet<lead> Lead { get; set; }
+    public DbSet<lot> Lot { get; set; }
+    public DbSet<newfeature> NewFeature { get; set; }
+    public DbSet<order> Order { get; set; }
+    public DbSet<ordercreditnote> OrderCreditNote { get; set; }
+    public DbSet<orderproduct> OrderProduct { get; set; }
+    /// <summary>
+    /// The keg allocation entity is DalteRio.Models.orderproductkeg; its display-only members are
+    /// [NotMapped].
+    /// </summary>
+    public DbSet<DalteRio.Models.orderproductkeg> OrderProductKeg { get; set; }
+    public DbSet<orderstatuses> OrderStatuses { get; set; }
+    public DbSet<paymentstatuses> PaymentStatuses { get; set; }
+    public DbSet<paymentterms> PaymentTerms { get; set; }
+    public DbSet<plan> Plan { get; set; }
+    public DbSet<posorder> POSOrder { get; set; }
+    public DbSet<posorderproduct> POSOrderProduct { get; set; }
+    public DbSet<pricelist> Pricelist { get; set; }
+    public DbSet<product> Product { get; set; }
+    public DbSet<productionrecipecosting> ProductionRecipeCosting { get; set; }
+    public DbSet<productiontasks> ProductionTasks { get; set; }
+    public DbSet<rawproduct> RawProduct { get; set; }
+    public DbSet<recipe> Recipe { get; set; }
+    public DbSet<recipecosting> RecipeCosting { get; set; }
+    public DbSet<reservation> Reservation { get; set; }
+    public DbSet<stocklocation> StockLocation { get; set; }
+    public DbSet<stockmovement> StockMovement { get; set; }
+    public DbSet<synclog> SyncLog { get; set; }
+    public DbSet<unitofmeasurement> UnitOfMeasurement { get; set; }
+    public DbSet<user> User { get; set; }
+}

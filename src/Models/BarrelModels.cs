@@ -1,0 +1,14 @@
+namespace DalteRio.Models
+{
+    public class BarrelTableModel
+    {
+    }
+
+    public class BarrelStockTakeModel
+    {
+    }
+
+    public class TopUpModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A barrel record, listed in batch tracing.
+/// </summary>
+public class barrel
+{
+    public int Id { get; set; }
+
+    public barrel() { }
+}

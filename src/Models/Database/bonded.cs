@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A bonded-stock record, listed in batch tracing.
+/// </summary>
+public class bonded
+{
+    public int Id { get; set; }
+
+    public bonded() { }
+}

@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// Usage of a distillation by-product.
+/// </summary>
+public class distillationbyproductusage
+{
+    public int Id { get; set; }
+
+    public distillationbyproductusage() { }
+}

@@ -1,0 +1,9 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A distribution (delivery) record.
+/// </summary>
+public class distribution
+{
+    public distribution() { }
+}

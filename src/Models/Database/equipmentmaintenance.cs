@@ -1,0 +1,9 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A maintenance entry for a piece of equipment.
+/// </summary>
+public class equipmentmaintenance
+{
+    public equipmentmaintenance() { }
+}

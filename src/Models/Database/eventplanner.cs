@@ -1,0 +1,9 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A planned event.
+/// </summary>
+public class eventplanner
+{
+    public eventplanner() { }
+}

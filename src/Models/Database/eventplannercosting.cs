@@ -1,0 +1,9 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A costing line of a planned event.
+/// </summary>
+public class eventplannercosting
+{
+    public eventplannercosting() { }
+}

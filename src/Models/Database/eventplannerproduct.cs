@@ -1,0 +1,9 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A product line of a planned event.
+/// </summary>
+public class eventplannerproduct
+{
+    public eventplannerproduct() { }
+}

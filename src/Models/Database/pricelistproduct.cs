@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A product entry on a price list.
+/// </summary>
+public class pricelistproduct
+{
+    public int Id { get; set; }
+
+    public pricelistproduct() { }
+}

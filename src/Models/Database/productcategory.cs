@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A product category.
+/// </summary>
+public class productcategory
+{
+    public int Id { get; set; }
+
+    public productcategory() { }
+}

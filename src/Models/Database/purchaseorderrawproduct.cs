@@ -1,0 +1,11 @@
+namespace DalteRio.Models.Database;
+
+/// <summary>
+/// A raw-product line of a purchase order.
+/// </summary>
+public class purchaseorderrawproduct
+{
+    public int Id { get; set; }
+
+    public purchaseorderrawproduct() { }
+}

@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class EquipmentContentModel
+    {
+    }
+
+    public class EquipmentMaintenanceTableModel
+    {
+    }
+}

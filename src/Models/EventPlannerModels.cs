@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class EventPlannerContentModel
+    {
+    }
+
+    public class EventPlannerDetailsContentModel
+    {
+    }
+}

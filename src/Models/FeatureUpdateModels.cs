@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class UpcomingFeatures
+    {
+    }
+
+    public class UpcomingFeatureTableModel
+    {
+    }
+}

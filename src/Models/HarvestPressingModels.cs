@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class HarvestPressingContentModel
+    {
+    }
+
+    public class HarvestPressingUpdateContentModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DalteRio.Models
+{
+    public class HistoryContentModel
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class LeadFilterUpdateModel
+    {
+    }
+
+    public class LeadMapMarkerModel
+    {
+    }
+}

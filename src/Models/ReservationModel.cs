@@ -1,0 +1,14 @@
+namespace DalteRio.Models
+{
+    public class ReservationBookingModel
+    {
+    }
+
+    public class SeatingOptionModel
+    {
+    }
+
+    public class ReservationSettingsModel
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace DalteRio.Models
+{
+    public class SageAccountModel
+    {
+    }
+
+    public class SageContactModel
+    {
+    }
+}

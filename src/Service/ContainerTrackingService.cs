@@ -1,0 +1,6 @@
+namespace DalteRio.Service
+{
+    public class ContainerTrackingService : IContainerTrackingService
+    {
+    }
+}
