@@ -60,4 +60,28 @@ public class ApplicationDbContext : DbContext
     public DbSet<synclog> SyncLog { get; set; }
     public DbSet<unitofmeasurement> UnitOfMeasurement { get; set; }
     public DbSet<user> User { get; set; }
+
+    protected override void OnModelCreating(ModelBuilder modelBuilder)
+    {
+        // stockmovement.ProductId holds product and raw product ids (ProductType tells which), so
+        // it is no foreign key of product.
+        modelBuilder.Entity<product>().Ignore(c => c.StockMovements);
+
+        modelBuilder.Entity<bottlingstatus>().HasData(
+            new bottlingstatus { Id = 1, Name = "Planned" },
+            new bottlingstatus { Id = 2, Name = "In Progress" },
+            new bottlingstatus { Id = 3, Name = "Completed" });
+
+        modelBuilder.Entity<unitofmeasurement>().HasData(
+            new unitofmeasurement { Id = 1, Name = "Millilitre", LitreFactor = 0.001m },
+            new unitofmeasurement { Id = 2, Name = "Centilitre", LitreFactor = 0.01m },
+            new unitofmeasurement { Id = 3, Name = "Gallon (US)", LitreFactor = 3.785411784m },
+            new unitofmeasurement { Id = 4, Name = "Litre", LitreFactor = 1m },
+            new unitofmeasurement { Id = 5, Name = "Hectolitre", LitreFactor = 100m },
+            new unitofmeasurement { Id = 6, Name = "Gallon (UK)", LitreFactor = 4.54609m });
+
+        modelBuilder.Entity<productiontasks>().HasData(
+            new productiontasks { Id = 1, ProductionStage = "Filling", Name = "Clean filler", Description = "" },
+            new productiontasks { Id = 2, ProductionStage = "Filling", Name = "Label check", Description = "" });
+    }
 }

@@ -2,17 +2,16 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace DalteRio.Tests;
 
 [Collection("Database")]
-public class QzSignTests : IClassFixture<WebApplicationFactory<Program>>
+public class QzSignTests
 {
-    private readonly WebApplicationFactory<Program> _factory;
+    private readonly DalteRioFactory _factory;
     private static readonly string KeyPath = Path.Combine(AppContext.BaseDirectory, "Keys", "private-key.pfx");
 
-    public QzSignTests(WebApplicationFactory<Program> factory)
+    public QzSignTests(DalteRioFactory factory)
     {
         _factory = factory;
     }

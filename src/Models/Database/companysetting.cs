@@ -18,6 +18,16 @@ public class companysetting
     /// Null is read as "Metric".
     /// </summary>
     public string? UnitSystem { get; set; }
+    public string CompanyName { get; set; } = "";
+    /// <summary>
+    /// "VAT", "GST" or the like: the name of the sales tax on the company's documents.
+    /// </summary>
+    public string TaxType { get; set; } = "VAT";
+    /// <summary>
+    /// The subscription is expired when this is unset or past. Billing lies outside this program,
+    /// so nothing in it sets the date.
+    /// </summary>
+    public DateTime? SubscriptionEndDate { get; set; }
 
     public companysetting() { }
 }

@@ -1,0 +1,53 @@
+using DalteRio.Models;
+
+namespace DalteRio.Service
+{
+    /// <summary>
+    /// Only ConvertVolume is reached by a job of this slice (the dashboard's production volume).
+    /// The excise returns and their prints lie outside it, so those members throw
+    /// NotSupportedException.
+    /// </summary>
+    public class ExciseService : IExciseService
+    {
+        private readonly ApplicationDbContext _database;
+
+        public ExciseService(ApplicationDbContext database)
+        {
+            _database = database;
+        }
+
+        /// <summary>
+        /// Converts through each unit's factor to litres. An unknown unit (such as 0, a product
+        /// without one) leaves the volume as it is.
+        /// </summary>
+        public decimal ConvertVolume(decimal Volume, int UOMIn, int UOMOut)
+        {
+            var factorIn = _database.UnitOfMeasurement.Where(c => c.Id == UOMIn).Select(c => c.LitreFactor).FirstOrDefault();
+            var factorOut = _database.UnitOfMeasurement.Where(c => c.Id == UOMOut).Select(c => c.LitreFactor).FirstOrDefault();
+
+            if (factorIn == 0 || factorOut == 0)
+            {
+                return Volume;
+            }
+
+            return Volume * factorIn / factorOut;
+        }
+
+        public AustraliaExciseModel ContentDetailAUS(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public CanadaExciseModel ContentDetailCanada(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public GeneralExciseModel ContentDetailGeneral(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public SAExciseModel ContentDetailSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public UKExciseModel ContentDetailUK(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public USAExciseModel ContentDetailUSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
+        public ExciseModel Content(int page = 0, int pageSize = 10) => throw new NotSupportedException();
+        public int Create(CreateExciseModel model) => throw new NotSupportedException();
+        public bool Delete(int exciseId) => throw new NotSupportedException();
+        public bool MarkAsSubmitted(int exciseId, DateTime SubmittedDate) => throw new NotSupportedException();
+        public bool MarkAsPaid(int exciseId, DateTime PaymentDate) => throw new NotSupportedException();
+        public bool SaveDates(int ExciseId, DateTime? PaymentDate, DateTime? SubmittedDate) => throw new NotSupportedException();
+        public bool UpdateAmounts(int ExciseId) => throw new NotSupportedException();
+        public Task<ExciseDetailModel> GetExciseForPrintAsync(int exciseId, int countryId) => throw new NotSupportedException();
+        public ExciseDetailModel GetExciseForPrint(int exciseId, int countryId) => throw new NotSupportedException();
+        public UKExciseModel GetUKExciseForPrint(int exciseId, int countryId) => throw new NotSupportedException();
+    }
+}
