@@ -55,6 +55,8 @@ public class ApplicationDbContext : DbContext
     public DbSet<recipe> Recipe { get; set; }
     public DbSet<recipecosting> RecipeCosting { get; set; }
     public DbSet<reservation> Reservation { get; set; }
+    public DbSet<reservationseating> ReservationSeating { get; set; }
+    public DbSet<reservationbooking> ReservationBooking { get; set; }
     public DbSet<stocklocation> StockLocation { get; set; }
     public DbSet<stockmovement> StockMovement { get; set; }
     public DbSet<synclog> SyncLog { get; set; }

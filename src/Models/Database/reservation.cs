@@ -1,13 +1,23 @@
 namespace DalteRio.Models.Database;
 
 /// <summary>
-/// Reservation settings of a company, found by the public widget token.
+/// Online-reservation settings of a company, found by the public widget token. The token is made
+/// once, at the first save of the settings.
 /// </summary>
 public class reservation
 {
     public int Id { get; set; }
     public int CompanyId { get; set; }
     public string Token { get; set; } = "";
+    public bool Active { get; set; }
+    /// <summary>
+    /// Booking rules: opening hours, the longest booking and how far ahead one may book.
+    /// </summary>
+    public TimeSpan OpeningTime { get; set; }
+    public TimeSpan ClosingTime { get; set; }
+    public int MaxPartySize { get; set; }
+    public int MaxDaysAhead { get; set; }
+    public string Notes { get; set; } = "";
 
     public reservation() { }
 }
