@@ -27,17 +27,12 @@ public class SignInTests
     [Fact]
     public async Task SignInStandInUserHasNoSubscriptionAndIsSentToExpired()
     {
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "stubs", "signin.sql")))
-        {
-            root = Path.GetDirectoryName(root)!;
-        }
         var user = _factory.Query(db =>
         {
             var connection = db.Database.GetDbConnection();
             connection.Open();
             using var command = connection.CreateCommand();
-            command.CommandText = File.ReadAllText(Path.Combine(root, "stubs", "signin.sql"));
+            command.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "signin.sql"));
             using var reader = command.ExecuteReader();
             reader.Read();
             return new TestUser(reader.GetInt32(0), reader.GetInt32(1));
