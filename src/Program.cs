@@ -23,6 +23,7 @@ builder.Services.AddScoped<IOrderService, OrderService>();
 builder.Services.AddScoped<IExportService, ExportService>();
 builder.Services.AddScoped<ISettingsService, SettingsService>();
 
+builder.Services.AddScoped<IReservationService, ReservationService>();
 var app = builder.Build();
 
 using (var scope = app.Services.CreateScope())
