@@ -11,6 +11,8 @@ public class ApplicationDbContext : DbContext
 {
     public ApplicationDbContext(DbContextOptions<ApplicationDbContext> options) : base(options) { }
 
+    public DbSet<blend> Blend { get; set; }
+    public DbSet<blendtype> BlendType { get; set; }
     public DbSet<bottling> Bottling { get; set; }
     public DbSet<bottlingjob> BottlingJob { get; set; }
     public DbSet<bottlingjobmaterial> BottlingJobMaterial { get; set; }
@@ -22,15 +24,18 @@ public class ApplicationDbContext : DbContext
     public DbSet<contact> Contact { get; set; }
     public DbSet<contactdeliverywindow> ContactDeliveryWindow { get; set; }
     public DbSet<contactphone> ContactPhone { get; set; }
+    public DbSet<contacttype> ContactType { get; set; }
     public DbSet<containertracking> ContainerTracking { get; set; }
     public DbSet<countrycurrency> CountryCurrency { get; set; }
     public DbSet<couriername> CourierName { get; set; }
     public DbSet<distributiontype> DistributionType { get; set; }
     public DbSet<equipment> Equipment { get; set; }
+    public DbSet<eventhire> EventHire { get; set; }
     public DbSet<expense> Expense { get; set; }
     public DbSet<history> History { get; set; }
     public DbSet<integration> Integration { get; set; }
     public DbSet<lead> Lead { get; set; }
+    public DbSet<leadnote> LeadNote { get; set; }
     public DbSet<lot> Lot { get; set; }
     public DbSet<newfeature> NewFeature { get; set; }
     public DbSet<order> Order { get; set; }
@@ -48,9 +53,13 @@ public class ApplicationDbContext : DbContext
     public DbSet<posorder> POSOrder { get; set; }
     public DbSet<posorderproduct> POSOrderProduct { get; set; }
     public DbSet<pricelist> Pricelist { get; set; }
+    public DbSet<pricelistproduct> PricelistProduct { get; set; }
     public DbSet<product> Product { get; set; }
+    public DbSet<productcategory> ProductCategory { get; set; }
     public DbSet<productionrecipecosting> ProductionRecipeCosting { get; set; }
     public DbSet<productiontasks> ProductionTasks { get; set; }
+    public DbSet<purchaseorder> PurchaseOrder { get; set; }
+    public DbSet<purchaseorderrawproduct> PurchaseOrderRawProduct { get; set; }
     public DbSet<rawproduct> RawProduct { get; set; }
     public DbSet<recipe> Recipe { get; set; }
     public DbSet<recipecosting> RecipeCosting { get; set; }

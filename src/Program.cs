@@ -24,6 +24,10 @@ builder.Services.AddScoped<IExportService, ExportService>();
 builder.Services.AddScoped<ISettingsService, SettingsService>();
 
 builder.Services.AddScoped<IReservationService, ReservationService>();
+builder.Services.AddScoped<IContactService, ContactService>();
+builder.Services.AddScoped<IBlendService, BlendService>();
+builder.Services.AddScoped<IReportService, ReportService>();
+builder.Services.AddScoped<IEventHireService, EventHireService>();
 var app = builder.Build();
 
 using (var scope = app.Services.CreateScope())

@@ -58,11 +58,11 @@ public class DalteRioFactory : WebApplicationFactory<Program>
         var settings = new UserSettingsModel { Theme = new ThemeModel { NavbarBackgroundColor = "#1f3b57" } };
         settings.Permissions.Add(Page("Dashboard"));
         settings.Permissions.Add(Page("Bottling", orderBy: ["Start Date", "Product Name", "Output Tank", "Status"]));
-        settings.Permissions.Add(Page("Orders"));
+        settings.Permissions.Add(Page("Orders", orderBy: ["Date Created", "Client", "Status", "Total"]));
         settings.Permissions.Add(Page("Reports"));
         settings.Permissions.Add(Page("Settings"));
-        settings.Permissions.Add(Page("Blend", ["Blend", "Recipe", "Total Volume", "Dates", "Additional Info", "Status"]));
-        settings.Permissions.Add(Page("EventHire", ["Product Rented", "Customer & Rental Dates", "Order Details", "Item Returned", "Details", "Status"]));
+        settings.Permissions.Add(Page("Blend", ["Blend", "Recipe", "Total Volume", "Dates", "Additional Info", "Status"], ["Start Date", "Product Name", "Output Tank", "Status"]));
+        settings.Permissions.Add(Page("EventHire", ["Product Rented", "Customer & Rental Dates", "Order Details", "Item Returned", "Details", "Status"], ["Rental From", "Product Rented", "Customer", "Status"]));
         settings.Permissions.Add(Page("Contacts"));
         settings.Permissions.First(c => c.Name == "Contacts").IntFilters.Add(new IntFilterModel { ColumnName = "BusinessType" });
         settings.Permissions.Add(Page("History"));

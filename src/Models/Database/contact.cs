@@ -58,5 +58,15 @@ public class contact
     public string DeliveryPhone { get; set; } = "";
     public string DeliveryAdditionalInfo { get; set; } = "";
 
+    /// <summary>
+    /// The contact (business) type: a contacttype id.
+    /// </summary>
+    public int BusinessTypeId { get; set; }
+
+    /// <summary>
+    /// The user id of the contact's sales rep; 0 when none is set.
+    /// </summary>
+    public int SalesRepId { get; set; }
+
     public contact() { }
 }

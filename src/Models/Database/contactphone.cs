@@ -15,5 +15,10 @@ public class contactphone
     public string AreaCode { get; set; } = "";
     public string Number { get; set; } = "";
 
+    /// <summary>
+    /// The kind of number: "Default", "Mobile", "DDI" or "Fax".
+    /// </summary>
+    public string PhoneType { get; set; } = "";
+
     public contactphone() { }
 }

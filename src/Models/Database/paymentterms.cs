@@ -7,6 +7,7 @@ public class paymentterms
 {
     public int Id { get; set; }
     public string Name { get; set; }
+    public int CompanyId { get; set; }
 
     public paymentterms() { }
 }

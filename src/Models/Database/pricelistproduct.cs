@@ -7,5 +7,9 @@ public class pricelistproduct
 {
     public int Id { get; set; }
 
+    public int PricelistId { get; set; }
+    public int ProductId { get; set; }
+    public decimal SellPriceExcl { get; set; }
+
     public pricelistproduct() { }
 }

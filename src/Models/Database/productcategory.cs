@@ -6,6 +6,8 @@ namespace DalteRio.Models.Database;
 public class productcategory
 {
     public int Id { get; set; }
+    public int CompanyId { get; set; }
+    public string Name { get; set; } = "";
 
     public productcategory() { }
 }

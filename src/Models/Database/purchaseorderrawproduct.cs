@@ -7,5 +7,10 @@ public class purchaseorderrawproduct
 {
     public int Id { get; set; }
 
+    public int PurchaseOrderId { get; set; }
+    public decimal Qty { get; set; }
+    public decimal QtyReceived { get; set; }
+    public decimal UnitCost { get; set; }
+
     public purchaseorderrawproduct() { }
 }

@@ -19,5 +19,7 @@ public class stockmovement
     public string AddSubtract { get; set; } = "";
     public decimal Qty { get; set; }
 
+    public DateTime DateCreated { get; set; }
+
     public stockmovement() { }
 }
