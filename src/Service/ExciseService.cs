@@ -1,4 +1,5 @@
 using DalteRio.Models;
+using Microsoft.EntityFrameworkCore;
 
 namespace DalteRio.Service
 {
@@ -9,21 +10,24 @@ namespace DalteRio.Service
     /// </summary>
     public class ExciseService : IExciseService
     {
-        private readonly ApplicationDbContext _database;
+        private readonly DbContextOptions<ApplicationDbContext> _options;
 
-        public ExciseService(ApplicationDbContext database)
+        public ExciseService(DbContextOptions<ApplicationDbContext> options)
         {
-            _database = database;
+            _options = options;
         }
 
         /// <summary>
         /// Converts through each unit's factor to litres. An unknown unit (such as 0, a product
-        /// without one) leaves the volume as it is.
+        /// without one) leaves the volume as it is. DashboardService.MainData calls it in the
+        /// projection of a query whose reader still holds the request's connection, so the factors
+        /// are read through a context of their own.
         /// </summary>
         public decimal ConvertVolume(decimal Volume, int UOMIn, int UOMOut)
         {
-            var factorIn = _database.UnitOfMeasurement.Where(c => c.Id == UOMIn).Select(c => c.LitreFactor).FirstOrDefault();
-            var factorOut = _database.UnitOfMeasurement.Where(c => c.Id == UOMOut).Select(c => c.LitreFactor).FirstOrDefault();
+            using var units = new ApplicationDbContext(_options);
+            var factorIn = units.UnitOfMeasurement.Where(c => c.Id == UOMIn).Select(c => c.LitreFactor).FirstOrDefault();
+            var factorOut = units.UnitOfMeasurement.Where(c => c.Id == UOMOut).Select(c => c.LitreFactor).FirstOrDefault();
 
             if (factorIn == 0 || factorOut == 0)
             {
