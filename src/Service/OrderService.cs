@@ -35,123 +35,7 @@ namespace DalteRio.Service
             var contact = _database.Contact.FirstOrDefault(c => c.Id == model.Order.ContactId && c.CompanyId == companyId);
             if (contact != null)
             {
-                // The dictionary stays empty when the contact has no delivery-window row.
-                var deliveryWindows = new Dictionary<string, string>();
-                var contactPhones = _database.ContactPhone.Where(c => c.ContactId == contact.Id && c.CompanyId == companyId).ToList();
-                var contactDeliveryWindow = _database.ContactDeliveryWindow.FirstOrDefault(c => c.ContactId == contact.Id);
-                var currency = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.CurrencyId);
-                var currencyName = currency?.CurrencyCode ?? "N/A";
-                var paymentTermsName = _database.PaymentTerms.FirstOrDefault(c => c.Id == contact.PaymentTermsId)?.Name ?? "N/A";
-                var priceListName = _database.Pricelist.FirstOrDefault(c => c.Id == contact.PriceListId)?.Name ?? "N/A";
-                var billingCountry = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.BillingCountryId)?.CountryName ?? "N/A";
-                var deliveryCountry = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.DeliveryCountryId)?.CountryName ?? "N/A";
-
-                if (contactDeliveryWindow != null)
-                {
-                    deliveryWindows.Add("Monday", FormatTimeDelivery(contactDeliveryWindow.MondayFromTime, contactDeliveryWindow.MondayToTime));
-                    deliveryWindows.Add("Tuesday", FormatTimeDelivery(contactDeliveryWindow.TuesdayFromTime, contactDeliveryWindow.TuesdayToTime));
-                    deliveryWindows.Add("Wednesday", FormatTimeDelivery(contactDeliveryWindow.WednesdayFromTime, contactDeliveryWindow.WednesdayToTime));
-                    deliveryWindows.Add("Thursday", FormatTimeDelivery(contactDeliveryWindow.ThursdayFromTime, contactDeliveryWindow.ThursdayToTime));
-                    deliveryWindows.Add("Friday", FormatTimeDelivery(contactDeliveryWindow.FridayFromTime, contactDeliveryWindow.FridayToTime));
-                    deliveryWindows.Add("Saturday", FormatTimeDelivery(contactDeliveryWindow.SaturdayFromTime, contactDeliveryWindow.SaturdayToTime));
-                    deliveryWindows.Add("Sunday", FormatTimeDelivery(contactDeliveryWindow.SundayFromTime, contactDeliveryWindow.SundayToTime));
-                }
-
-                // PrimaryPhone uses the first stored phone only when it has a country code,
-                // formatted as "+code area number". Otherwise it falls back to the billing phone,
-                // then "N/A". Address parts that are blank are dropped before joining with ", ".
-                model.ContactSummary = new OrderContactSummaryModel
-                {
-                    ContactId = contact.Id,
-                    CompanyName = contact.CompanyName,
-                    ContactPersonFullName = $"{contact.ContactPersonName} {contact.ContactPersonSurname}",
-                    ContactPersonPosition = contact.ContactPersonPosition,
-                    Email = contact.Email,
-                    PrimaryPhone = contactPhones.FirstOrDefault()?.CountryCode == null ? contact.BillingPhone ?? "N/A" : $"+{contactPhones.First().CountryCode} {contactPhones.First().AreaCode} {contactPhones.First().Number}",
-                    BillingAddressFull = string.Join(", ", new[]
-                    {
-                        contact.BillingAddress1,
-                        contact.BillingAddress2,
-                        contact.BillingAddress3,
-                        contact.BillingAddress4,
-                        contact.BillingAddress5,
-                        contact.BillingCity,
-                        contact.BillingRegion,
-                        billingCountry
-                    }.Where(s => !string.IsNullOrWhiteSpace(s))),
-                    BillingEmail = contact.BillingEmail,
-                    BillingPhone = contact.BillingPhone,
-                    VAT = contact.VAT,
-                    PaymentTermsName = paymentTermsName,
-                    CurrencyName = currencyName,
-                    PriceListName = priceListName,
-                    DeliveryAddressFull = contact.DeliverySameAsBilling ? "Same as billing" : string.Join(", ", new[]
-                    {
-                        contact.DeliveryAddress1,
-                        contact.DeliveryAddress2,
-                        contact.DeliveryAddress3,
-                        contact.DeliveryAddress4,
-                        contact.DeliveryAddress5,
-                        contact.DeliveryCity,
-                        contact.DeliveryRegion,
-                        deliveryCountry
-                    }.Where(s => !string.IsNullOrWhiteSpace(s))),
-                    DeliveryContactPerson = contact.DeliveryContactPerson,
-                    DeliveryEmail = contact.DeliveryEmail,
-                    DeliveryPhone = contact.DeliveryPhone,
-                    DeliveryAdditionalInfo = contact.DeliveryAdditionalInfo,
-                    DeliveryInstructions = contactDeliveryWindow?.DeliveryInstructions,
-                    DeliveryWindows = deliveryWindows
-                };
-
-                // "Open" means status New, Processing or Completed with payment not Completed.
-                // Quotation, On Hold and Cancelled orders never count towards credit usage.
-                var openOrders = _database.Order.Where(o =>
-                    o.CompanyId == companyId &&
-                    o.ContactId == model.Order.ContactId &&
-                    (o.Status == "New" || o.Status == "Processing" || o.Status == "Completed") &&
-                    o.StatusPayment != "Completed"
-                ).Select(o => o.Id).ToList();
-
-                // Credit usage covers the open orders only. Each line is deposit plus sell price
-                // times quantity, rounded to 2 places before summing. Lines are grouped by the
-                // order's VAT flag, and one delivery cost is added per group, taken from the
-                // group's first row. Example: lines 100.004 and 50.00 in a VAT group whose first
-                // order has delivery 10 give 100.00 + 50.00 + 10 = 160.00. With no open orders the
-                // sum is 0.
-                var openOrderValue = _database.OrderProduct
-                    .Join(_database.Order, op => op.OrderId, o => o.Id, (op, o) => new { op, o })
-                    .Where(x => openOrders.Contains(x.o.Id))
-                    .Select(x => new
-                    {
-                        x.o.VAT,
-                        x.o.DeliveryCost,
-                        LineTotal = x.op.SellPriceExcl * x.op.Qty + x.op.DepositExcl * x.op.Qty
-                    })
-                    .AsEnumerable()
-                    .GroupBy(x => x.VAT)
-                    .Sum(g =>
-                    {
-                        // A null delivery cost counts as zero.
-                        decimal deliveryCost = g.First().DeliveryCost ?? 0;
-                        var netSum = g.Sum(x => Math.Round(x.LineTotal, 2));
-                        return netSum + deliveryCost;
-                    });
-
-                model.ContactSummary.CreditLimit = contact.CreditLimit;
-                model.ContactSummary.CurrentCreditUsage = openOrderValue;
-
-                // A credit limit of zero or less shows "No credit limit set", but the usage is
-                // still stored.
-                if (contact.CreditLimit > 0)
-                {
-                    model.ContactSummary.CreditDisplay =
-                        $"Credit Limit {currencyName} {openOrderValue:N2} / Max {currencyName} {contact.CreditLimit:N2}";
-                }
-                else
-                {
-                    model.ContactSummary.CreditDisplay = "No credit limit set";
-                }
+                FillContactSummary(model, contact, companyId);
             }
 
 
@@ -509,6 +393,131 @@ namespace DalteRio.Service
             model.InvoiceEmail = contact?.BillingEmail ?? "";
 
             return model;
+        }
+
+        /// <summary>
+        /// The contact summary (phones, delivery windows, currency, terms, price list and credit
+        /// usage over the contact's open orders), for DetailsPageContent and GetContactSummary.
+        /// </summary>
+        private void FillContactSummary(OrderDetailsContentModel model, contact contact, int companyId)
+        {
+            // The dictionary stays empty when the contact has no delivery-window row.
+            var deliveryWindows = new Dictionary<string, string>();
+            var contactPhones = _database.ContactPhone.Where(c => c.ContactId == contact.Id && c.CompanyId == companyId).ToList();
+            var contactDeliveryWindow = _database.ContactDeliveryWindow.FirstOrDefault(c => c.ContactId == contact.Id);
+            var currency = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.CurrencyId);
+            var currencyName = currency?.CurrencyCode ?? "N/A";
+            var paymentTermsName = _database.PaymentTerms.FirstOrDefault(c => c.Id == contact.PaymentTermsId)?.Name ?? "N/A";
+            var priceListName = _database.Pricelist.FirstOrDefault(c => c.Id == contact.PriceListId)?.Name ?? "N/A";
+            var billingCountry = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.BillingCountryId)?.CountryName ?? "N/A";
+            var deliveryCountry = _database.CountryCurrency.FirstOrDefault(c => c.Id == contact.DeliveryCountryId)?.CountryName ?? "N/A";
+
+            if (contactDeliveryWindow != null)
+            {
+                deliveryWindows.Add("Monday", FormatTimeDelivery(contactDeliveryWindow.MondayFromTime, contactDeliveryWindow.MondayToTime));
+                deliveryWindows.Add("Tuesday", FormatTimeDelivery(contactDeliveryWindow.TuesdayFromTime, contactDeliveryWindow.TuesdayToTime));
+                deliveryWindows.Add("Wednesday", FormatTimeDelivery(contactDeliveryWindow.WednesdayFromTime, contactDeliveryWindow.WednesdayToTime));
+                deliveryWindows.Add("Thursday", FormatTimeDelivery(contactDeliveryWindow.ThursdayFromTime, contactDeliveryWindow.ThursdayToTime));
+                deliveryWindows.Add("Friday", FormatTimeDelivery(contactDeliveryWindow.FridayFromTime, contactDeliveryWindow.FridayToTime));
+                deliveryWindows.Add("Saturday", FormatTimeDelivery(contactDeliveryWindow.SaturdayFromTime, contactDeliveryWindow.SaturdayToTime));
+                deliveryWindows.Add("Sunday", FormatTimeDelivery(contactDeliveryWindow.SundayFromTime, contactDeliveryWindow.SundayToTime));
+            }
+
+            // PrimaryPhone uses the first stored phone only when it has a country code,
+            // formatted as "+code area number". Otherwise it falls back to the billing phone,
+            // then "N/A". Address parts that are blank are dropped before joining with ", ".
+            model.ContactSummary = new OrderContactSummaryModel
+            {
+                ContactId = contact.Id,
+                CompanyName = contact.CompanyName,
+                ContactPersonFullName = $"{contact.ContactPersonName} {contact.ContactPersonSurname}",
+                ContactPersonPosition = contact.ContactPersonPosition,
+                Email = contact.Email,
+                PrimaryPhone = contactPhones.FirstOrDefault()?.CountryCode == null ? contact.BillingPhone ?? "N/A" : $"+{contactPhones.First().CountryCode} {contactPhones.First().AreaCode} {contactPhones.First().Number}",
+                BillingAddressFull = string.Join(", ", new[]
+                {
+                    contact.BillingAddress1,
+                    contact.BillingAddress2,
+                    contact.BillingAddress3,
+                    contact.BillingAddress4,
+                    contact.BillingAddress5,
+                    contact.BillingCity,
+                    contact.BillingRegion,
+                    billingCountry
+                }.Where(s => !string.IsNullOrWhiteSpace(s))),
+                BillingEmail = contact.BillingEmail,
+                BillingPhone = contact.BillingPhone,
+                VAT = contact.VAT,
+                PaymentTermsName = paymentTermsName,
+                CurrencyName = currencyName,
+                PriceListName = priceListName,
+                DeliveryAddressFull = contact.DeliverySameAsBilling ? "Same as billing" : string.Join(", ", new[]
+                {
+                    contact.DeliveryAddress1,
+                    contact.DeliveryAddress2,
+                    contact.DeliveryAddress3,
+                    contact.DeliveryAddress4,
+                    contact.DeliveryAddress5,
+                    contact.DeliveryCity,
+                    contact.DeliveryRegion,
+                    deliveryCountry
+                }.Where(s => !string.IsNullOrWhiteSpace(s))),
+                DeliveryContactPerson = contact.DeliveryContactPerson,
+                DeliveryEmail = contact.DeliveryEmail,
+                DeliveryPhone = contact.DeliveryPhone,
+                DeliveryAdditionalInfo = contact.DeliveryAdditionalInfo,
+                DeliveryInstructions = contactDeliveryWindow?.DeliveryInstructions,
+                DeliveryWindows = deliveryWindows
+            };
+
+            // "Open" means status New, Processing or Completed with payment not Completed.
+            // Quotation, On Hold and Cancelled orders never count towards credit usage.
+            var openOrders = _database.Order.Where(o =>
+                o.CompanyId == companyId &&
+                o.ContactId == contact.Id &&
+                (o.Status == "New" || o.Status == "Processing" || o.Status == "Completed") &&
+                o.StatusPayment != "Completed"
+            ).Select(o => o.Id).ToList();
+
+            // Credit usage covers the open orders only. Each line is deposit plus sell price
+            // times quantity, rounded to 2 places before summing. Lines are grouped by the
+            // order's VAT flag, and one delivery cost is added per group, taken from the
+            // group's first row. Example: lines 100.004 and 50.00 in a VAT group whose first
+            // order has delivery 10 give 100.00 + 50.00 + 10 = 160.00. With no open orders the
+            // sum is 0.
+            var openOrderValue = _database.OrderProduct
+                .Join(_database.Order, op => op.OrderId, o => o.Id, (op, o) => new { op, o })
+                .Where(x => openOrders.Contains(x.o.Id))
+                .Select(x => new
+                {
+                    x.o.VAT,
+                    x.o.DeliveryCost,
+                    LineTotal = x.op.SellPriceExcl * x.op.Qty + x.op.DepositExcl * x.op.Qty
+                })
+                .AsEnumerable()
+                .GroupBy(x => x.VAT)
+                .Sum(g =>
+                {
+                    // A null delivery cost counts as zero.
+                    decimal deliveryCost = g.First().DeliveryCost ?? 0;
+                    var netSum = g.Sum(x => Math.Round(x.LineTotal, 2));
+                    return netSum + deliveryCost;
+                });
+
+            model.ContactSummary.CreditLimit = contact.CreditLimit;
+            model.ContactSummary.CurrentCreditUsage = openOrderValue;
+
+            // A credit limit of zero or less shows "No credit limit set", but the usage is
+            // still stored.
+            if (contact.CreditLimit > 0)
+            {
+                model.ContactSummary.CreditDisplay =
+                    $"Credit Limit {currencyName} {openOrderValue:N2} / Max {currencyName} {contact.CreditLimit:N2}";
+            }
+            else
+            {
+                model.ContactSummary.CreditDisplay = "No credit limit set";
+            }
         }
     }
 }
