@@ -1,0 +1,222 @@
+using System.IO;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DalteRio.Models;
+using DalteRio.Models.Database;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+
+namespace DalteRio.Service
+{
+    /// <summary>
+    /// The 25 reports of the current company. Each Get* builds its rows and hands them to Report,
+    /// which sorts them; each Export* writes the same table to an .xlsx through Excel.
+    /// </summary>
+    public partial class ReportService : IReportService
+    {
+        private readonly ApplicationDbContext _database;
+        private IDatabaseService Database { get; set; }
+        private IOrderService OrderService { get; set; }
+        /// <summary>
+        /// (100 + VAT %) / 100 of the current company, set by Orders.
+        /// </summary>
+        private decimal _vatFactor = 1;
+
+        public ReportService(IDatabaseService databaseService, ApplicationDbContext database, IOrderService orderService)
+        {
+            Database = databaseService;
+            _database = database;
+            OrderService = orderService;
+        }
+
+        public ReportContentModel PageContent(int page = 0, string searchTerm = "", int pageSize = 10)
+        {
+            ReportContentModel response = new ReportContentModel { PageSettings = Database.PageSettings("Reports") };
+            if (!response.PageSettings.Access)
+            {
+                throw new ForbiddenException();
+            }
+
+            response.Reports = new Dictionary<string, List<string>>
+            {
+                { "Finance", ["Customer Credit Utilization", "Supplier Spend", "Account Payable Aging", "Account Receivable Aging"] },
+                { "Sales", ["Sales by Product", "Sales by Customer", "Sales by Region", "Sales Trend By Month", "Sales Trend By Week",
+                    "Sales Conversion By Week", "Sales Conversion By Month", "Sales Representatives By Week", "Sales Representatives By Month"] },
+                { "Inventory", ["Stock Levels", "Stock Movement", "Inventory Valuation", "Dead Stock", "Stock Forecasting", "Purchase Order Fullfilment"] },
+                { "Customer", ["Customer Activity", "Customer Retention", "Top Customers", "Supplier Performance", "Contact Engagement", "Customer Category"] }
+            };
+            return response;
+        }
+
+        /// <summary>
+        /// The report's table, its rows sorted by sortColumn (a column name) in sortDirection ("desc",
+        /// else ascending). An empty or unknown column keeps the rows in the order given. Cells
+        /// compare as their own type (numbers and dates as such); a blank cell comes first.
+        /// </summary>
+        private static ReportModel Report(string name, string[] columns, IEnumerable<object?[]> rows, string? sortColumn, string sortDirection)
+        {
+            int index = Array.IndexOf(columns, sortColumn);
+            var sorted = rows.ToList();
+            if (index >= 0)
+            {
+                var comparer = Comparer<object?>.Create((a, b) => a == null ? (b == null ? 0 : -1) : b == null ? 1 : ((IComparable)a).CompareTo(b));
+                sorted = (sortDirection == "desc" ? sorted.OrderByDescending(r => r[index], comparer) : sorted.OrderBy(r => r[index], comparer)).ToList();
+            }
+            return new ReportModel { Name = name, Columns = columns.ToList(), Rows = sorted };
+        }
+
+        /// <summary>
+        /// An .xlsx with one sheet, named after the report: the header row, then the rows. Numbers
+        /// stay numbers, dates are written yyyy-MM-dd, a blank cell stays empty.
+        /// </summary>
+        private static byte[] Excel(ReportModel model)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
+                {
+                    WorkbookPart workbookPart = document.AddWorkbookPart();
+                    workbookPart.Workbook = new Workbook();
+                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                    SheetData sheetData = new SheetData();
+                    // Columns has to come before SheetData inside Worksheet.
+                    worksheetPart.Worksheet = new Worksheet(new Columns(new Column { Min = 1, Max = (uint)model.Columns.Count, Width = 25, CustomWidth = true }), sheetData);
+                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = model.Name });
+
+                    sheetData.Append(new Row(model.Columns.Select(c => Cell(c))));
+                    foreach (var row in model.Rows)
+                    {
+                        sheetData.Append(new Row(row.Select(Cell)));
+                    }
+                    workbookPart.Workbook.Save();
+                }
+                return stream.ToArray();
+            }
+        }
+
+        private static Cell Cell(object? value) => value is int or decimal
+            ? new Cell { CellValue = new CellValue(Convert.ToDecimal(value)), DataType = CellValues.Number }
+            : new Cell { CellValue = new CellValue(value is DateTime date ? date.ToString("yyyy-MM-dd") : $"{value}"), DataType = CellValues.String };
+
+        /// <summary>
+        /// The company's orders with their lines, oldest first.
+        /// </summary>
+        private List<order> Orders()
+        {
+            int companyId = Database.CurrentCompanyId();
+            _vatFactor = (100 + _database.CompanySetting.First(c => c.Id == companyId).VATPercentage) / 100;
+            return _database.Order.Include(o => o.OrderProducts).Where(o => o.CompanyId == companyId).OrderBy(o => o.DateCreated).ThenBy(o => o.Id).ToList();
+        }
+
+        /// <summary>
+        /// A line's value as OrderService.DetailsPageContent totals it: round(SellPriceExcl, 2) × Qty
+        /// + DepositExcl × Qty, plus the company's VAT where the order carries VAT.
+        /// </summary>
+        private decimal Value(order order, orderproduct line) => (Math.Round(line.SellPriceExcl, 2) * line.Qty + line.DepositExcl * line.Qty) * (order.VAT ? _vatFactor : 1);
+
+        private decimal Value(order order) => order.OrderProducts.Sum(line => Value(order, line));
+
+        /// <summary>
+        /// A sale is an order that is neither a quotation nor cancelled.
+        /// </summary>
+        private static bool IsSale(order order) => order.Status != "Quotation" && order.Status != "Cancelled";
+
+        /// <summary>
+        /// An open order, as in OrderService.DetailsPageContent: New, Processing or Completed, and not paid.
+        /// </summary>
+        private static bool IsOpen(order order) => (order.Status == "New" || order.Status == "Processing" || order.Status == "Completed") && order.StatusPayment != "Completed";
+
+        /// <summary>
+        /// The company's sales grouped by key: the key's cells, then the orders and their revenue.
+        /// </summary>
+        private IEnumerable<object?[]> SalesBy<T>(Func<order, T> key, Func<T, object?[]> cells) => Orders().Where(IsSale).GroupBy(key)
+            .Select(g => cells(g.Key).Append(g.Count()).Append(Math.Round(g.Sum(Value), 2)).ToArray());
+
+        private Dictionary<int, contact> Contacts()
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.Contact.Where(c => c.CompanyId == companyId).ToDictionary(c => c.Id);
+        }
+
+        private string? ContactName(Dictionary<int, contact> contacts, int contactId) => contacts.GetValueOrDefault(contactId)?.CompanyName;
+
+        /// <summary>
+        /// Suppliers are the contacts named by purchase orders or raw products.
+        /// </summary>
+        private List<contact> Suppliers()
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.Contact.Where(c => c.CompanyId == companyId && (_database.PurchaseOrder.Any(p => p.SupplierId == c.Id) || _database.RawProduct.Any(r => r.SupplierId == c.Id)))
+                .OrderBy(c => c.CompanyName).ToList();
+        }
+
+        /// <summary>
+        /// The company's purchase orders with their lines, oldest first.
+        /// </summary>
+        private List<(purchaseorder Order, List<purchaseorderrawproduct> Lines)> PurchaseOrders()
+        {
+            int companyId = Database.CurrentCompanyId();
+            var orders = _database.PurchaseOrder.Where(c => c.CompanyId == companyId).OrderBy(c => c.DateCreated).ThenBy(c => c.Id).ToList();
+            var lines = _database.PurchaseOrderRawProduct.Where(l => _database.PurchaseOrder.Any(p => p.Id == l.PurchaseOrderId && p.CompanyId == companyId)).ToList().ToLookup(l => l.PurchaseOrderId);
+            return orders.Select(o => (o, lines[o.Id].ToList())).ToList();
+        }
+
+        private static decimal Amount(List<purchaseorderrawproduct> lines) => lines.Sum(l => l.Qty * l.UnitCost);
+
+        /// <summary>
+        /// The company's stock movements, oldest first.
+        /// </summary>
+        private List<stockmovement> Movements()
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.StockMovement.Where(c => c.CompanyId == companyId).OrderBy(c => c.DateCreated).ThenBy(c => c.Id).ToList();
+        }
+
+        /// <summary>
+        /// Stock is the sum of the added quantities minus the subtracted ones.
+        /// </summary>
+        private static decimal Stock(IEnumerable<stockmovement> movements) => movements.Sum(m => m.AddSubtract == "Add" ? m.Qty : m.AddSubtract == "Subtract" ? -m.Qty : 0);
+
+        private List<product> Products()
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.Product.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).ToList();
+        }
+
+        /// <summary>
+        /// Part as a percentage of whole, blank when whole is 0.
+        /// </summary>
+        private static decimal? Percent(decimal part, decimal whole) => whole == 0 ? null : Math.Round(part / whole * 100, 2);
+
+        private static string Month(DateTime date) => date.ToString("yyyy-MM");
+
+        private static string Week(DateTime date) => $"{System.Globalization.ISOWeek.GetYear(date)}-W{System.Globalization.ISOWeek.GetWeekOfYear(date):00}";
+
+        public byte[] ExportCustomerCreditUtilization(string? sortColumn, string sortDirection) => Excel(GetCustomerCreditUtilization(sortColumn, sortDirection));
+        public byte[] ExportSupplierSpend(string? sortColumn, string sortDirection) => Excel(GetSupplierSpend(sortColumn, sortDirection));
+        public byte[] ExportAccountPayableAging(string? sortColumn, string sortDirection) => Excel(GetAccountPayableAging(sortColumn, sortDirection));
+        public byte[] ExportAccountReceivableAging(string? sortColumn, string sortDirection) => Excel(GetAccountReceivableAging(sortColumn, sortDirection));
+        public byte[] ExportSalesByProduct(string? sortColumn, string sortDirection) => Excel(GetSalesByProduct(sortColumn, sortDirection));
+        public byte[] ExportSalesByCustomer(string? sortColumn, string sortDirection) => Excel(GetSalesByCustomer(sortColumn, sortDirection));
+        public byte[] ExportSalesByRegion(string? sortColumn, string sortDirection) => Excel(GetSalesByRegion(sortColumn, sortDirection));
+        public byte[] ExportSalesTrendByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesTrendByMonth(sortColumn, sortDirection));
+        public byte[] ExportSalesTrendByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesTrendByWeek(sortColumn, sortDirection));
+        public byte[] ExportSalesConversionByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesConversionByWeek(sortColumn, sortDirection));
+        public byte[] ExportSalesConversionByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesConversionByMonth(sortColumn, sortDirection));
+        public byte[] ExportSalesRepPerformanceByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesRepPerformanceByWeek(sortColumn, sortDirection));
+        public byte[] ExportSalesRepPerformanceByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesRepPerformanceByMonth(sortColumn, sortDirection));
+        public byte[] ExportStockLevel(string? sortColumn, string sortDirection) => Excel(GetStockLevel(sortColumn, sortDirection));
+        public byte[] ExportStockMovements(string? sortColumn, string sortDirection) => Excel(GetStockMovements(sortColumn, sortDirection));
+        public byte[] ExportInventoryValuation(string? sortColumn, string sortDirection) => Excel(GetInventoryValuation(sortColumn, sortDirection));
+        public byte[] ExportDeadStock(int days, string? sortColumn, string sortDirection) => Excel(GetDeadStock(days, sortColumn, sortDirection));
+        public byte[] ExportStockForecasting(int days, string? sortColumn, string sortDirection) => Excel(GetStockForecasting(days, sortColumn, sortDirection));
+        public byte[] ExportPurchaseOrderFulfilment(string? sortColumn, string sortDirection) => Excel(GetPurchaseOrderFullfilment(sortColumn, sortDirection));
+        public byte[] ExportCustomerActivity(int days, string? sortColumn, string sortDirection) => Excel(GetCustomerActivity(days, sortColumn, sortDirection));
+        public byte[] ExportCustomerRetention(string? sortColumn, string sortDirection) => Excel(GetCustomerRetention(sortColumn, sortDirection));
+        public byte[] ExportTopCustomers(string? sortColumn, string sortDirection) => Excel(GetTopCustomers(sortColumn, sortDirection));
+        public byte[] ExportSupplierPerformance(string? sortColumn, string sortDirection) => Excel(GetSupplierPerformance(sortColumn, sortDirection));
+        public byte[] ExportContactEngagement(string? sortColumn, string sortDirection) => Excel(GetContactEngagement(sortColumn, sortDirection));
+        public byte[] ExportCustomerCategory(string? sortColumn, string sortDirection) => Excel(GetCustomerCategory(sortColumn, sortDirection));
+    }
+}
