@@ -2,6 +2,7 @@
 // (wwwroot/files/{section}/{itemId}), which the program serves as static files.
 using DalteRio.Models;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 
 namespace DalteRio.Service
 {
@@ -20,9 +21,7 @@ namespace DalteRio.Service
         /// </summary>
         public List<FileDisplayModel> Files(string section, int itemId)
         {
-            // WebRootPath is null when wwwroot did not exist at start-up.
-            var webRoot = _env.WebRootPath ?? Path.Combine(_env.ContentRootPath, "wwwroot");
-            var folder = Path.Combine(webRoot, "files", section, itemId.ToString());
+            var folder = Path.Combine(WebRoot(), "files", section, itemId.ToString());
             if (!Directory.Exists(folder))
             {
                 return new List<FileDisplayModel>();
@@ -39,5 +38,37 @@ namespace DalteRio.Service
                 })
                 .ToList();
         }
+
+        /// <summary>
+        /// Stores a file for one item of a section under its own name (replacing a file of that
+        /// name) and answers the URL it is served at.
+        /// </summary>
+        public async Task<string> UploadFile(string section, int itemId, IFormFile file)
+        {
+            var folder = Path.Combine(WebRoot(), "files", section, itemId.ToString());
+            Directory.CreateDirectory(folder);
+            var name = Path.GetFileName(file.FileName);
+            using (var stream = File.Create(Path.Combine(folder, name)))
+            {
+                await file.CopyToAsync(stream);
+            }
+
+            return $"/files/{Uri.EscapeDataString(section)}/{itemId}/{Uri.EscapeDataString(name)}";
+        }
+
+        /// <summary>
+        /// Deletes the file served at a URL that UploadFile answered; a missing file is no error.
+        /// </summary>
+        public void DeleteFile(string fileUrl)
+        {
+            var path = Path.Combine(WebRoot(), Uri.UnescapeDataString(fileUrl.TrimStart('/')));
+            if (File.Exists(path))
+            {
+                File.Delete(path);
+            }
+        }
+
+        // WebRootPath is null when wwwroot did not exist at start-up.
+        private string WebRoot() => _env.WebRootPath ?? Path.Combine(_env.ContentRootPath, "wwwroot");
     }
 }
