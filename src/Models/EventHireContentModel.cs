@@ -42,7 +42,13 @@ namespace DalteRio.Models
         public string Details { get; set; } = "";
     }
 
+    /// <summary>
+    /// One of a contact's orders, offered as the invoice a hire is sold on.
+    /// </summary>
     public class InvoiceNumberModelEvent
     {
+        public int OrderId { get; set; }
+        public string InvoiceNumber { get; set; } = "";
+        public DateTime OrderDate { get; set; }
     }
 }

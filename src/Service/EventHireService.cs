@@ -1,0 +1,281 @@
+using DalteRio.Models;
+using DalteRio.Models.Database;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+
+namespace DalteRio.Service
+{
+    public class EventHireService : IEventHireService
+    {
+        private readonly ApplicationDbContext _database;
+        private IDatabaseService Database { get; set; }
+        private IHistoryService History { get; set; }
+
+        public EventHireService(IDatabaseService databaseService, ApplicationDbContext database, IHistoryService historyService)
+        {
+            Database = databaseService;
+            _database = database;
+            History = historyService;
+        }
+
+        public EventHireContentModel PageContent(int page = 0, string searchTerm = "", int pageSize = 10)
+        {
+            int companyId = Database.CurrentCompanyId();
+            EventHireContentModel response = new EventHireContentModel()
+            {
+                PageSettings = Database.PageSettings("EventHire")
+            };
+
+            // Page access validation
+            if (response.PageSettings.Access == false)
+            {
+                throw new ForbiddenException();
+            }
+
+            // The saved filters: statuses and product ids as comma-separated lists, the client as a
+            // contact id. An empty list or a null client means no filter.
+            List<string> Values(string name) => (response.PageSettings.StringFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue ?? "")
+                .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
+            var statuses = Values("EventHireStatus");
+            var productIds = Values("ProductId");
+            int? clientId = response.PageSettings.IntFilters.FirstOrDefault(c => c.ColumnName == "ClientId")?.SelectedValue;
+            var rows = Rows(companyId).Where(c => (statuses.Count == 0 || statuses.Contains(c.EventHireStatus))
+                                               && (productIds.Count == 0 || productIds.Contains(c.ProductId.ToString()))
+                                               && (clientId == null || c.ContactId == clientId)).ToList();
+
+            // The one active order-by column sorts the rows; none active keeps the order of creation.
+            response.EventHire = response.PageSettings.OrderBy.FirstOrDefault(c => c.Active)?.ColumnName switch
+            {
+                "Rental From" => rows.OrderBy(c => c.RentalFrom).ToList(),
+                "Product Rented" => rows.OrderBy(c => c.ProductName).ToList(),
+                "Customer" => rows.OrderBy(c => c.ContactName).ToList(),
+                "Status" => rows.OrderBy(c => c.EventHireStatus).ToList(),
+                _ => rows
+            };
+
+            // Search runs before paging, so the page count reflects only matching rows.
+            response.EventHire = Search(response.EventHire, searchTerm);
+
+            // A page of 0 means the last page stored for this user.
+            page = page == 0 ? response.PageSettings.PageNo : page;
+            int offset = (page - 1) * pageSize;
+            response.TotalPages = (int)Math.Ceiling((double)response.EventHire.Count / pageSize);
+            response.SearchTerm = searchTerm;
+            response.Page = page;
+            response.EventHire = response.EventHire.Skip(offset).Take(pageSize).ToList();
+
+            Database.UpdateLastPage("EventHire", page);
+            return response;
+        }
+
+        /// <summary>
+        /// The contact's orders of the current company, newest first, as the invoices a hire can be sold on.
+        /// </summary>
+        public List<InvoiceNumberModelEvent> Invoices(int contactId)
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.Order.Where(c => c.CompanyId == companyId && c.ContactId == contactId)
+                .OrderByDescending(c => c.DateCreated)
+                .Select(c => new InvoiceNumberModelEvent { OrderId = c.Id, InvoiceNumber = c.InvoiceNumber, OrderDate = c.DateCreated })
+                .ToList();
+        }
+
+        /// <summary>
+        /// Adds the hire to the current company as Planned.
+        /// </summary>
+        public bool Create(eventhire model)
+        {
+            model.CompanyId = Database.CurrentCompanyId();
+            model.StatusId = 1;
+            _database.EventHire.Add(model);
+            // Saved first so model.Id exists for the history entry.
+            _database.SaveChanges();
+            History.Create("Event Hire", "Create", model.Id, "");
+            return true;
+        }
+
+        public bool Update(eventhire model)
+        {
+            var hire = Find(model.Id);
+            if (hire == null) { return false; }
+            hire.ProductId = model.ProductId;
+            hire.Quantity = model.Quantity;
+            hire.Lot = model.Lot;
+            hire.ContactId = model.ContactId;
+            hire.OrderId = model.OrderId;
+            hire.RentalFrom = model.RentalFrom;
+            hire.RentalTo = model.RentalTo;
+            hire.StatusId = model.StatusId;
+            hire.Details = model.Details;
+            _database.SaveChanges();
+            History.Create("Event Hire", "Update", hire.Id, "");
+            return true;
+        }
+
+        public bool StartEventHire(int eventhireId)
+        {
+            var hire = Find(eventhireId);
+            if (hire == null) { return false; }
+            hire.StatusId = 2;
+            _database.SaveChanges();
+            History.Create("Event Hire Start", "Update", hire.Id, "");
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the hire only when it is linked to that order; the order itself stays.
+        /// </summary>
+        public bool DeleteEventHire(int eventhireId, int orderId)
+        {
+            var hire = Find(eventhireId);
+            if (hire == null || hire.OrderId != orderId) { return false; }
+            _database.EventHire.Remove(hire);
+            _database.SaveChanges();
+            History.Create("Event Hire", "Delete", eventhireId, $"Order {orderId}");
+            return true;
+        }
+
+        public bool UpdateFilters(FilterUpdateModel model)
+        {
+            return Database.UpdateFilters("EventHire", model);
+        }
+
+        public bool CloseEventHire(eventhire model)
+        {
+            return Close(model, "Close");
+        }
+
+        public bool UpdateCloseEventHire(eventhire model)
+        {
+            return Close(model, "Update Close");
+        }
+
+        /// <summary>
+        /// Builds an .xlsx in memory with one sheet, "EventHireData": a header row and one row per
+        /// hire of the current company that matches the search term.
+        /// </summary>
+        public byte[] ExportToExcel(string searchTerm = "")
+        {
+            string Date(DateTime date) => date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
+            string YesNo(bool value) => value ? "Yes" : "No";
+            Row Cells(params string?[] values) => new Row(values.Select(v => new Cell { CellValue = new CellValue(v ?? ""), DataType = CellValues.String }));
+
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
+                {
+                    WorkbookPart workbookPart = document.AddWorkbookPart();
+                    workbookPart.Workbook = new Workbook();
+                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                    worksheetPart.Worksheet = new Worksheet(new SheetData());
+                    // Columns has to come before SheetData, and Max must equal the cells per row.
+                    worksheetPart.Worksheet.InsertBefore(new Columns(new Column { Min = 1, Max = 12, Width = 25, CustomWidth = true }),
+                        worksheetPart.Worksheet.GetFirstChild<SheetData>());
+                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet
+                    {
+                        Id = workbookPart.GetIdOfPart(worksheetPart),
+                        SheetId = 1,
+                        Name = "EventHireData"
+                    });
+
+                    SheetData sheetData = worksheetPart.Worksheet.GetFirstChild<SheetData>()!;
+                    sheetData.Append(Cells("Product", "Quantity", "Batch Number", "Customer", "Rental From", "Rental To", "Invoice Number",
+                        "Payment Status", "Item Returned", "Deposit Returned", "Status", "Details"));
+                    foreach (var h in Search(Rows(Database.CurrentCompanyId()), searchTerm))
+                    {
+                        sheetData.Append(Cells(h.ProductName, h.Quantity.ToString("0"), h.Lot, h.ContactName, Date(h.RentalFrom), Date(h.RentalTo), h.OrderNumber,
+                            h.OrderPaymentStatus, YesNo(h.ReturnChecked), YesNo(h.DepositReturned), h.EventHireStatus, h.Details));
+                    }
+
+                    workbookPart.Workbook.Save();
+                }
+
+                // The package is complete only once the document is disposed.
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The current company's hires whose table rows match the search term, in order of creation.
+        /// </summary>
+        public List<eventhire> GetFilteredEventHire(string searchTerm)
+        {
+            int companyId = Database.CurrentCompanyId();
+            var ids = Search(Rows(companyId), searchTerm).Select(c => c.Id).ToList();
+            return _database.EventHire.Where(c => c.CompanyId == companyId && ids.Contains(c.Id)).OrderBy(c => c.Id).ToList();
+        }
+
+        /// <summary>
+        /// Sets the return flags and marks the hire Completed. Another company's hire is not found.
+        /// </summary>
+        private bool Close(eventhire model, string action)
+        {
+            var hire = Find(model.Id);
+            if (hire == null) { return false; }
+            hire.ReturnChecked = model.ReturnChecked;
+            hire.DepositReturned = model.DepositReturned;
+            hire.StatusId = 3;
+            _database.SaveChanges();
+            History.Create("Event Hire", action, hire.Id, "");
+            return true;
+        }
+
+        /// <summary>
+        /// The hire with that id if it belongs to the current company, else null.
+        /// </summary>
+        private eventhire? Find(int eventhireId)
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.EventHire.FirstOrDefault(c => c.Id == eventhireId && c.CompanyId == companyId);
+        }
+
+        /// <summary>
+        /// Every hire of the company as a table row, in order of creation, unfiltered and unpaged.
+        /// </summary>
+        private List<EventHireTableModel> Rows(int companyId)
+        {
+            var hires = _database.EventHire.Where(c => c.CompanyId == companyId).OrderBy(c => c.Id).ToList();
+            var orderIds = hires.Select(c => c.OrderId).Distinct().ToList();
+            var products = _database.Product.Where(c => c.CompanyId == companyId).ToDictionary(c => c.Id, c => c.Name);
+            var contacts = _database.Contact.Where(c => c.CompanyId == companyId).ToDictionary(c => c.Id, c => c.CompanyName);
+            var orders = _database.Order.Where(c => c.CompanyId == companyId && orderIds.Contains(c.Id))
+                .Select(c => new { c.Id, c.InvoiceNumber, c.StatusPayment, c.DateCreated })
+                .ToDictionary(c => c.Id);
+            var statuses = _database.BottlingStatus.ToDictionary(c => c.Id, c => c.Name);
+
+            return hires.Select(item => new EventHireTableModel
+            {
+                Id = item.Id,
+                StatusId = item.StatusId,
+                EventHireStatus = statuses.GetValueOrDefault(item.StatusId, ""),
+                ProductId = item.ProductId,
+                ProductName = products.GetValueOrDefault(item.ProductId, "n/a"),
+                Lot = item.Lot ?? "",
+                Quantity = item.Quantity,
+                ContactId = item.ContactId,
+                ContactName = contacts.GetValueOrDefault(item.ContactId, ""),
+                RentalFrom = item.RentalFrom,
+                RentalTo = item.RentalTo,
+                OrderId = item.OrderId,
+                OrderNumber = orders.GetValueOrDefault(item.OrderId)?.InvoiceNumber ?? "",
+                OrderDate = orders.GetValueOrDefault(item.OrderId)?.DateCreated ?? DateTime.MinValue,
+                OrderPaymentStatus = orders.GetValueOrDefault(item.OrderId)?.StatusPayment ?? "",
+                ReturnChecked = item.ReturnChecked,
+                DepositReturned = item.DepositReturned,
+                Details = item.Details ?? ""
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Keeps the rows whose texts contain the search term, compared in lower case, in their order.
+        /// </summary>
+        private static List<EventHireTableModel> Search(List<EventHireTableModel> rows, string searchTerm)
+        {
+            var term = (searchTerm ?? "").ToLower();
+            return rows.Where(c => new[] { c.ProductName, c.Lot, c.ContactName, c.OrderNumber, c.OrderPaymentStatus, c.EventHireStatus, c.Details }
+                                   .Any(text => text.ToLower().Contains(term)))
+                       .ToList();
+        }
+    }
+}
