@@ -1,0 +1,88 @@
+using DalteRio.Models;
+using DalteRio.Models.Database;
+
+namespace DalteRio.Service
+{
+    public class ContactService : IContactService
+    {
+        private readonly ApplicationDbContext _database;
+        private IDatabaseService Database { get; set; }
+
+        public ContactService(IDatabaseService databaseService, ApplicationDbContext database)
+        {
+            Database = databaseService;
+            _database = database;
+        }
+
+        /// <summary>
+        /// One page of the company's active contacts, ordered by company name. The type filter is
+        /// PageSettings.IntFilters[0]; null or -1 (the "All" badge) shows every type. The badges
+        /// count the company's contacts per type, before the type filter and the search.
+        /// </summary>
+        public ContactContentModel PageContent(int page = 0, string searchTerm = "", int pageSize = 10)
+        {
+            int companyId = Database.CurrentCompanyId();
+            ContactContentModel response = new ContactContentModel()
+            {
+                PageSettings = Database.PageSettings("Contacts")
+            };
+
+            if (response.PageSettings.Access == false)
+            {
+                throw new ForbiddenException();
+            }
+
+            var types = _database.ContactType.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).ToList();
+            var countries = _database.CountryCurrency.ToDictionary(c => c.Id, c => c.CountryName);
+            var phones = _database.ContactPhone.Where(c => c.CompanyId == companyId).ToList();
+            var contacts = _database.Contact.Where(c => c.CompanyId == companyId && c.Active).OrderBy(c => c.CompanyName).ToList();
+
+            response.BusinessTypeCount.Add(new CategoryCountModel { Id = -1, Name = "All", Color = "secondary", Count = contacts.Count });
+            response.BusinessTypeCount.AddRange(types.Select(t => new CategoryCountModel { Id = t.Id, Name = t.Name, Color = t.Color, Count = contacts.Count(c => c.BusinessTypeId == t.Id) }));
+
+            int? businessType = response.PageSettings.IntFilters.First().SelectedValue;
+            foreach (var item in contacts.Where(c => businessType == null || businessType == -1 || c.BusinessTypeId == businessType))
+            {
+                var type = types.FirstOrDefault(c => c.Id == item.BusinessTypeId);
+                var contactPhones = phones.Where(c => c.ContactId == item.Id).ToList();
+                // A kind of number the contact does not have stays "N/A".
+                string Phone(string kind) => contactPhones.Where(c => c.PhoneType == kind)
+                    .Select(c => string.Join(" ", new[] { c.CountryCode == null ? "" : "+" + c.CountryCode, c.AreaCode, c.Number }.Where(s => s != "")))
+                    .FirstOrDefault() ?? "N/A";
+
+                response.Contacts.Add(new ContactTableModel
+                {
+                    Contact = item,
+                    CompanyTypeName = type?.Name ?? "N/A",
+                    CompanyTypeColor = type?.Color ?? "secondary",
+                    BillingCountryName = countries.GetValueOrDefault(item.BillingCountryId, ""),
+                    ContactPhone = new ContactPhoneNumbersModel { Default = Phone("Default"), Mobile = Phone("Mobile"), DDI = Phone("DDI"), Fax = Phone("Fax") }
+                });
+            }
+
+            if (searchTerm != "")
+            {
+                var term = searchTerm.ToLower();
+                response.Contacts = response.Contacts.Where(c => new[] { c.Contact.CompanyName, c.Contact.ContactPersonName, c.Contact.Email, c.Contact.VAT, c.Contact.BillingCity, c.CompanyTypeName, c.BillingCountryName }
+                                                          .Any(text => text != null && text.ToLower().Contains(term)))
+                                                     .ToList();
+            }
+
+            // A page of 0 means the last page stored for this user.
+            page = page == 0 ? response.PageSettings.PageNo : page;
+            int offset = (page - 1) * pageSize;
+            response.TotalPages = (int)Math.Ceiling((double)response.Contacts.Count / pageSize);
+            response.SearchTerm = searchTerm;
+            response.Page = page;
+            response.Contacts = response.Contacts.Skip(offset).Take(pageSize).ToList();
+
+            Database.UpdateLastPage("Contacts", page);
+            return response;
+        }
+
+        public bool UpdateFilters(FilterUpdateModel model)
+        {
+            return Database.UpdateFilters("Contacts", model);
+        }
+    }
+}
