@@ -1,8 +1,5 @@
 using DalteRio.Models;
 using DalteRio.Models.Database;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace DalteRio.Service
 {
@@ -74,41 +71,18 @@ namespace DalteRio.Service
             int companyId = Database.CurrentCompanyId();
             string unitSystem = _database.CompanySetting.First(c => c.Id == companyId).UnitSystem ?? "Metric";
             string Date(DateTime date) => date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
-            Row Cells(params string?[] values) => new Row(values.Select(v => new Cell { CellValue = new CellValue(v ?? ""), DataType = CellValues.String }));
 
-            using (MemoryStream stream = new MemoryStream())
+            var rows = new List<string?[]>
             {
-                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData());
-                    // Columns has to come before SheetData, and Max must equal the cells per row.
-                    worksheetPart.Worksheet.InsertBefore(new Columns(new Column { Min = 1, Max = 13, Width = 25, CustomWidth = true }),
-                        worksheetPart.Worksheet.GetFirstChild<SheetData>());
-                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet
-                    {
-                        Id = workbookPart.GetIdOfPart(worksheetPart),
-                        SheetId = 1,
-                        Name = "Blend"
-                    });
-
-                    SheetData sheetData = worksheetPart.Worksheet.GetFirstChild<SheetData>()!;
-                    sheetData.Append(Cells("Product", "Main Lot Number", "Batch Number", "Output Tank", "Recipe", "ABV", "Produced Volume",
-                        "Blend Type", "Start Date", "Expected Finish Date", "Finish Date", "Status", "Details"));
-                    foreach (var b in Search(Rows(companyId, unitSystem), searchTerm))
-                    {
-                        sheetData.Append(Cells(b.ProductName, b.MasterLot, b.Lot, b.EquipmentName, b.RecipeName, $"{b.ABV}", $"{b.ProducedVol} {b.UOM}",
-                            b.BlendType, Date(b.StartDate), Date(b.ExpectedFinishDate), Date(b.FinishDate), b.BlendStatus, b.Details));
-                    }
-
-                    workbookPart.Workbook.Save();
-                }
-
-                // The package is complete only once the document is disposed.
-                return stream.ToArray();
-            }
+                new[] { "Product", "Main Lot Number", "Batch Number", "Output Tank", "Recipe", "ABV", "Produced Volume",
+                    "Blend Type", "Start Date", "Expected Finish Date", "Finish Date", "Status", "Details" }
+            };
+            rows.AddRange(Search(Rows(companyId, unitSystem), searchTerm).Select(b => new[]
+            {
+                b.ProductName, b.MasterLot, b.Lot, b.EquipmentName, b.RecipeName, $"{b.ABV}", $"{b.ProducedVol} {b.UOM}",
+                b.BlendType, Date(b.StartDate), Date(b.ExpectedFinishDate), Date(b.FinishDate), b.BlendStatus, b.Details
+            }));
+            return SpreadsheetWriter.Workbook("Blend", rows);
         }
 
         /// <summary>

@@ -1,8 +1,5 @@
 using DalteRio.Models;
 using DalteRio.Models.Database;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace DalteRio.Service
 {
@@ -159,41 +156,18 @@ namespace DalteRio.Service
         {
             string Date(DateTime date) => date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
             string YesNo(bool value) => value ? "Yes" : "No";
-            Row Cells(params string?[] values) => new Row(values.Select(v => new Cell { CellValue = new CellValue(v ?? ""), DataType = CellValues.String }));
 
-            using (MemoryStream stream = new MemoryStream())
+            var rows = new List<string?[]>
             {
-                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData());
-                    // Columns has to come before SheetData, and Max must equal the cells per row.
-                    worksheetPart.Worksheet.InsertBefore(new Columns(new Column { Min = 1, Max = 12, Width = 25, CustomWidth = true }),
-                        worksheetPart.Worksheet.GetFirstChild<SheetData>());
-                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet
-                    {
-                        Id = workbookPart.GetIdOfPart(worksheetPart),
-                        SheetId = 1,
-                        Name = "EventHireData"
-                    });
-
-                    SheetData sheetData = worksheetPart.Worksheet.GetFirstChild<SheetData>()!;
-                    sheetData.Append(Cells("Product", "Quantity", "Batch Number", "Customer", "Rental From", "Rental To", "Invoice Number",
-                        "Payment Status", "Item Returned", "Deposit Returned", "Status", "Details"));
-                    foreach (var h in Search(Rows(Database.CurrentCompanyId()), searchTerm))
-                    {
-                        sheetData.Append(Cells(h.ProductName, h.Quantity.ToString("0"), h.Lot, h.ContactName, Date(h.RentalFrom), Date(h.RentalTo), h.OrderNumber,
-                            h.OrderPaymentStatus, YesNo(h.ReturnChecked), YesNo(h.DepositReturned), h.EventHireStatus, h.Details));
-                    }
-
-                    workbookPart.Workbook.Save();
-                }
-
-                // The package is complete only once the document is disposed.
-                return stream.ToArray();
-            }
+                new[] { "Product", "Quantity", "Batch Number", "Customer", "Rental From", "Rental To", "Invoice Number",
+                    "Payment Status", "Item Returned", "Deposit Returned", "Status", "Details" }
+            };
+            rows.AddRange(Search(Rows(Database.CurrentCompanyId()), searchTerm).Select(h => new[]
+            {
+                h.ProductName, h.Quantity.ToString("0"), h.Lot, h.ContactName, Date(h.RentalFrom), Date(h.RentalTo), h.OrderNumber,
+                h.OrderPaymentStatus, YesNo(h.ReturnChecked), YesNo(h.DepositReturned), h.EventHireStatus, h.Details
+            }));
+            return SpreadsheetWriter.Workbook("EventHireData", rows);
         }
 
         /// <summary>

@@ -1,8 +1,5 @@
 using DalteRio.Models;
 using DalteRio.Models.Database;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace DalteRio.Service
 {
@@ -153,39 +150,7 @@ namespace DalteRio.Service
                 OrderNumber(o, contacts.GetValueOrDefault(o.ContactId)), o.DateCreated.ToString("yyyy-MM-dd"), contacts.GetValueOrDefault(o.ContactId, ""), o.Reference, o.Status, o.StatusPayment,
                 o.DateDelivery != DateTime.MinValue ? o.DateDelivery.ToString("yyyy-MM-dd") : "N/A", $"{OrderFigures(o, lines.Where(c => c.OrderId == o.Id).ToList()).Total:0.00}"
             }));
-            return Workbook("Orders", rows);
-        }
-
-        /// <summary>
-        /// An .xlsx in memory with one sheet of string cells, the first row being the header; the
-        /// pattern of BottlingService.ExportToExcel.
-        /// </summary>
-        private static byte[] Workbook(string sheetName, List<string[]> rows)
-        {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData());
-                    // Columns has to come before SheetData inside Worksheet.
-                    worksheetPart.Worksheet.InsertBefore(new Columns(new Column() { Min = 1, Max = (uint)rows[0].Length, Width = 25, CustomWidth = true }),
-                        worksheetPart.Worksheet.GetFirstChild<SheetData>());
-                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet() { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = sheetName });
-
-                    SheetData sheetData = worksheetPart.Worksheet.GetFirstChild<SheetData>()!;
-                    foreach (var values in rows)
-                    {
-                        sheetData.Append(new Row(values.Select(value => new Cell { CellValue = new CellValue(value ?? ""), DataType = CellValues.String })));
-                    }
-
-                    workbookPart.Workbook.Save();
-                }
-
-                return stream.ToArray();
-            }
+            return SpreadsheetWriter.Workbook("Orders", rows);
         }
     }
 }

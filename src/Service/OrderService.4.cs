@@ -205,7 +205,7 @@ namespace DalteRio.Service
                 .Select(c => new[] { c.Date.ToString("yyyy-MM-dd"), c.InvoiceNumber, c.Reference, c.DueDate.ToString("yyyy-MM-dd"), $"{c.Amount:0.00}", $"{c.Paid:0.00}", $"{c.Due:0.00}", $"{c.Balance:0.00}" }));
             rows.Add(new[] { "Owed", "Overdue", "30 Days", "60 Days", "90 Days", "Older", "", "" });
             rows.Add(new[] { statement.Owed, statement.Overdue, statement.Dept30Days, statement.Dept60Days, statement.Dept90Days, statement.DeptMoreDays }.Select(c => $"{c:0.00}").Concat(new[] { "", "" }).ToArray());
-            return Workbook("Statement", rows);
+            return SpreadsheetWriter.Workbook("Statement", rows);
         }
 
         /// <summary>
