@@ -45,15 +45,10 @@ namespace DalteRio.Service
             // Search runs before paging, so the page count reflects only matching rows.
             response.Blend = Search(response.Blend, searchTerm);
 
-            // A page of 0 means the last page stored for this user.
-            page = page == 0 ? response.PageSettings.PageNo : page;
-            int offset = (page - 1) * pageSize;
-            response.TotalPages = (int)Math.Ceiling((double)response.Blend.Count / pageSize);
+            (response.Blend, response.Page, response.TotalPages) = TableRows.Page(response.Blend, page, pageSize, response.PageSettings);
             response.SearchTerm = searchTerm;
-            response.Page = page;
-            response.Blend = response.Blend.Skip(offset).Take(pageSize).ToList();
 
-            Database.UpdateLastPage("Blend", page);
+            Database.UpdateLastPage("Blend", response.Page);
             return response;
         }
 
@@ -147,10 +142,7 @@ namespace DalteRio.Service
         /// </summary>
         private static List<BlendTableModel> Search(List<BlendTableModel> rows, string searchTerm)
         {
-            var term = searchTerm.ToLower();
-            return rows.Where(c => new[] { c.ProductName, c.RecipeName, c.EquipmentName, c.Lot, c.MasterLot, c.BlendStatus, c.BlendType, c.Details }
-                                   .Any(text => text != null && text.ToLower().Contains(term)))
-                       .ToList();
+            return TableRows.Search(rows, searchTerm, c => new[] { c.ProductName, c.RecipeName, c.EquipmentName, c.Lot, c.MasterLot, c.BlendStatus, c.BlendType, c.Details });
         }
     }
 }

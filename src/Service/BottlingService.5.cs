@@ -9,10 +9,7 @@ namespace DalteRio.Service
         /// </summary>
         private List<BottlingTableModel> SearchBottling(List<BottlingTableModel> rows, string searchTerm)
         {
-            var term = searchTerm.ToLower();
-            return rows.Where(c => new[] { c.ProductName, c.RecipeName, c.EquipmentName, c.LotBottling, c.MasterLot, c.BottlingStatus, c.Details }
-                                   .Any(text => text != null && text.ToLower().Contains(term)))
-                       .ToList();
+            return TableRows.Search(rows, searchTerm, c => new[] { c.ProductName, c.RecipeName, c.EquipmentName, c.LotBottling, c.MasterLot, c.BottlingStatus, c.Details });
         }
     }
 }

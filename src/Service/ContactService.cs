@@ -60,23 +60,12 @@ namespace DalteRio.Service
                 });
             }
 
-            if (searchTerm != "")
-            {
-                var term = searchTerm.ToLower();
-                response.Contacts = response.Contacts.Where(c => new[] { c.Contact.CompanyName, c.Contact.ContactPersonName, c.Contact.Email, c.Contact.VAT, c.Contact.BillingCity, c.CompanyTypeName, c.BillingCountryName }
-                                                          .Any(text => text != null && text.ToLower().Contains(term)))
-                                                     .ToList();
-            }
+            response.Contacts = TableRows.Search(response.Contacts, searchTerm, c => new[] { c.Contact.CompanyName, c.Contact.ContactPersonName, c.Contact.Email, c.Contact.VAT, c.Contact.BillingCity, c.CompanyTypeName, c.BillingCountryName });
 
-            // A page of 0 means the last page stored for this user.
-            page = page == 0 ? response.PageSettings.PageNo : page;
-            int offset = (page - 1) * pageSize;
-            response.TotalPages = (int)Math.Ceiling((double)response.Contacts.Count / pageSize);
+            (response.Contacts, response.Page, response.TotalPages) = TableRows.Page(response.Contacts, page, pageSize, response.PageSettings);
             response.SearchTerm = searchTerm;
-            response.Page = page;
-            response.Contacts = response.Contacts.Skip(offset).Take(pageSize).ToList();
 
-            Database.UpdateLastPage("Contacts", page);
+            Database.UpdateLastPage("Contacts", response.Page);
             return response;
         }
 

@@ -54,15 +54,10 @@ namespace DalteRio.Service
             // Search runs before paging, so the page count reflects only matching rows.
             response.EventHire = Search(response.EventHire, searchTerm);
 
-            // A page of 0 means the last page stored for this user.
-            page = page == 0 ? response.PageSettings.PageNo : page;
-            int offset = (page - 1) * pageSize;
-            response.TotalPages = (int)Math.Ceiling((double)response.EventHire.Count / pageSize);
+            (response.EventHire, response.Page, response.TotalPages) = TableRows.Page(response.EventHire, page, pageSize, response.PageSettings);
             response.SearchTerm = searchTerm;
-            response.Page = page;
-            response.EventHire = response.EventHire.Skip(offset).Take(pageSize).ToList();
 
-            Database.UpdateLastPage("EventHire", page);
+            Database.UpdateLastPage("EventHire", response.Page);
             return response;
         }
 
@@ -246,10 +241,7 @@ namespace DalteRio.Service
         /// </summary>
         private static List<EventHireTableModel> Search(List<EventHireTableModel> rows, string searchTerm)
         {
-            var term = (searchTerm ?? "").ToLower();
-            return rows.Where(c => new[] { c.ProductName, c.Lot, c.ContactName, c.OrderNumber, c.OrderPaymentStatus, c.EventHireStatus, c.Details }
-                                   .Any(text => text.ToLower().Contains(term)))
-                       .ToList();
+            return TableRows.Search(rows, searchTerm, c => new[] { c.ProductName, c.Lot, c.ContactName, c.OrderNumber, c.OrderPaymentStatus, c.EventHireStatus, c.Details });
         }
     }
 }

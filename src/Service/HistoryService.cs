@@ -34,21 +34,12 @@ namespace DalteRio.Service
                                                 .Select(c => new HistoryActionTableModel { History = c, UserName = users.GetValueOrDefault(c.UserId, "") })
                                                 .ToList();
 
-            if (searchTerm != "")
-            {
-                var term = searchTerm.ToLower();
-                response.History = response.History.Where(c => new[] { c.UserName, c.History.PageName, c.History.Action, c.History.Description }
-                                                                   .Any(text => text != null && text.ToLower().Contains(term)))
-                                                   .ToList();
-            }
+            response.History = TableRows.Search(response.History, searchTerm, c => new[] { c.UserName, c.History.PageName, c.History.Action, c.History.Description });
 
-            page = page == 0 ? response.PageSettings.PageNo : page;
-            response.TotalPages = (int)Math.Ceiling((double)response.History.Count / pageSize);
+            (response.History, response.Page, response.TotalPages) = TableRows.Page(response.History, page, pageSize, response.PageSettings);
             response.SearchTerm = searchTerm;
-            response.Page = page;
-            response.History = response.History.Skip((page - 1) * pageSize).Take(pageSize).ToList();
 
-            Database.UpdateLastPage("History", page);
+            Database.UpdateLastPage("History", response.Page);
             return response;
         }
 

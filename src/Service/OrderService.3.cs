@@ -102,14 +102,10 @@ namespace DalteRio.Service
                 _ => response.TableData.OrderByDescending(c => c.Order.Id).ToList()
             };
 
-            // A page of 0 means the last page stored for this user.
-            page = page == 0 ? settings.PageNo : page;
-            response.TotalPages = (int)Math.Ceiling((double)response.TableData.Count / pageSize);
+            (response.TableData, response.Page, response.TotalPages) = TableRows.Page(response.TableData, page, pageSize, settings);
             response.SearchTerm = searchTerm;
-            response.Page = page;
-            response.TableData = response.TableData.Skip((page - 1) * pageSize).Take(pageSize).ToList();
 
-            Database.UpdateLastPage("Orders", page);
+            Database.UpdateLastPage("Orders", response.Page);
             return response;
         }
 
