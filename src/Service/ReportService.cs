@@ -1,11 +1,7 @@
-using System.IO;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using DalteRio.Models;
 using DalteRio.Models.Database;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace DalteRio.Service
 {
@@ -67,37 +63,9 @@ namespace DalteRio.Service
         }
 
         /// <summary>
-        /// An .xlsx with one sheet, named after the report: the header row, then the rows. Numbers
-        /// stay numbers, dates are written yyyy-MM-dd, a blank cell stays empty.
+        /// An .xlsx with one sheet, named after the report: the header row, then the rows.
         /// </summary>
-        private static byte[] Excel(ReportModel model)
-        {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                using (SpreadsheetDocument document = SpreadsheetDocument.Create(stream, SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    SheetData sheetData = new SheetData();
-                    // Columns has to come before SheetData inside Worksheet.
-                    worksheetPart.Worksheet = new Worksheet(new Columns(new Column { Min = 1, Max = (uint)model.Columns.Count, Width = 25, CustomWidth = true }), sheetData);
-                    workbookPart.Workbook.AppendChild(new Sheets()).Append(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = model.Name });
-
-                    sheetData.Append(new Row(model.Columns.Select(c => Cell(c))));
-                    foreach (var row in model.Rows)
-                    {
-                        sheetData.Append(new Row(row.Select(Cell)));
-                    }
-                    workbookPart.Workbook.Save();
-                }
-                return stream.ToArray();
-            }
-        }
-
-        private static Cell Cell(object? value) => value is int or decimal
-            ? new Cell { CellValue = new CellValue(Convert.ToDecimal(value)), DataType = CellValues.Number }
-            : new Cell { CellValue = new CellValue(value is DateTime date ? date.ToString("yyyy-MM-dd") : $"{value}"), DataType = CellValues.String };
+        private static byte[] Excel(ReportModel model) => SpreadsheetWriter.Workbook(model.Name, [model.Columns.ToArray(), .. model.Rows]);
 
         /// <summary>
         /// The company's orders with their lines, oldest first.

@@ -5,15 +5,16 @@ using DocumentFormat.OpenXml.Spreadsheet;
 namespace DalteRio.Service
 {
     /// <summary>
-    /// Writes an .xlsx in memory with one sheet of string cells, the first row being the header.
+    /// Writes an .xlsx in memory with one sheet, the first row being the header.
     /// </summary>
     internal static class SpreadsheetWriter
     {
         /// <summary>
-        /// One sheet named <paramref name="sheetName"/> holding <paramref name="rows"/> (header first) as string
-        /// cells, with a width of 25 for as many columns as the header has.
+        /// One sheet named <paramref name="sheetName"/> holding <paramref name="rows"/> (header first),
+        /// with a width of 25 for as many columns as the header has. Numbers stay numbers, dates are
+        /// written yyyy-MM-dd, other values as text, and a blank cell stays empty.
         /// </summary>
-        public static byte[] Workbook(string sheetName, IReadOnlyList<string?[]> rows)
+        public static byte[] Workbook(string sheetName, IReadOnlyList<object?[]> rows)
         {
             using (MemoryStream stream = new MemoryStream())
             {
@@ -31,7 +32,7 @@ namespace DalteRio.Service
                     SheetData sheetData = worksheetPart.Worksheet.GetFirstChild<SheetData>()!;
                     foreach (var values in rows)
                     {
-                        sheetData.Append(new Row(values.Select(value => new Cell { CellValue = new CellValue(value ?? ""), DataType = CellValues.String })));
+                        sheetData.Append(new Row(values.Select(Cell)));
                     }
 
                     workbookPart.Workbook.Save();
@@ -41,5 +42,9 @@ namespace DalteRio.Service
                 return stream.ToArray();
             }
         }
+
+        private static Cell Cell(object? value) => value is int or decimal
+            ? new Cell { CellValue = new CellValue(Convert.ToDecimal(value)), DataType = CellValues.Number }
+            : new Cell { CellValue = new CellValue(value is DateTime date ? date.ToString("yyyy-MM-dd") : $"{value}"), DataType = CellValues.String };
     }
 }
