@@ -74,6 +74,21 @@ public class ContactTests
     }
 
     [Fact]
+    public async Task UpdateFilterWithoutTheTypeFilterKeepsTheSavedOne()
+    {
+        var (user, supplierTypeId) = Company();
+        var client = _factory.Client(user);
+        var filter = new FilterUpdateModel { IntFilters = new List<IntFilterModel> { new IntFilterModel { ColumnName = "BusinessType", SelectedValue = supplierTypeId } } };
+        await client.PostAsJsonAsync("/contact/updatefilter", filter);
+
+        Assert.Equal("true", await (await client.PostAsync("/contact/updatefilter", JsonContent.Create(new { }))).Content.ReadAsStringAsync());
+
+        var html = await client.GetStringAsync("/contact");
+        Assert.Contains("Cork Co", html);
+        Assert.DoesNotContain("Acme Wines", html);
+    }
+
+    [Fact]
     public void SearchComparesLowerCasedTextAndPagingKeepsTheLastPage()
     {
         var user = Company().User;
