@@ -67,7 +67,7 @@ public class OrderTests
         using var scope = _factory.Scope(shop.User);
         var service = Service(scope);
 
-        var id = service.Create(NewOrder(0, shop.Client.Id, DateTime.MinValue));
+        var id = service.Create(new order { ContactId = shop.Client.Id, Status = "New", StatusPayment = "Pending", VAT = true });
 
         var order = _factory.Query(db => db.Order.Single(c => c.Id == id));
         Assert.Equal((shop.User.CompanyId, shop.User.Id, shop.User.Id), (order.CompanyId, order.UserCreatedId, order.SalesRepresentative));
@@ -75,6 +75,7 @@ public class OrderTests
         Assert.True(_factory.Query(db => db.History.Any(c => c.CompanyId == shop.User.CompanyId && c.PageName == "Orders" && c.Action == "Create")));
         var repped = _factory.Query(db => db.Contact.Single(c => c.CompanyName == "Repped" && c.CompanyId == shop.User.CompanyId));
         Assert.Equal(4242, service.DefaultSalesRepId(repped.Id));
+        Assert.Equal(id, service.DetailsPageContent(id).Order.Id);
     }
 
     [Fact]
