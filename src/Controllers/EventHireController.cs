@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using DalteRio.Models;
+using DalteRio.Models.Database;
 using DalteRio.Service;
 
 namespace DalteRio.Controllers
@@ -40,6 +41,48 @@ namespace DalteRio.Controllers
         public IActionResult ExportXlsx(string? searchTerm = "")
         {
             return File(EventHireService.ExportToExcel(searchTerm ?? ""), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", "EventHireData.xlsx");
+        }
+
+        [HttpGet]
+        [Route("eventhire/invoices")]
+        public IActionResult Invoices(int contactId)
+        {
+            return Json(EventHireService.Invoices(contactId));
+        }
+
+        [HttpPost]
+        [Route("eventhire/update")]
+        public IActionResult Update(eventhire model)
+        {
+            return Json(EventHireService.Update(model));
+        }
+
+        [HttpPost]
+        [Route("eventhire/start")]
+        public IActionResult Start(int id)
+        {
+            return Json(EventHireService.StartEventHire(id));
+        }
+
+        [HttpPost]
+        [Route("eventhire/delete")]
+        public IActionResult Delete(int id, int orderId)
+        {
+            return Json(EventHireService.DeleteEventHire(id, orderId));
+        }
+
+        [HttpPost]
+        [Route("eventhire/close")]
+        public IActionResult Close(eventhire model)
+        {
+            return Json(EventHireService.CloseEventHire(model));
+        }
+
+        [HttpPost]
+        [Route("eventhire/updateclose")]
+        public IActionResult UpdateClose(eventhire model)
+        {
+            return Json(EventHireService.UpdateCloseEventHire(model));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text;
 using DalteRio.Models;
 using DalteRio.Models.Database;
 using DalteRio.Service;
@@ -43,6 +44,12 @@ public class EventHireTests
     }
 
     private static IEventHireService Service(IServiceScope scope) => scope.ServiceProvider.GetRequiredService<IEventHireService>();
+
+    private static async Task<string> Post(HttpClient client, string route, string form)
+    {
+        var response = await client.PostAsync(route, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded"));
+        return await response.Content.ReadAsStringAsync();
+    }
 
     [Fact]
     public async Task PageShowsTheCompanysHiresWithStatusColoursAndTheColumnsSwitchedOn()
@@ -188,6 +195,42 @@ public class EventHireTests
         Assert.Equal((order.Id, new DateTime(2025, 2, 1)), (invoices[1].OrderId, invoices[1].OrderDate));
         Assert.Equal(["EH-1"], filtered.Select(c => c.Lot));
         Assert.Equal(3, Service(scope).GetFilteredEventHire("").Count);
+    }
+
+    [Fact]
+    public async Task RowMenuRoutesStartEditCloseAndDeleteTheHire()
+    {
+        var (user, a, _, order) = Company(1);
+        var client = _factory.Client(user);
+        var hire = _factory.Query(db => db.EventHire.Single(c => c.CompanyId == user.CompanyId));
+
+        Assert.Contains("\"invoiceNumber\":\"INV-1\"", await client.GetStringAsync($"/eventhire/invoices?contactId={a.Id}"));
+        Assert.Equal("true", await Post(client, "/eventhire/start", $"id={hire.Id}"));
+        Assert.Contains("In Progress", await client.GetStringAsync("/eventhire/table"));
+        Assert.Equal("true", await Post(client, "/eventhire/update", $"Id={hire.Id}&StatusId=2&ProductId={hire.ProductId}&ContactId={a.Id}&OrderId={order.Id}&RentalFrom=2025-06-01&RentalTo=2025-06-03&Quantity=5&Details=Fair"));
+        var edited = await client.GetStringAsync("/eventhire/table");
+        Assert.All(new[] { "data-RentalFrom=\"01/06/2025\"", "data-RentalTo=\"03/06/2025\"", "data-Quantity=\"5\"", "data-Details=\"Fair\"" }, text => Assert.Contains(text, edited));
+        Assert.Equal("true", await Post(client, "/eventhire/close", $"Id={hire.Id}&ReturnChecked=true"));
+        Assert.Equal("true", await Post(client, "/eventhire/updateclose", $"Id={hire.Id}&ReturnChecked=true&DepositReturned=true"));
+        var closed = await client.GetStringAsync("/eventhire/table");
+        Assert.All(new[] { "Completed", "data-ReturnChecked=\"True\"", "data-DepositReturned=\"True\"" }, text => Assert.Contains(text, closed));
+        Assert.Equal("false", await Post(client, "/eventhire/delete", $"id={hire.Id}&orderId={order.Id + 1}"));
+        Assert.Equal("true", await Post(client, "/eventhire/delete", $"id={hire.Id}&orderId={order.Id}"));
+        Assert.Contains("No event hire to display!", await client.GetStringAsync("/eventhire/table"));
+    }
+
+    [Fact]
+    public async Task RowMenuRoutesRefuseAnotherCompanysHire()
+    {
+        var (user, _, _, order) = Company(1);
+        int id = _factory.Query(db => db.EventHire.Single(c => c.CompanyId == user.CompanyId).Id);
+        var other = _factory.Client(Company(0).User);
+
+        foreach (var route in new[] { "start", "update", "close", "updateclose", "delete" })
+        {
+            Assert.Equal("false", await Post(other, "/eventhire/" + route, $"id={id}&orderId={order.Id}"));
+        }
+        Assert.Contains("data-StatusId=\"1\"", await _factory.Client(user).GetStringAsync("/eventhire/table"));
     }
 
     [Fact]
