@@ -30,17 +30,12 @@ namespace DalteRio.Models
     }
 
     /// <summary>
-    /// What the widget shows for a company: its name, whether it takes bookings, its rules and seating.
+    /// What the widget shows for a company: its name, whether it takes bookings, and its seating.
     /// </summary>
     public class ReservationSettingsModel
     {
         public string CompanyName { get; set; } = "";
         public bool Active { get; set; }
-        public TimeSpan OpeningTime { get; set; }
-        public TimeSpan ClosingTime { get; set; }
-        public int MaxPartySize { get; set; }
-        public int MaxDaysAhead { get; set; }
-        public string Notes { get; set; } = "";
         public List<SeatingOptionModel> Seating { get; set; } = new List<SeatingOptionModel>();
     }
 }

@@ -79,16 +79,11 @@ namespace DalteRio.Models
 
     /// <summary>
     /// The online-reservation settings and the seating options. A seating option with Id 0 is new;
-    /// the company's options that are not in Seating are removed.
+    /// one with a blank name is no option; the company's options that are not in Seating are removed.
     /// </summary>
     public class PrefferedSeatingModel
     {
         public bool Active { get; set; }
-        public TimeSpan OpeningTime { get; set; }
-        public TimeSpan ClosingTime { get; set; }
-        public int MaxPartySize { get; set; }
-        public int MaxDaysAhead { get; set; }
-        public string? Notes { get; set; }
         public List<reservationseating> Seating { get; set; } = new List<reservationseating>();
     }
 

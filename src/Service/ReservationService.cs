@@ -51,8 +51,7 @@ namespace DalteRio.Service
                 Phone = model.Phone ?? "",
                 BookingDate = model.BookingDate!.Value,
                 PartySize = model.PartySize,
-                Notes = model.Notes ?? "",
-                DateCreated = DateTime.Now
+                Notes = model.Notes ?? ""
             });
             _database.SaveChanges();
             return (true, null);
@@ -71,7 +70,7 @@ namespace DalteRio.Service
         }
 
         /// <summary>
-        /// The company name, booking rules and seating for the widget; null for an unknown token.
+        /// The company name, whether it takes bookings, and its seating for the widget; null for an unknown token.
         /// </summary>
         public ReservationSettingsModel? GetReservationSettings(string token)
         {
@@ -85,11 +84,6 @@ namespace DalteRio.Service
             {
                 CompanyName = _database.CompanySetting.First(c => c.Id == settings.CompanyId).CompanyName,
                 Active = settings.Active,
-                OpeningTime = settings.OpeningTime,
-                ClosingTime = settings.ClosingTime,
-                MaxPartySize = settings.MaxPartySize,
-                MaxDaysAhead = settings.MaxDaysAhead,
-                Notes = settings.Notes,
                 Seating = GetSeatingOptions(token)!
             };
         }

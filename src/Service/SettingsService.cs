@@ -185,6 +185,7 @@ namespace DalteRio.Service
         /// <summary>
         /// Saves the reservation settings (the widget token is made at the first save) and the
         /// seating options: posted ones with an Id are renamed, those with Id 0 are added, the rest removed.
+        /// A posted option whose name is blank (the form's empty row) is no option.
         /// </summary>
         public bool SaveReservation(PrefferedSeatingModel model)
         {
@@ -197,15 +198,11 @@ namespace DalteRio.Service
             }
 
             settings.Active = model.Active;
-            settings.OpeningTime = model.OpeningTime;
-            settings.ClosingTime = model.ClosingTime;
-            settings.MaxPartySize = model.MaxPartySize;
-            settings.MaxDaysAhead = model.MaxDaysAhead;
-            settings.Notes = model.Notes ?? "";
 
+            var posted = model.Seating.Where(s => !string.IsNullOrWhiteSpace(s.Name)).ToList();
             var seating = _database.ReservationSeating.Where(c => c.CompanyId == companyId).ToList();
-            _database.ReservationSeating.RemoveRange(seating.Where(c => !model.Seating.Any(s => s.Id == c.Id)));
-            foreach (var option in model.Seating)
+            _database.ReservationSeating.RemoveRange(seating.Where(c => !posted.Any(s => s.Id == c.Id)));
+            foreach (var option in posted)
             {
                 var row = seating.FirstOrDefault(c => c.Id == option.Id && option.Id != 0);
                 if (row == null)

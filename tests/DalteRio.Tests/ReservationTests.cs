@@ -21,7 +21,7 @@ public class ReservationTests
     private (string token, reservationseating seating) Company(bool active = true)
     {
         var companyId = _factory.NewUser().CompanyId;
-        var settings = new reservation { CompanyId = companyId, Token = Guid.NewGuid().ToString("N"), Active = active, OpeningTime = new TimeSpan(9, 0, 0), ClosingTime = new TimeSpan(22, 0, 0), MaxPartySize = 8, MaxDaysAhead = 30 };
+        var settings = new reservation { CompanyId = companyId, Token = Guid.NewGuid().ToString("N"), Active = active };
         var seating = new reservationseating { CompanyId = companyId, Name = "Terrace", Capacity = 4 };
         _factory.Add(settings, seating);
         return (settings.Token, seating);
@@ -50,7 +50,7 @@ public class ReservationTests
     }
 
     [Fact]
-    public async Task SettingsAnswerTheCompanyRulesAndSeatingOr404()
+    public async Task SettingsAnswerTheCompanyAndSeatingOr404()
     {
         var (token, seating) = Company();
         var client = _factory.CreateClient();
@@ -59,8 +59,6 @@ public class ReservationTests
 
         Assert.Equal("Test Co", settings.GetProperty("companyName").GetString());
         Assert.True(settings.GetProperty("active").GetBoolean());
-        Assert.Equal("09:00:00", settings.GetProperty("openingTime").GetString());
-        Assert.Equal(8, settings.GetProperty("maxPartySize").GetInt32());
         Assert.Equal(seating.Id, settings.GetProperty("seating")[0].GetProperty("id").GetInt32());
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/reservations/settings/nope")).StatusCode);
     }

@@ -133,25 +133,42 @@ public class SettingsTests
         Assert.Equal("b@x.com", _factory.Query(db => db.CompanySettingsAutomation.Single(c => c.CompanyId == user.CompanyId).PickingListEmail));
     }
 
+    /// <summary>
+    /// The settings page's reservation form as it posts: Active ticked, the rows (Id, Name, Capacity), then its blank row.
+    /// </summary>
+    private static (string Name, string Value)[] ReservationForm(params (int Id, string Name, int Capacity)[] rows)
+    {
+        var fields = new List<(string Name, string Value)> { ("Active", "true") };
+        var all = rows.Append((Id: 0, Name: "", Capacity: 0)).ToList();
+        for (int i = 0; i < all.Count; i++)
+        {
+            fields.Add(($"Seating[{i}].Id", $"{all[i].Id}"));
+            fields.Add(($"Seating[{i}].Name", all[i].Name));
+            fields.Add(($"Seating[{i}].Capacity", $"{all[i].Capacity}"));
+        }
+        return fields.ToArray();
+    }
+
     [Fact]
-    public async Task SaveReservationMakesTheTokenOnceAndKeepsThePostedSeating()
+    public async Task SaveReservationTakesThePagesFormWithItsBlankRowAndMakesTheTokenOnce()
     {
         var user = _factory.NewUser();
         var client = _factory.Client(user);
-        (string, string)[] Rules(params (string, string)[] seating) => [("Active", "true"), ("OpeningTime", "10:00"), ("ClosingTime", "22:00"), ("MaxPartySize", "6"), ("MaxDaysAhead", "14"), .. seating];
 
-        Assert.Equal("true", await Post(client, "/settings/reservations/save", Rules(("Seating[0].Name", "Bar"), ("Seating[0].Capacity", "2"), ("Seating[1].Name", "Terrace"), ("Seating[1].Capacity", "4"))));
+        Assert.Equal("true", await Post(client, "/settings/reservations/save", ReservationForm((0, "Bar", 2), (0, "Terrace", 4))));
         var token = _factory.Query(db => db.Reservation.Single(c => c.CompanyId == user.CompanyId).Token);
-        var terrace = _factory.Query(db => db.ReservationSeating.Single(c => c.CompanyId == user.CompanyId && c.Name == "Terrace"));
-        await Post(client, "/settings/reservations/save", Rules(("Seating[0].Id", $"{terrace.Id}"), ("Seating[0].Name", "Garden"), ("Seating[0].Capacity", "8"), ("Seating[1].Name", "Hall"), ("Seating[1].Capacity", "20")));
+        var first = _factory.Query(db => db.ReservationSeating.Where(c => c.CompanyId == user.CompanyId).OrderBy(c => c.Id).ToList());
+        Assert.Equal(new[] { "Bar:2", "Terrace:4" }, first.Select(c => $"{c.Name}:{c.Capacity}"));
+        Assert.Equal("true", await Post(client, "/settings/reservations/save", ReservationForm((first[0].Id, "Bar", 2), (first[1].Id, "Garden", 4))));
 
         var settings = _factory.Query(db => db.Reservation.Single(c => c.CompanyId == user.CompanyId));
         var seating = _factory.Query(db => db.ReservationSeating.Where(c => c.CompanyId == user.CompanyId).OrderBy(c => c.Id).Select(c => $"{c.Id}:{c.Name}:{c.Capacity}").ToList());
-        Assert.Equal((token, true, new TimeSpan(10, 0, 0), 6, 14), (settings.Token, settings.Active, settings.OpeningTime, settings.MaxPartySize, settings.MaxDaysAhead));
+        Assert.Equal((token, true), (settings.Token, settings.Active));
         Assert.Equal(32, token.Length);
-        Assert.Equal($"{terrace.Id}:Garden:8", seating[0]);
-        Assert.Equal(new[] { "Garden:8", "Hall:20" }, seating.Select(s => s[(s.IndexOf(':') + 1)..]));
-        Assert.Contains($"/api/reservations/widget/{token}", await client.GetStringAsync("/Settings"));
+        Assert.Equal(new[] { $"{first[0].Id}:Bar:2", $"{first[1].Id}:Garden:4" }, seating);
+        var page = await client.GetStringAsync("/Settings");
+        Assert.Contains($"/api/reservations/widget/{token}", page);
+        Assert.Contains("name=\"Seating[2].Name\" value=\"\"", page);
     }
 
     [Fact]

@@ -10,14 +10,6 @@ public class reservation
     public int CompanyId { get; set; }
     public string Token { get; set; } = "";
     public bool Active { get; set; }
-    /// <summary>
-    /// Booking rules: opening hours, the longest booking and how far ahead one may book.
-    /// </summary>
-    public TimeSpan OpeningTime { get; set; }
-    public TimeSpan ClosingTime { get; set; }
-    public int MaxPartySize { get; set; }
-    public int MaxDaysAhead { get; set; }
-    public string Notes { get; set; } = "";
 
     public reservation() { }
 }

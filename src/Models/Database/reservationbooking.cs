@@ -14,7 +14,6 @@ public class reservationbooking
     public DateTime BookingDate { get; set; }
     public int PartySize { get; set; }
     public string Notes { get; set; } = "";
-    public DateTime DateCreated { get; set; }
 
     public reservationbooking() { }
 }
