@@ -51,5 +51,9 @@ namespace DalteRio.Service
         /// Returns the id of the sales rep to use by default for the contact.
         /// </summary>
         int DefaultSalesRepId(int contactId);
+        /// <summary>
+        /// An order's net, deposit, VAT and total over the given lines, as the order page totals them.
+        /// </summary>
+        (decimal Net, decimal Deposit, decimal VAT, decimal Total) OrderFigures(order order, List<orderproduct> lines);
     }
 }

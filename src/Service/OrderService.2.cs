@@ -312,7 +312,7 @@ namespace DalteRio.Service
         /// price times quantity, deposits of product lines, and VAT at the company's percentage on
         /// net plus deposit when the order carries VAT.
         /// </summary>
-        private (decimal Net, decimal Deposit, decimal VAT, decimal Total) OrderFigures(order order, List<orderproduct> lines)
+        public (decimal Net, decimal Deposit, decimal VAT, decimal Total) OrderFigures(order order, List<orderproduct> lines)
         {
             var net = lines.Sum(c => c.ProductId == 0 ? c.SellPriceExcl * c.Qty : Math.Round(c.SellPriceExcl, 2) * c.Qty);
             var deposit = lines.Where(c => c.ProductId != 0).Sum(c => c.DepositExcl * c.Qty);

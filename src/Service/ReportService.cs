@@ -14,10 +14,6 @@ namespace DalteRio.Service
         private readonly ApplicationDbContext _database;
         private IDatabaseService Database { get; set; }
         private IOrderService OrderService { get; set; }
-        /// <summary>
-        /// (100 + VAT %) / 100 of the current company, set by Orders.
-        /// </summary>
-        private decimal _vatFactor = 1;
 
         public ReportService(IDatabaseService databaseService, ApplicationDbContext database, IOrderService orderService)
         {
@@ -73,17 +69,24 @@ namespace DalteRio.Service
         private List<order> Orders()
         {
             int companyId = Database.CurrentCompanyId();
-            _vatFactor = (100 + _database.CompanySetting.First(c => c.Id == companyId).VATPercentage) / 100;
             return _database.Order.Include(o => o.OrderProducts).Where(o => o.CompanyId == companyId).OrderBy(o => o.DateCreated).ThenBy(o => o.Id).ToList();
         }
 
         /// <summary>
-        /// A line's value as OrderService.DetailsPageContent totals it: round(SellPriceExcl, 2) × Qty
-        /// + DepositExcl × Qty, plus the company's VAT where the order carries VAT.
+        /// A line's value as OrderService totals the order's figures, VAT included where the order carries VAT.
         /// </summary>
-        private decimal Value(order order, orderproduct line) => (Math.Round(line.SellPriceExcl, 2) * line.Qty + line.DepositExcl * line.Qty) * (order.VAT ? _vatFactor : 1);
+        private decimal Value(order order, orderproduct line)
+        {
+            return OrderService.OrderFigures(order, new List<orderproduct> { line }).Total;
+        }
 
-        private decimal Value(order order) => order.OrderProducts.Sum(line => Value(order, line));
+        /// <summary>
+        /// An order's total as OrderService computes it, from the lines Orders loaded.
+        /// </summary>
+        private decimal Value(order order)
+        {
+            return OrderService.OrderFigures(order, order.OrderProducts.ToList()).Total;
+        }
 
         /// <summary>
         /// A sale is an order that is neither a quotation nor cancelled.

@@ -9,6 +9,7 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
+using static DalteRio.Tests.FillingTests;
 
 namespace DalteRio.Tests;
 
@@ -164,6 +165,24 @@ public class ReportTests
     [InlineData("Contact Engagement", "Contact", "Alpha Bar|4|1|2|{d-2}; Beta Pub|2|0|0|{d-5}; Gamma Inn|1|0|0|{d-200}; Glass Co|0|0|0|; Parts Co|0|0|0|; Supplier Co|0|0|0|")]
     [InlineData("Customer Category", "Contact Type", "|4|1|100; Retail|2|4|410")]
     public void CustomerReport(string report, string? sortColumn, string expected) => Check(report, sortColumn, expected);
+
+    [Fact]
+    public void SalesAndReceivablesTakeTheOrdersTotalFromOrderService()
+    {
+        var user = _factory.NewUser();
+        var client = Filled(new contact { CompanyId = user.CompanyId, CompanyName = "Delta Deli", Active = true });
+        var gin = Filled(new product { CompanyId = user.CompanyId, Name = "Gin" });
+        _factory.Add(client, gin);
+        var order = Filled(new order { CompanyId = user.CompanyId, ContactId = client.Id, DateCreated = D(0), Status = "New", StatusPayment = "Pending", VAT = true });
+        order.OrderProducts.Add(Filled(new orderproduct { CompanyId = user.CompanyId, ProductId = gin.Id, Qty = 4, SellPriceExcl = 100.004m, DepositExcl = 10 }));
+        order.OrderProducts.Add(Filled(new orderproduct { CompanyId = user.CompanyId, Qty = 3, SellPriceExcl = 10.005m, DepositExcl = 2 }));
+        _factory.Add(order);
+        using var scope = _factory.Scope(user);
+        var total = Text(Math.Round(scope.ServiceProvider.GetRequiredService<IOrderService>().DetailsPageContent(order.Id).TotalPrice, 2));
+
+        Assert.Equal(new[] { $"Delta Deli|1|{total}" }, Rows(user, "Sales by Customer", null, "asc"));
+        Assert.Equal(new[] { $"Delta Deli|{total}|0|0|0|0|{total}" }, Rows(user, "Account Receivable Aging", null, "asc"));
+    }
 
     [Fact]
     public async Task PageAnswersTheSortedTableWithHeadersThatAskForTheOtherDirection()
