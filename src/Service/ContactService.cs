@@ -69,8 +69,20 @@ namespace DalteRio.Service
             return response;
         }
 
+        /// <summary>
+        /// Saves the page's filters. The type filter must always stay IntFilters[0] (the table reads
+        /// it with First()): a post without it keeps the saved one.
+        /// </summary>
         public bool UpdateFilters(FilterUpdateModel model)
         {
+            var businessType = model.IntFilters.FirstOrDefault(c => c.ColumnName == "BusinessType");
+            if (businessType == null)
+            {
+                businessType = Database.PageSettings("Contacts").IntFilters.FirstOrDefault(c => c.ColumnName == "BusinessType") ?? new IntFilterModel { ColumnName = "BusinessType" };
+            }
+
+            model.IntFilters.Remove(businessType);
+            model.IntFilters.Insert(0, businessType);
             return Database.UpdateFilters("Contacts", model);
         }
     }

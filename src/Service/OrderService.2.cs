@@ -27,13 +27,25 @@ namespace DalteRio.Service
 
         /// <summary>
         /// Sets the company, the creating user and the date, and the sales rep from
-        /// DefaultSalesRepId when none is given; answers the new order id.
+        /// DefaultSalesRepId when none is given; the texts a new order does not have yet start
+        /// empty. Answers the new order id.
         /// </summary>
         public int Create(order model)
         {
             model.CompanyId = CompanyWithAccess();
             model.UserCreatedId = Database.CurrentUserId();
             model.DateCreated = DateTime.Now;
+            model.AdditionalInfo = model.AdditionalInfo ?? "";
+            model.Reference = model.Reference ?? "";
+            model.TrackingNumberCourier = model.TrackingNumberCourier ?? "";
+            model.InvoiceNumber = model.InvoiceNumber ?? "";
+            model.QuoteNumber = model.QuoteNumber ?? "";
+            model.XeroInvoiceId = model.XeroInvoiceId ?? "";
+            model.XeroQuoteId = model.XeroQuoteId ?? "";
+            model.SageInvoiceId = model.SageInvoiceId ?? "";
+            model.SageQuoteId = model.SageQuoteId ?? "";
+            model.SagePaymentId = model.SagePaymentId ?? "";
+            model.IsExport = model.IsExport ?? "";
             if (model.SalesRepresentative == 0)
             {
                 model.SalesRepresentative = DefaultSalesRepId(model.ContactId);
