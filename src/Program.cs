@@ -53,5 +53,3 @@ app.UseRouting();
 app.MapControllerRoute(name: "default", pattern: "{controller}/{action=Index}/{id?}");
 
 app.Run();
-
-public partial class Program { }

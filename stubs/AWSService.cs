@@ -69,6 +69,9 @@ namespace DalteRio.Service
         }
 
         // WebRootPath is null when wwwroot did not exist at start-up.
-        private string WebRoot() => _env.WebRootPath ?? Path.Combine(_env.ContentRootPath, "wwwroot");
+        private string WebRoot()
+        {
+            return _env.WebRootPath ?? Path.Combine(_env.ContentRootPath, "wwwroot");
+        }
     }
 }

@@ -18,6 +18,12 @@ using DalteRio.Models;
 #line hidden
 #nullable disable
 #nullable restore
+#line 3 "/Views/_ViewImports.cshtml"
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
 #line 4 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore;
 
@@ -76,6 +82,12 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #nullable restore
 #line 12 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 1 "/Views/Blend/_Table.cshtml"
 
 #line default
 #line hidden

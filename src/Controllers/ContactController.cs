@@ -19,9 +19,9 @@ namespace DalteRio.Controllers
 
         [HttpGet]
         [Route("contact/table")]
-        public IActionResult Table(int page = 0, string? searchTerm = "", int pageSize = 10)
+        public IActionResult Table(int page = 0, string? searchTerm = "")
         {
-            return PartialView("_Table", ContactService.PageContent(page, searchTerm ?? "", pageSize));
+            return PartialView("_Table", ContactService.PageContent(page, searchTerm ?? ""));
         }
 
         [HttpPost]

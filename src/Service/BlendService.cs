@@ -45,7 +45,9 @@ namespace DalteRio.Service
             // Search runs before paging, so the page count reflects only matching rows.
             response.Blend = Search(response.Blend, searchTerm);
 
-            (response.Blend, response.Page, response.TotalPages) = TableRows.Page(response.Blend, page, pageSize, response.PageSettings);
+            response.Page = TableRows.PageNo(page, response.PageSettings);
+            response.TotalPages = TableRows.TotalPages(response.Blend, pageSize);
+            response.Blend = TableRows.Page(response.Blend, response.Page, pageSize);
             response.SearchTerm = searchTerm;
 
             Database.UpdateLastPage("Blend", response.Page);
@@ -65,7 +67,6 @@ namespace DalteRio.Service
         {
             int companyId = Database.CurrentCompanyId();
             string unitSystem = _database.CompanySetting.First(c => c.Id == companyId).UnitSystem ?? "Metric";
-            string Date(DateTime date) => date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
 
             var rows = new List<string?[]>
             {
@@ -75,7 +76,7 @@ namespace DalteRio.Service
             rows.AddRange(Search(Rows(companyId, unitSystem), searchTerm).Select(b => new[]
             {
                 b.ProductName, b.MasterLot, b.Lot, b.EquipmentName, b.RecipeName, $"{b.ABV}", $"{b.ProducedVol} {b.UOM}",
-                b.BlendType, Date(b.StartDate), Date(b.ExpectedFinishDate), Date(b.FinishDate), b.BlendStatus, b.Details
+                b.BlendType, SpreadsheetWriter.Date(b.StartDate), SpreadsheetWriter.Date(b.ExpectedFinishDate), SpreadsheetWriter.Date(b.FinishDate), b.BlendStatus, b.Details
             }));
             return SpreadsheetWriter.Workbook("Blend", rows);
         }

@@ -45,10 +45,6 @@ namespace DalteRio.Service
             {
                 var type = types.FirstOrDefault(c => c.Id == item.BusinessTypeId);
                 var contactPhones = phones.Where(c => c.ContactId == item.Id).ToList();
-                // A kind of number the contact does not have stays "N/A".
-                string Phone(string kind) => contactPhones.Where(c => c.PhoneType == kind)
-                    .Select(c => string.Join(" ", new[] { c.CountryCode == null ? "" : "+" + c.CountryCode, c.AreaCode, c.Number }.Where(s => s != "")))
-                    .FirstOrDefault() ?? "N/A";
 
                 response.Contacts.Add(new ContactTableModel
                 {
@@ -56,17 +52,29 @@ namespace DalteRio.Service
                     CompanyTypeName = type?.Name ?? "N/A",
                     CompanyTypeColor = type?.Color ?? "secondary",
                     BillingCountryName = countries.GetValueOrDefault(item.BillingCountryId, ""),
-                    ContactPhone = new ContactPhoneNumbersModel { Default = Phone("Default"), Mobile = Phone("Mobile"), DDI = Phone("DDI"), Fax = Phone("Fax") }
+                    ContactPhone = new ContactPhoneNumbersModel { Default = Phone(contactPhones, "Default"), Mobile = Phone(contactPhones, "Mobile"), DDI = Phone(contactPhones, "DDI"), Fax = Phone(contactPhones, "Fax") }
                 });
             }
 
             response.Contacts = TableRows.Search(response.Contacts, searchTerm, c => new[] { c.Contact.CompanyName, c.Contact.ContactPersonName, c.Contact.Email, c.Contact.VAT, c.Contact.BillingCity, c.CompanyTypeName, c.BillingCountryName });
 
-            (response.Contacts, response.Page, response.TotalPages) = TableRows.Page(response.Contacts, page, pageSize, response.PageSettings);
+            response.Page = TableRows.PageNo(page, response.PageSettings);
+            response.TotalPages = TableRows.TotalPages(response.Contacts, pageSize);
+            response.Contacts = TableRows.Page(response.Contacts, response.Page, pageSize);
             response.SearchTerm = searchTerm;
 
             Database.UpdateLastPage("Contacts", response.Page);
             return response;
+        }
+
+        /// <summary>
+        /// The contact's number of one kind; a kind of number the contact does not have stays "N/A".
+        /// </summary>
+        private static string Phone(List<contactphone> contactPhones, string kind)
+        {
+            return contactPhones.Where(c => c.PhoneType == kind)
+                .Select(c => string.Join(" ", new[] { c.CountryCode == null ? "" : "+" + c.CountryCode, c.AreaCode, c.Number }.Where(s => s != "")))
+                .FirstOrDefault() ?? "N/A";
         }
 
         /// <summary>

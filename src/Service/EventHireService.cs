@@ -32,10 +32,8 @@ namespace DalteRio.Service
 
             // The saved filters: statuses and product ids as comma-separated lists, the client as a
             // contact id. An empty list or a null client means no filter.
-            List<string> Values(string name) => (response.PageSettings.StringFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue ?? "")
-                .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
-            var statuses = Values("EventHireStatus");
-            var productIds = Values("ProductId");
+            var statuses = Values(response.PageSettings, "EventHireStatus");
+            var productIds = Values(response.PageSettings, "ProductId");
             int? clientId = response.PageSettings.IntFilters.FirstOrDefault(c => c.ColumnName == "ClientId")?.SelectedValue;
             var rows = Rows(companyId).Where(c => (statuses.Count == 0 || statuses.Contains(c.EventHireStatus))
                                                && (productIds.Count == 0 || productIds.Contains(c.ProductId.ToString()))
@@ -54,11 +52,22 @@ namespace DalteRio.Service
             // Search runs before paging, so the page count reflects only matching rows.
             response.EventHire = Search(response.EventHire, searchTerm);
 
-            (response.EventHire, response.Page, response.TotalPages) = TableRows.Page(response.EventHire, page, pageSize, response.PageSettings);
+            response.Page = TableRows.PageNo(page, response.PageSettings);
+            response.TotalPages = TableRows.TotalPages(response.EventHire, pageSize);
+            response.EventHire = TableRows.Page(response.EventHire, response.Page, pageSize);
             response.SearchTerm = searchTerm;
 
             Database.UpdateLastPage("EventHire", response.Page);
             return response;
+        }
+
+        /// <summary>
+        /// A saved string filter as a list: statuses and product ids are comma-separated.
+        /// </summary>
+        private static List<string> Values(PermissionModel settings, string name)
+        {
+            return (settings.StringFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue ?? "")
+                .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
         }
 
         /// <summary>
@@ -90,7 +99,10 @@ namespace DalteRio.Service
         public bool Update(eventhire model)
         {
             var hire = Find(model.Id);
-            if (hire == null) { return false; }
+            if (hire == null)
+            {
+                return false;
+            }
             hire.ProductId = model.ProductId;
             hire.Quantity = model.Quantity;
             hire.Lot = model.Lot;
@@ -108,7 +120,10 @@ namespace DalteRio.Service
         public bool StartEventHire(int eventhireId)
         {
             var hire = Find(eventhireId);
-            if (hire == null) { return false; }
+            if (hire == null)
+            {
+                return false;
+            }
             hire.StatusId = 2;
             _database.SaveChanges();
             History.Create("Event Hire Start", "Update", hire.Id, "");
@@ -121,7 +136,10 @@ namespace DalteRio.Service
         public bool DeleteEventHire(int eventhireId, int orderId)
         {
             var hire = Find(eventhireId);
-            if (hire == null || hire.OrderId != orderId) { return false; }
+            if (hire == null || hire.OrderId != orderId)
+            {
+                return false;
+            }
             _database.EventHire.Remove(hire);
             _database.SaveChanges();
             History.Create("Event Hire", "Delete", eventhireId, $"Order {orderId}");
@@ -149,9 +167,6 @@ namespace DalteRio.Service
         /// </summary>
         public byte[] ExportToExcel(string searchTerm = "")
         {
-            string Date(DateTime date) => date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
-            string YesNo(bool value) => value ? "Yes" : "No";
-
             var rows = new List<string?[]>
             {
                 new[] { "Product", "Quantity", "Batch Number", "Customer", "Rental From", "Rental To", "Invoice Number",
@@ -159,8 +174,8 @@ namespace DalteRio.Service
             };
             rows.AddRange(Search(Rows(Database.CurrentCompanyId()), searchTerm).Select(h => new[]
             {
-                h.ProductName, h.Quantity.ToString("0"), h.Lot, h.ContactName, Date(h.RentalFrom), Date(h.RentalTo), h.OrderNumber,
-                h.OrderPaymentStatus, YesNo(h.ReturnChecked), YesNo(h.DepositReturned), h.EventHireStatus, h.Details
+                h.ProductName, h.Quantity.ToString("0"), h.Lot, h.ContactName, SpreadsheetWriter.Date(h.RentalFrom), SpreadsheetWriter.Date(h.RentalTo), h.OrderNumber,
+                h.OrderPaymentStatus, h.ReturnChecked ? "Yes" : "No", h.DepositReturned ? "Yes" : "No", h.EventHireStatus, h.Details
             }));
             return SpreadsheetWriter.Workbook("EventHireData", rows);
         }
@@ -181,7 +196,10 @@ namespace DalteRio.Service
         private bool Close(eventhire model, string action)
         {
             var hire = Find(model.Id);
-            if (hire == null) { return false; }
+            if (hire == null)
+            {
+                return false;
+            }
             hire.ReturnChecked = model.ReturnChecked;
             hire.DepositReturned = model.DepositReturned;
             hire.StatusId = 3;

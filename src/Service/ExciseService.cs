@@ -37,21 +37,84 @@ namespace DalteRio.Service
             return Volume * factorIn / factorOut;
         }
 
-        public AustraliaExciseModel ContentDetailAUS(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public CanadaExciseModel ContentDetailCanada(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public GeneralExciseModel ContentDetailGeneral(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public SAExciseModel ContentDetailSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public UKExciseModel ContentDetailUK(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public USAExciseModel ContentDetailUSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0) => throw new NotSupportedException();
-        public ExciseModel Content(int page = 0, int pageSize = 10) => throw new NotSupportedException();
-        public int Create(CreateExciseModel model) => throw new NotSupportedException();
-        public bool Delete(int exciseId) => throw new NotSupportedException();
-        public bool MarkAsSubmitted(int exciseId, DateTime SubmittedDate) => throw new NotSupportedException();
-        public bool MarkAsPaid(int exciseId, DateTime PaymentDate) => throw new NotSupportedException();
-        public bool SaveDates(int ExciseId, DateTime? PaymentDate, DateTime? SubmittedDate) => throw new NotSupportedException();
-        public bool UpdateAmounts(int ExciseId) => throw new NotSupportedException();
-        public Task<ExciseDetailModel> GetExciseForPrintAsync(int exciseId, int countryId) => throw new NotSupportedException();
-        public ExciseDetailModel GetExciseForPrint(int exciseId, int countryId) => throw new NotSupportedException();
-        public UKExciseModel GetUKExciseForPrint(int exciseId, int countryId) => throw new NotSupportedException();
+        public AustraliaExciseModel ContentDetailAUS(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public CanadaExciseModel ContentDetailCanada(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public GeneralExciseModel ContentDetailGeneral(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public SAExciseModel ContentDetailSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public UKExciseModel ContentDetailUK(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public USAExciseModel ContentDetailUSA(DateTime? StartDate = null, DateTime? EndDate = null, int? Id = 0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ExciseModel Content(int page = 0, int pageSize = 10)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Create(CreateExciseModel model)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool Delete(int exciseId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool MarkAsSubmitted(int exciseId, DateTime SubmittedDate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool MarkAsPaid(int exciseId, DateTime PaymentDate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool SaveDates(int ExciseId, DateTime? PaymentDate, DateTime? SubmittedDate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool UpdateAmounts(int ExciseId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<ExciseDetailModel> GetExciseForPrintAsync(int exciseId, int countryId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ExciseDetailModel GetExciseForPrint(int exciseId, int countryId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public UKExciseModel GetUKExciseForPrint(int exciseId, int countryId)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -36,7 +36,9 @@ namespace DalteRio.Service
 
             response.History = TableRows.Search(response.History, searchTerm, c => new[] { c.UserName, c.History.PageName, c.History.Action, c.History.Description });
 
-            (response.History, response.Page, response.TotalPages) = TableRows.Page(response.History, page, pageSize, response.PageSettings);
+            response.Page = TableRows.PageNo(page, response.PageSettings);
+            response.TotalPages = TableRows.TotalPages(response.History, pageSize);
+            response.History = TableRows.Page(response.History, response.Page, pageSize);
             response.SearchTerm = searchTerm;
 
             Database.UpdateLastPage("History", response.Page);

@@ -5,18 +5,11 @@ namespace DalteRio.Service
 {
     public partial class OrderService : IOrderService
     {
-        /// <summary>
-        /// The raw EF Core context; Database is the IDatabaseService wrapper for the signed-in user.
-        /// </summary>
         private readonly ApplicationDbContext _database;
         private IDatabaseService Database { get; set; }
         private AWSService AWSService { get; set; }
         private IHistoryService History { get; set; }
 
-        /// <summary>
-        /// Every dependency arrives through the constructor from the DI container. OrderService must
-        /// not depend on IExportService, because ExportService already takes IOrderService.
-        /// </summary>
         public OrderService(IDatabaseService databaseService, ApplicationDbContext database, AWSService awsService, IHistoryService historyService)
         {
             Database = databaseService;
@@ -64,12 +57,23 @@ namespace DalteRio.Service
         public bool Update(order model)
         {
             var order = CompanyOrder(model.Id);
-            (order.ContactId, order.SalesRepresentative, order.DistributionTypeId, order.Status, order.StatusPayment, order.VAT) =
-                (model.ContactId, model.SalesRepresentative, model.DistributionTypeId, model.Status, model.StatusPayment, model.VAT);
-            (order.DateDelivery, order.DateActualDelivery, order.DatePayment, order.Reference, order.AdditionalInfo) =
-                (model.DateDelivery, model.DateActualDelivery, model.DatePayment, model.Reference ?? "", model.AdditionalInfo ?? "");
-            (order.CourierName, order.TrackingNumberCourier, order.DeliveryCost, order.IsExport, order.ExportCurrency, order.ExchangeRate) =
-                (model.CourierName, model.TrackingNumberCourier ?? "", model.DeliveryCost, model.IsExport, model.ExportCurrency, model.ExchangeRate);
+            order.ContactId = model.ContactId;
+            order.SalesRepresentative = model.SalesRepresentative;
+            order.DistributionTypeId = model.DistributionTypeId;
+            order.Status = model.Status;
+            order.StatusPayment = model.StatusPayment;
+            order.VAT = model.VAT;
+            order.DateDelivery = model.DateDelivery;
+            order.DateActualDelivery = model.DateActualDelivery;
+            order.DatePayment = model.DatePayment;
+            order.Reference = model.Reference ?? "";
+            order.AdditionalInfo = model.AdditionalInfo ?? "";
+            order.CourierName = model.CourierName;
+            order.TrackingNumberCourier = model.TrackingNumberCourier ?? "";
+            order.DeliveryCost = model.DeliveryCost;
+            order.IsExport = model.IsExport;
+            order.ExportCurrency = model.ExportCurrency;
+            order.ExchangeRate = model.ExchangeRate;
             order.DateUpdated = DateTime.Now;
             _database.SaveChanges();
             return true;

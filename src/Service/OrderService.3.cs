@@ -28,10 +28,6 @@ namespace DalteRio.Service
             var companyId = CompanyWithAccess();
             var response = new OrderContentModel() { CompanyId = companyId, PageSettings = Database.PageSettings("Orders"), CurrencySymbol = Database.CurrentCurrencySymbol() };
             var settings = response.PageSettings;
-            int? IntFilter(string name) => settings.IntFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue;
-            string? StringFilter(string name) => settings.StringFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue;
-            CustomDropdownModel Dropdown(string uniqueId, string fieldName, string displayName, string icon, List<CustomDropdownItemModel> items, int? selectedId = null) =>
-                new CustomDropdownModel { UniqueId = uniqueId, FieldName = fieldName, FieldDisplayName = displayName, FieldIcon = icon, Items = items, SelectedId = selectedId };
 
             var contacts = _database.Contact.Where(c => c.CompanyId == companyId).OrderBy(c => c.CompanyName).ToList();
             var users = _database.User.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).ToList();
@@ -44,11 +40,11 @@ namespace DalteRio.Service
             response.Contacts = Dropdown("Order-Contact", "ContactId", "Contact *", "fa-regular fa-user", contactItems);
             response.Users = Dropdown("Order-User", "SalesRepresentative", "Sales Representative *", "fa-regular fa-user", userItems);
             response.DistributionTypes = Dropdown("Order-DistributionType", "DistributionTypeId", "Distribution Type *", "fa-solid fa-truck-fast", distributionItems);
-            response.FilterContacts = Dropdown("Filter-Contact", "Contact", "Contact", "fa-regular fa-user", contactItems, IntFilter("Contact"));
-            response.FilterUsers = Dropdown("Filter-SalesRep", "SalesRep", "Sales Representative", "fa-regular fa-user", userItems, IntFilter("SalesRep"));
-            response.FilterDistributionTypes = Dropdown("Filter-DistributionType", "DistributionType", "Distribution Type", "fa-solid fa-truck-fast", distributionItems, IntFilter("DistributionType"));
+            response.FilterContacts = Dropdown("Filter-Contact", "Contact", "Contact", "fa-regular fa-user", contactItems, IntFilter(settings, "Contact"));
+            response.FilterUsers = Dropdown("Filter-SalesRep", "SalesRep", "Sales Representative", "fa-regular fa-user", userItems, IntFilter(settings, "SalesRep"));
+            response.FilterDistributionTypes = Dropdown("Filter-DistributionType", "DistributionType", "Distribution Type", "fa-solid fa-truck-fast", distributionItems, IntFilter(settings, "DistributionType"));
             response.CourierName = Dropdown("Order-CourierName", "CourierName", "Courier Name", "fa-solid fa-truck-fast", couriers.Select(c => new CustomDropdownItemModel { Id = c.Id, Name = c.Name }).ToList());
-            response.OrderStatuses = new CustomDropdownStringModel { UniqueId = "Order-Status", FieldName = "Status", FieldDisplayName = "Order Status *", FieldIcon = "fa-regular fa-circle-check", Items = OrderStatusColors.Keys.ToList(), SelectedItem = StringFilter("Status") };
+            response.OrderStatuses = new CustomDropdownStringModel { UniqueId = "Order-Status", FieldName = "Status", FieldDisplayName = "Order Status *", FieldIcon = "fa-regular fa-circle-check", Items = OrderStatusColors.Keys.ToList(), SelectedItem = StringFilter(settings, "Status") };
             response.VATYesNo = new CustomDropdownBoolModel { UniqueId = "Order-VAT", FieldName = "VAT", FieldDisplayName = settings.TaxType + " applicable *", FieldIcon = "fa-solid fa-money-bill" };
 
             var allOrders = _database.Order.Where(c => c.CompanyId == companyId).ToList();
@@ -56,11 +52,11 @@ namespace DalteRio.Service
             response.PaymentStatusCount = PaymentStatusColors.Select((c, i) => new CategoryCountModel { Id = i + 1, Name = c.Key, Color = c.Value, Count = allOrders.Count(o => o.StatusPayment == c.Key) }).ToList();
 
             var orders = GetFilteredOrder(searchTerm).Where(c =>
-                (IntFilter("Contact") == null || c.ContactId == IntFilter("Contact")) &&
-                (IntFilter("SalesRep") == null || c.SalesRepresentative == IntFilter("SalesRep")) &&
-                (IntFilter("DistributionType") == null || c.DistributionTypeId == IntFilter("DistributionType")) &&
-                (string.IsNullOrEmpty(StringFilter("Status")) || c.Status == StringFilter("Status")) &&
-                (string.IsNullOrEmpty(StringFilter("PaymentStatus")) || c.StatusPayment == StringFilter("PaymentStatus"))).ToList();
+                (IntFilter(settings, "Contact") == null || c.ContactId == IntFilter(settings, "Contact")) &&
+                (IntFilter(settings, "SalesRep") == null || c.SalesRepresentative == IntFilter(settings, "SalesRep")) &&
+                (IntFilter(settings, "DistributionType") == null || c.DistributionTypeId == IntFilter(settings, "DistributionType")) &&
+                (string.IsNullOrEmpty(StringFilter(settings, "Status")) || c.Status == StringFilter(settings, "Status")) &&
+                (string.IsNullOrEmpty(StringFilter(settings, "PaymentStatus")) || c.StatusPayment == StringFilter(settings, "PaymentStatus"))).ToList();
             var orderIds = orders.Select(c => c.Id).ToList();
             var lines = _database.OrderProduct.Where(c => orderIds.Contains(c.OrderId)).ToList();
             var kegs = (from k in _database.OrderProductKeg
@@ -102,11 +98,28 @@ namespace DalteRio.Service
                 _ => response.TableData.OrderByDescending(c => c.Order.Id).ToList()
             };
 
-            (response.TableData, response.Page, response.TotalPages) = TableRows.Page(response.TableData, page, pageSize, settings);
+            response.Page = TableRows.PageNo(page, settings);
+            response.TotalPages = TableRows.TotalPages(response.TableData, pageSize);
+            response.TableData = TableRows.Page(response.TableData, response.Page, pageSize);
             response.SearchTerm = searchTerm;
 
             Database.UpdateLastPage("Orders", response.Page);
             return response;
+        }
+
+        private static int? IntFilter(PermissionModel settings, string name)
+        {
+            return settings.IntFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue;
+        }
+
+        private static string? StringFilter(PermissionModel settings, string name)
+        {
+            return settings.StringFilters.FirstOrDefault(c => c.ColumnName == name)?.SelectedValue;
+        }
+
+        private static CustomDropdownModel Dropdown(string uniqueId, string fieldName, string displayName, string icon, List<CustomDropdownItemModel> items, int? selectedId = null)
+        {
+            return new CustomDropdownModel { UniqueId = uniqueId, FieldName = fieldName, FieldDisplayName = displayName, FieldIcon = icon, Items = items, SelectedId = selectedId };
         }
 
         /// <summary>

@@ -36,8 +36,17 @@ namespace DalteRio.Service
             model.ClientName = contact.CompanyName;
             model.SubTotal = model.NetTotal;
             model.OrderTotal = model.TotalPrice;
-            (model.BillingAddress, model.BillingContactPerson, model.BillingPhone, model.BillingEmail,
-             model.DeliveryAddress, model.DeliveryContactPerson, model.DeliveryPhone, model.DeliveryEmail) = Addresses(contact, summary);
+            // The billing address, contact person, phone and email serve for delivery when the
+            // contact delivers to its billing address.
+            var same = contact.DeliverySameAsBilling;
+            model.BillingAddress = summary.BillingAddressFull;
+            model.BillingContactPerson = summary.ContactPersonFullName.Trim();
+            model.BillingPhone = contact.BillingPhone ?? "";
+            model.BillingEmail = contact.BillingEmail ?? "";
+            model.DeliveryAddress = same ? model.BillingAddress : summary.DeliveryAddressFull;
+            model.DeliveryContactPerson = same ? model.BillingContactPerson : contact.DeliveryContactPerson;
+            model.DeliveryPhone = same ? model.BillingPhone : contact.DeliveryPhone;
+            model.DeliveryEmail = same ? model.BillingEmail : contact.DeliveryEmail;
             model.MasterCompanyName = model.CompanySettings.CompanyName;
             model.UnitSystem = model.CompanySettings.UnitSystem ?? "Metric";
             model.LogoUrl = model.CompanySettings.LogoUrl;
@@ -70,11 +79,16 @@ namespace DalteRio.Service
             model.CurrencySymbol = _database.CountryCurrency.FirstOrDefault(c => c.Id == model.Order.ExportCurrency)?.CurrencySymbol ?? model.CurrencySymbol;
             foreach (var line in model.ProductDetails)
             {
-                (line.NetLineTotal, line.DepositAmount) = (line.NetLineTotal / rate, line.DepositAmount / rate);
+                line.NetLineTotal = line.NetLineTotal / rate;
+                line.DepositAmount = line.DepositAmount / rate;
             }
 
-            (model.NetTotal, model.TotalDeposit, model.VAT, model.TotalPrice) = (model.NetTotal / rate, model.TotalDeposit / rate, model.VAT / rate, model.TotalPrice / rate);
-            (model.SubTotal, model.OrderTotal) = (model.NetTotal, model.TotalPrice);
+            model.NetTotal = model.NetTotal / rate;
+            model.TotalDeposit = model.TotalDeposit / rate;
+            model.VAT = model.VAT / rate;
+            model.TotalPrice = model.TotalPrice / rate;
+            model.SubTotal = model.NetTotal;
+            model.OrderTotal = model.TotalPrice;
             return model;
         }
 
@@ -88,6 +102,8 @@ namespace DalteRio.Service
             var order = _database.Order.FirstOrDefault(c => c.Id == creditNote.OrderId && c.CompanyId == creditNote.CompanyId) ?? new order();
             var contact = _database.Contact.FirstOrDefault(c => c.Id == order.ContactId && c.CompanyId == creditNote.CompanyId) ?? new contact();
             var company = _database.CompanySetting.First(c => c.Id == creditNote.CompanyId);
+            var summary = Summary(contact);
+            var same = contact.DeliverySameAsBilling;
             var model = new CreditNoteModel
             {
                 PageSettings = Database.PageSettings("Orders"),
@@ -102,11 +118,17 @@ namespace DalteRio.Service
                 VAT = order.VAT ? creditNote.CreditAmount * company.VATPercentage / 100 : 0,
                 Status = creditNote.Status,
                 CurrencySymbol = Database.CurrentCurrencySymbol(),
-                LogoUrl = company.LogoUrl
+                LogoUrl = company.LogoUrl,
+                BillingAddress = summary.BillingAddressFull,
+                BillingContactPerson = summary.ContactPersonFullName.Trim(),
+                BillingPhone = contact.BillingPhone ?? "",
+                BillingEmail = contact.BillingEmail ?? "",
+                DeliveryAddress = same ? summary.BillingAddressFull : summary.DeliveryAddressFull,
+                DeliveryContactPerson = same ? summary.ContactPersonFullName.Trim() : contact.DeliveryContactPerson,
+                DeliveryPhone = same ? contact.BillingPhone ?? "" : contact.DeliveryPhone,
+                DeliveryEmail = same ? contact.BillingEmail ?? "" : contact.DeliveryEmail
             };
             model.OrderTotal = model.SubTotal + model.VAT;
-            (model.BillingAddress, model.BillingContactPerson, model.BillingPhone, model.BillingEmail,
-             model.DeliveryAddress, model.DeliveryContactPerson, model.DeliveryPhone, model.DeliveryEmail) = Addresses(contact, Summary(contact));
             return model;
         }
 
@@ -143,7 +165,7 @@ namespace DalteRio.Service
             model.ClientAddress = summary.BillingAddressFull;
             model.PaymentTerm = summary.PaymentTermsName;
             model.Invoices = UnpaidInvoices(contact);
-            (model.Owed, model.Overdue, model.Dept30Days, model.Dept60Days, model.Dept90Days, model.DeptMoreDays) = Ageing(model.Invoices);
+            Ageing(model);
             return model;
         }
 
@@ -158,14 +180,24 @@ namespace DalteRio.Service
             model.InvoicesGroupedByClient = _database.Contact.Where(c => c.CompanyId == companyId).OrderBy(c => c.CompanyName).ToList()
                 .Select(contact =>
                 {
-                    var group = new ClientGroupModel { ClientId = contact.Id, ClientName = contact.CompanyName, Invoices = UnpaidInvoices(contact) };
-                    (group.TotalOwed, group.TotalOverdue, group.Dept30Days, group.Dept60Days, group.Dept90Days, group.DeptMoreDays) = Ageing(group.Invoices);
-                    return group;
+                    var invoices = UnpaidInvoices(contact);
+                    return new ClientGroupModel
+                    {
+                        ClientId = contact.Id,
+                        ClientName = contact.CompanyName,
+                        Invoices = invoices,
+                        TotalOwed = invoices.Sum(c => c.Due),
+                        TotalOverdue = Overdue(invoices, 1, int.MaxValue),
+                        Dept30Days = Overdue(invoices, 1, 30),
+                        Dept60Days = Overdue(invoices, 31, 60),
+                        Dept90Days = Overdue(invoices, 61, 90),
+                        DeptMoreDays = Overdue(invoices, 91, int.MaxValue)
+                    };
                 })
                 .Where(c => c.Invoices.Count > 0)
                 .ToList();
             model.Invoices = model.InvoicesGroupedByClient.SelectMany(c => c.Invoices).ToList();
-            (model.Owed, model.Overdue, model.Dept30Days, model.Dept60Days, model.Dept90Days, model.DeptMoreDays) = Ageing(model.Invoices);
+            Ageing(model);
             return model;
         }
 
@@ -239,10 +271,22 @@ namespace DalteRio.Service
         /// Owed, overdue (past the due date) and the overdue amounts by days past due: 1-30, 31-60,
         /// 61-90 and more.
         /// </summary>
-        private static (decimal Owed, decimal Overdue, decimal D30, decimal D60, decimal D90, decimal More) Ageing(List<StatementInvoiceModel> invoices)
+        private static void Ageing(OrderStatementModel model)
         {
-            decimal Sum(int from, int to) => invoices.Where(c => (DateTime.Today - c.DueDate.Date).Days is var days && days >= from && days <= to).Sum(c => c.Due);
-            return (invoices.Sum(c => c.Due), Sum(1, int.MaxValue), Sum(1, 30), Sum(31, 60), Sum(61, 90), Sum(91, int.MaxValue));
+            model.Owed = model.Invoices.Sum(c => c.Due);
+            model.Overdue = Overdue(model.Invoices, 1, int.MaxValue);
+            model.Dept30Days = Overdue(model.Invoices, 1, 30);
+            model.Dept60Days = Overdue(model.Invoices, 31, 60);
+            model.Dept90Days = Overdue(model.Invoices, 61, 90);
+            model.DeptMoreDays = Overdue(model.Invoices, 91, int.MaxValue);
+        }
+
+        /// <summary>
+        /// What is due on the invoices that are from to to days past their due date.
+        /// </summary>
+        private static decimal Overdue(List<StatementInvoiceModel> invoices, int from, int to)
+        {
+            return invoices.Where(c => (DateTime.Today - c.DueDate.Date).Days >= from && (DateTime.Today - c.DueDate.Date).Days <= to).Sum(c => c.Due);
         }
 
         private OrderStatementModel StatementModel(int companyId)
@@ -297,18 +341,6 @@ namespace DalteRio.Service
             var model = new OrderDetailsContentModel();
             FillContactSummary(model, contact, contact.CompanyId);
             return model.ContactSummary;
-        }
-
-        /// <summary>
-        /// The billing and delivery address, contact person, phone and email a document shows; the
-        /// billing ones serve for delivery when the contact delivers to its billing address.
-        /// </summary>
-        private static (string, string, string, string, string, string, string, string) Addresses(contact contact, OrderContactSummaryModel summary)
-        {
-            var same = contact.DeliverySameAsBilling;
-            return (summary.BillingAddressFull, summary.ContactPersonFullName.Trim(), contact.BillingPhone ?? "", contact.BillingEmail ?? "",
-                same ? summary.BillingAddressFull : summary.DeliveryAddressFull, same ? summary.ContactPersonFullName.Trim() : contact.DeliveryContactPerson,
-                same ? contact.BillingPhone ?? "" : contact.DeliveryPhone, same ? contact.BillingEmail ?? "" : contact.DeliveryEmail);
         }
 
         private string UserName(int userId)

@@ -84,12 +84,35 @@ namespace DalteRio.Service
             return true;
         }
 
-        public Task<bool> UploadLogo(IFormFile file) => UploadImage(file, "Logo");
-        public Task<bool> RemoveLogo() => RemoveImage("Logo");
-        public Task<bool> UploadBarcode(IFormFile file) => UploadImage(file, "Barcode");
-        public Task<bool> RemoveBarcode() => RemoveImage("Barcode");
-        public Task<bool> UploadInvoiceBarcode(IFormFile file) => UploadImage(file, "InvoiceBarcode");
-        public Task<bool> RemoveInvoiceBarcode() => RemoveImage("InvoiceBarcode");
+        public Task<bool> UploadLogo(IFormFile file)
+        {
+            return UploadImage(file, "Logo");
+        }
+
+        public Task<bool> RemoveLogo()
+        {
+            return RemoveImage("Logo");
+        }
+
+        public Task<bool> UploadBarcode(IFormFile file)
+        {
+            return UploadImage(file, "Barcode");
+        }
+
+        public Task<bool> RemoveBarcode()
+        {
+            return RemoveImage("Barcode");
+        }
+
+        public Task<bool> UploadInvoiceBarcode(IFormFile file)
+        {
+            return UploadImage(file, "InvoiceBarcode");
+        }
+
+        public Task<bool> RemoveInvoiceBarcode()
+        {
+            return RemoveImage("InvoiceBarcode");
+        }
 
         public bool Delete(int id, string preferenceType)
         {

@@ -43,8 +43,22 @@ namespace DalteRio.Service
             }
         }
 
-        private static Cell Cell(object? value) => value is int or decimal
-            ? new Cell { CellValue = new CellValue(Convert.ToDecimal(value)), DataType = CellValues.Number }
-            : new Cell { CellValue = new CellValue(value is DateTime date ? date.ToString("yyyy-MM-dd") : $"{value}"), DataType = CellValues.String };
+        /// <summary>
+        /// A date as a table's export writes it; DateTime.MinValue (not set) is "N/A".
+        /// </summary>
+        public static string Date(DateTime date)
+        {
+            return date != DateTime.MinValue ? date.ToString("yyyy-MM-dd") : "N/A";
+        }
+
+        private static Cell Cell(object? value)
+        {
+            if (value is int or decimal)
+            {
+                return new Cell { CellValue = new CellValue(Convert.ToDecimal(value)), DataType = CellValues.Number };
+            }
+
+            return new Cell { CellValue = new CellValue(value is DateTime date ? date.ToString("yyyy-MM-dd") : $"{value}"), DataType = CellValues.String };
+        }
     }
 }

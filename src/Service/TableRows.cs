@@ -19,13 +19,24 @@ namespace DalteRio.Service
         }
 
         /// <summary>
-        /// One page of the rows. A page of 0 means the last page stored in the page's settings;
-        /// the page count counts every row given (21 rows at pageSize 10 give 3 pages).
+        /// The page to show: a page of 0 means the last page stored in the page's settings.
         /// </summary>
-        public static (List<T> Rows, int Page, int TotalPages) Page<T>(List<T> rows, int page, int pageSize, PermissionModel settings)
+        public static int PageNo(int page, PermissionModel settings)
         {
-            page = page == 0 ? settings.PageNo : page;
-            return (rows.Skip((page - 1) * pageSize).Take(pageSize).ToList(), page, (int)Math.Ceiling((double)rows.Count / pageSize));
+            return page == 0 ? settings.PageNo : page;
+        }
+
+        /// <summary>
+        /// The page count counts every row given (21 rows at pageSize 10 give 3 pages).
+        /// </summary>
+        public static int TotalPages<T>(List<T> rows, int pageSize)
+        {
+            return (int)Math.Ceiling((double)rows.Count / pageSize);
+        }
+
+        public static List<T> Page<T>(List<T> rows, int page, int pageSize)
+        {
+            return rows.Skip((page - 1) * pageSize).Take(pageSize).ToList();
         }
     }
 }

@@ -5,7 +5,5 @@ namespace DalteRio.Models.Database;
 /// </summary>
 public class bonded
 {
-    public int Id { get; set; }
-
     public bonded() { }
 }

@@ -5,7 +5,5 @@ namespace DalteRio.Models.Database;
 /// </summary>
 public class distillation
 {
-    public int Id { get; set; }
-
     public distillation() { }
 }
