@@ -211,19 +211,30 @@ public class SettingsTests
     {
         var user = _factory.NewUser();
         var other = _factory.NewUser();
-        _factory.Add(new stocklocation { CompanyId = user.CompanyId, LocationName = "Mine" }, new stocklocation { CompanyId = other.CompanyId, LocationName = "Theirs" });
+        foreach (var company in new[] { user, other })
+        {
+            string name = company == user ? "Mine" : "Theirs";
+            var order = new purchaseorder { CompanyId = company.CompanyId };
+            var contact = new contact { CompanyId = company.CompanyId };
+            var job = new bottlingjob { CompanyId = company.CompanyId };
+            _factory.Add(new stocklocation { CompanyId = company.CompanyId, LocationName = name }, order, contact, job);
+            _factory.Add(new purchaseorderrawproduct { PurchaseOrderId = order.Id }, new purchaseorderrawproduct { PurchaseOrderId = order.Id },
+                new contactdeliverywindow { ContactId = contact.Id, DeliveryInstructions = name }, new bottlingjobmaterial { BottlingJobId = job.Id, Notes = name });
+        }
 
         var response = await _factory.Client(user).GetAsync("/export/exportxlsx");
         using var document = SpreadsheetDocument.Open(await response.Content.ReadAsStreamAsync(), false);
         var workbook = document.WorkbookPart!;
-        string SheetText(string name) => ((WorksheetPart)workbook.GetPartById(workbook.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>().First(s => s.Name == name).Id!)).Worksheet.InnerText;
+        List<string> Rows(string name) => ((WorksheetPart)workbook.GetPartById(workbook.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>().First(s => s.Name == name).Id!)).Worksheet.FirstChild!.Select(r => r.InnerText).ToList();
 
         Assert.Equal("AllData.xlsx", response.Content.Headers.ContentDisposition!.FileName);
-        Assert.StartsWith("IdCompanyIdLocationName", SheetText("StockLocation"));
-        Assert.Contains("Mine", SheetText("StockLocation"));
-        Assert.DoesNotContain("Theirs", SheetText("StockLocation"));
-        Assert.Contains("Tess", SheetText("User"));
-        Assert.DoesNotContain(workbook.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>(), s => s.Name == "CompanySetting");
+        Assert.StartsWith("IdCompanyIdLocationName", Rows("StockLocation")[0]);
+        Assert.EndsWith("Mine", Assert.Single(Rows("StockLocation").Skip(1)));
+        Assert.Contains("Tess", Rows("User")[1]);
+        Assert.Equal(3, Rows("PurchaseOrderRawProduct").Count);
+        Assert.Contains("Mine", Assert.Single(Rows("ContactDeliveryWindow").Skip(1)));
+        Assert.Contains("Mine", Assert.Single(Rows("BottlingJobMaterial").Skip(1)));
+        Assert.StartsWith($"{user.CompanyId}Test Co", Assert.Single(Rows("CompanySetting").Skip(1)));
     }
 
     [Fact]
