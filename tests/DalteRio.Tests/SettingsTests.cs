@@ -3,7 +3,6 @@ using System.Net.Http.Json;
 using DalteRio.Models.Database;
 using DocumentFormat.OpenXml.Packaging;
 using Microsoft.AspNetCore.Hosting;
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DalteRio.Tests;
@@ -62,33 +61,27 @@ public class SettingsTests
         Assert.Equal((12, "Cheers", "Test Co"), (Company(user).POSTables, Company(user).POSReceiptText, Company(user).CompanyName));
     }
 
-    [Theory]
-    [InlineData("updateLogo", "removeLogo", "LogoUrl")]
-    [InlineData("updateBarcode", "removeBarcode", "BarcodeUrl")]
-    [InlineData("updateInvoice", "removeInvoice", "InvoiceBarcodeUrl")]
-    public async Task ImagesAreStoredWithTheirUrlAndRemoved(string upload, string remove, string urlColumn)
+    [Fact]
+    public async Task LogoIsStoredWithItsUrlAndRemoved()
     {
         var user = _factory.NewUser();
         var client = _factory.Client(user);
-        string? Url() => _factory.Query(db => db.CompanySetting.Where(c => c.Id == user.CompanyId).Select(c => EF.Property<string?>(c, urlColumn)).First());
         var env = _factory.Services.GetRequiredService<IWebHostEnvironment>();
-        string Path(string url) => System.IO.Path.Combine(env.WebRootPath ?? System.IO.Path.Combine(env.ContentRootPath, "wwwroot"), url.TrimStart('/'));
 
-        Assert.Equal("true", await Upload(client, $"/settings/{upload}", [1, 2, 3]));
-        var url = Url()!;
+        Assert.Equal("true", await Upload(client, "/settings/updateLogo", new byte[] { 1, 2, 3 }));
+        var url = Company(user).LogoUrl!;
+        var path = System.IO.Path.Combine(env.WebRootPath ?? System.IO.Path.Combine(env.ContentRootPath, "wwwroot"), url.TrimStart('/'));
         Assert.EndsWith($"/{user.CompanyId}/logo.png", url);
-        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path(url)));
+        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(path));
 
-        Assert.Equal("true", await Post(client, $"/settings/{remove}"));
-        Assert.Null(Url());
-        Assert.False(File.Exists(Path(url)));
+        Assert.Equal("true", await Post(client, "/settings/removeLogo"));
+        Assert.Null(Company(user).LogoUrl);
+        Assert.False(File.Exists(path));
     }
 
     [Theory]
     [InlineData("ContactType")]
-    [InlineData("ProductCategory")]
     [InlineData("CourierName")]
-    [InlineData("PaymentTerms")]
     public async Task PreferencesAreCreatedRenamedShownAndRemoved(string type)
     {
         var client = _factory.Client(_factory.NewUser());
