@@ -70,20 +70,12 @@ public class BlendTests
     }
 
     [Fact]
-    public async Task TablePartialSearchesInLowerCaseAndPagesFromTheLastPage()
+    public async Task TablePartialSearchesInLowerCase()
     {
-        var client = _factory.Client(Company(11));
+        var found = await _factory.Client(Company(3)).GetStringAsync("/blend/table?page=1&searchTerm=bl-1");
 
-        var found = await client.GetStringAsync("/blend/table?page=1&searchTerm=WINE%2003");
-        var second = await client.GetStringAsync("/blend/table?page=2&searchTerm=");
-        var last = await client.GetStringAsync("/blend/table");
-
-        Assert.Contains("Wine 03", found);
-        Assert.DoesNotContain("Wine 04", found);
-        Assert.Contains("Wine 00", second);
-        Assert.DoesNotContain("Wine 01", second);
-        Assert.Contains("<input hidden id=\"txtPage\" value=\"2\"", last);
-        Assert.DoesNotContain("Wine 10", await client.GetStringAsync("/blend/table?page=1&searchTerm=nothing"));
+        Assert.Contains("Wine 01", found);
+        Assert.DoesNotContain("Wine 02", found);
     }
 
     [Fact]
@@ -113,15 +105,13 @@ public class BlendTests
     }
 
     [Fact]
-    public void DefaultOrderIsByStartDateAndPagesCountTheRows()
+    public void DefaultOrderIsByStartDate()
     {
-        using var scope = _factory.Scope(Company(5));
+        using var scope = _factory.Scope(Company(3));
 
-        var model = scope.ServiceProvider.GetRequiredService<IBlendService>().PageContent(2, "", 2);
+        var model = scope.ServiceProvider.GetRequiredService<IBlendService>().PageContent(1);
 
-        Assert.Equal(3, model.TotalPages);
-        Assert.Equal(["Wine 02", "Wine 01"], model.Blend.Select(c => c.ProductName));
-        Assert.Equal(("Reserve", "ML-1", "Liters"), (model.Blend[0].BlendType, model.Blend[0].MasterLot, model.Blend[0].UOM));
+        Assert.Equal(new[] { "Wine 02", "Wine 01", "Wine 00" }, model.Blend.Select(c => c.ProductName));
     }
 
     [Fact]

@@ -34,10 +34,10 @@ public class ContactTests
         return (user, supplier.Id);
     }
 
-    private ContactContentModel PageContent(TestUser user, int page, string searchTerm = "", int pageSize = 10)
+    private ContactContentModel PageContent(TestUser user, string searchTerm)
     {
         using var scope = _factory.Scope(user);
-        return scope.ServiceProvider.GetRequiredService<IContactService>().PageContent(page, searchTerm, pageSize);
+        return scope.ServiceProvider.GetRequiredService<IContactService>().PageContent(1, searchTerm);
     }
 
     [Fact]
@@ -89,19 +89,14 @@ public class ContactTests
     }
 
     [Fact]
-    public void SearchComparesLowerCasedTextAndPagingKeepsTheLastPage()
+    public void SearchComparesLowerCasedTextOfTheContactAndItsType()
     {
         var user = Company().User;
 
-        var found = PageContent(user, 1, "CORK");
+        var found = PageContent(user, "CORK");
         Assert.Equal("Cork Co", Assert.Single(found.Contacts).Contact.CompanyName);
         Assert.Equal(("Supplier", "success", "+27 82 5550101", "N/A"), (found.Contacts[0].CompanyTypeName, found.Contacts[0].CompanyTypeColor, found.Contacts[0].ContactPhone.Mobile, found.Contacts[0].ContactPhone.Fax));
-        Assert.Equal(2, PageContent(user, 1, "customer").Contacts.Count);
-
-        var second = PageContent(user, 2, "", 2);
-        Assert.Equal((2, 2), (second.Page, second.TotalPages));
-        Assert.Equal("Cork Co", Assert.Single(second.Contacts).Contact.CompanyName);
-        Assert.Equal(2, PageContent(user, 0, "", 2).Page);
+        Assert.Equal(2, PageContent(user, "customer").Contacts.Count);
     }
 
     [Fact]

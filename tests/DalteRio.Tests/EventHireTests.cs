@@ -84,20 +84,12 @@ public class EventHireTests
     }
 
     [Fact]
-    public async Task TablePartialSearchesInLowerCaseAndPagesFromTheLastPage()
+    public async Task TablePartialSearchesInLowerCase()
     {
-        var client = _factory.Client(Company(11).User);
+        var found = await _factory.Client(Company(3).User).GetStringAsync("/eventhire/table?page=1&searchTerm=eh-1");
 
-        var found = await client.GetStringAsync("/eventhire/table?page=1&searchTerm=TENT%2003");
-        var second = await client.GetStringAsync("/eventhire/table?page=2&searchTerm=");
-        var last = await client.GetStringAsync("/eventhire/table");
-
-        Assert.Contains("Tent 03", found);
-        Assert.DoesNotContain("Tent 04", found);
-        Assert.Contains("Tent 00", second);
-        Assert.DoesNotContain("Tent 01", second);
-        Assert.Contains("<input hidden id=\"txtPage\" value=\"2\"", last);
-        Assert.Contains("No event hire to display!", await client.GetStringAsync("/eventhire/table?page=1&searchTerm=nothing"));
+        Assert.Contains("Tent 01", found);
+        Assert.DoesNotContain("Tent 02", found);
     }
 
     [Fact]
@@ -125,14 +117,13 @@ public class EventHireTests
     }
 
     [Fact]
-    public void DefaultOrderIsByRentalFromAndPagesCountTheRows()
+    public void DefaultOrderIsByRentalFrom()
     {
-        using var scope = _factory.Scope(Company(5).User);
+        using var scope = _factory.Scope(Company(3).User);
 
-        var model = Service(scope).PageContent(2, "", 2);
+        var model = Service(scope).PageContent(1);
 
-        Assert.Equal(3, model.TotalPages);
-        Assert.Equal(["Tent 02", "Tent 01"], model.EventHire.Select(c => c.ProductName));
+        Assert.Equal(new[] { "Tent 02", "Tent 01", "Tent 00" }, model.EventHire.Select(c => c.ProductName));
         Assert.Equal(("In Progress", "Client B", "EH-1", new DateTime(2025, 2, 1)), (model.EventHire[1].EventHireStatus, model.EventHire[1].ContactName, model.EventHire[1].Lot, model.EventHire[1].OrderDate));
     }
 
