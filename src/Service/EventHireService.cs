@@ -105,7 +105,8 @@ namespace DalteRio.Service
             }
             hire.ProductId = model.ProductId;
             hire.Quantity = model.Quantity;
-            hire.Lot = model.Lot;
+            // The table's edit form carries no batch number: a hire edited without one keeps its own.
+            hire.Lot = model.Lot ?? hire.Lot;
             hire.ContactId = model.ContactId;
             hire.OrderId = model.OrderId;
             hire.RentalFrom = model.RentalFrom;

@@ -200,7 +200,7 @@ public class EventHireTests
         Assert.Contains("In Progress", await client.GetStringAsync("/eventhire/table"));
         Assert.Equal("true", await Post(client, "/eventhire/update", $"Id={hire.Id}&StatusId=2&ProductId={hire.ProductId}&ContactId={a.Id}&OrderId={order.Id}&RentalFrom=2025-06-01&RentalTo=2025-06-03&Quantity=5&Details=Fair"));
         var edited = await client.GetStringAsync("/eventhire/table");
-        Assert.All(new[] { "data-RentalFrom=\"01/06/2025\"", "data-RentalTo=\"03/06/2025\"", "data-Quantity=\"5\"", "data-Details=\"Fair\"" }, text => Assert.Contains(text, edited));
+        Assert.All(new[] { "data-RentalFrom=\"01/06/2025\"", "data-RentalTo=\"03/06/2025\"", "data-Quantity=\"5\"", "data-Details=\"Fair\"", "EH-0" }, text => Assert.Contains(text, edited));
         Assert.Equal("true", await Post(client, "/eventhire/close", $"Id={hire.Id}&ReturnChecked=true"));
         Assert.Equal("true", await Post(client, "/eventhire/updateclose", $"Id={hire.Id}&ReturnChecked=true&DepositReturned=true"));
         var closed = await client.GetStringAsync("/eventhire/table");
