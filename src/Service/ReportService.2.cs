@@ -22,18 +22,14 @@ namespace DalteRio.Service
                 decimal value = Math.Round(g.Where(IsOpen).Sum(Value), 2);
                 return new object?[] { ContactName(contacts, g.Key), limit, value, limit > 0 ? Percent(value, limit.Value) : null };
             });
-            return Report("Customer Credit Utilization", ["Customer", "Credit Limit", "Open Order Value", "Utilisation %"], rows, sortColumn, sortDirection);
+            return Report("Customer Credit Utilization", new[] { "Customer", "Credit Limit", "Open Order Value", "Utilisation %" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetSupplierSpend(string? sortColumn, string sortDirection)
         {
-            var orders = PurchaseOrders();
-            var rows = Suppliers().Select(s =>
-            {
-                var supplierOrders = orders.Where(p => p.Order.SupplierId == s.Id).ToList();
-                return new object?[] { s.CompanyName, supplierOrders.Count, Math.Round(supplierOrders.Sum(p => Amount(p.Lines)), 2) };
-            });
-            return Report("Supplier Spend", ["Supplier", "Purchase Orders", "Total Spend"], rows, sortColumn, sortDirection);
+            var orders = PurchaseOrders().ToLookup(p => p.Order.SupplierId);
+            var rows = Suppliers().Select(s => new object?[] { s.CompanyName, orders[s.Id].Count(), Math.Round(orders[s.Id].Sum(p => Amount(p.Lines)), 2) });
+            return Report("Supplier Spend", new[] { "Supplier", "Purchase Orders", "Total Spend" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -44,7 +40,7 @@ namespace DalteRio.Service
             var contacts = Contacts();
             var rows = PurchaseOrders().Where(p => p.Order.StatusPayment != "Completed").GroupBy(p => p.Order.SupplierId)
                 .Select(g => Aging(ContactName(contacts, g.Key), g.Select(p => ((DateTime.Today - p.Order.DateCreated.Date).Days, Amount(p.Lines))), 30, 60, 90));
-            return Report("Account Payable Aging", ["Supplier", "0-30 Days", "31-60 Days", "61-90 Days", "Over 90 Days", "Total"], rows, sortColumn, sortDirection);
+            return Report("Account Payable Aging", new[] { "Supplier", "0-30 Days", "31-60 Days", "61-90 Days", "Over 90 Days", "Total" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -56,7 +52,7 @@ namespace DalteRio.Service
             var contacts = Contacts();
             var rows = Orders().Where(o => IsSale(o) && o.StatusPayment != "Completed").GroupBy(o => o.ContactId)
                 .Select(g => Aging(ContactName(contacts, g.Key), g.Select(o => ((DateTime.Today - OrderService.PaymentDate(o.ContactId, o.DateCreated, "").Date).Days, Value(o))), 0, 30, 60, 90));
-            return Report("Account Receivable Aging", ["Customer", "Current", "1-30 Days", "31-60 Days", "61-90 Days", "Over 90 Days", "Total"], rows, sortColumn, sortDirection);
+            return Report("Account Receivable Aging", new[] { "Customer", "Current", "1-30 Days", "31-60 Days", "61-90 Days", "Over 90 Days", "Total" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -78,16 +74,16 @@ namespace DalteRio.Service
         public ReportModel GetSalesByProduct(string? sortColumn, string sortDirection)
         {
             var products = Products().ToDictionary(c => c.Id, c => c.Name);
-            var rows = Orders().Where(IsSale).SelectMany(o => o.OrderProducts.Where(l => l.ProductId != 0 && !l.IsDiscount).Select(l => (Line: l, Value: Value(o, l))))
+            var rows = Orders().Where(IsSale).SelectMany(o => o.OrderProducts.Where(l => l.ProductId != 0 && !l.IsDiscount).Select(l => (Line: l, OrderService.OrderFigures(o, new List<orderproduct> { l }).Total)))
                 .GroupBy(x => x.Line.ProductId)
-                .Select(g => new object?[] { products.GetValueOrDefault(g.Key), g.Sum(x => x.Line.Qty), Math.Round(g.Sum(x => x.Value), 2) });
-            return Report("Sales by Product", ["Product", "Quantity Sold", "Revenue"], rows, sortColumn, sortDirection);
+                .Select(g => new object?[] { products.GetValueOrDefault(g.Key), g.Sum(x => x.Line.Qty), Math.Round(g.Sum(x => x.Total), 2) });
+            return Report("Sales by Product", new[] { "Product", "Quantity Sold", "Revenue" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetSalesByCustomer(string? sortColumn, string sortDirection)
         {
             var contacts = Contacts();
-            return Report("Sales by Customer", ["Customer", "Orders", "Revenue"], SalesBy(o => o.ContactId, id => [ContactName(contacts, id)]), sortColumn, sortDirection);
+            return Report("Sales by Customer", new[] { "Customer", "Orders", "Revenue" }, SalesBy(o => o.ContactId, id => new object?[] { ContactName(contacts, id) }), sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -97,19 +93,33 @@ namespace DalteRio.Service
         {
             var contacts = Contacts();
             var countries = _database.CountryCurrency.ToDictionary(c => c.Id, c => c.CountryName);
-            string? Region(contact? contact) => string.IsNullOrEmpty(contact?.BillingRegion) ? countries.GetValueOrDefault(contact?.BillingCountryId ?? 0) : contact.BillingRegion;
-            return Report("Sales by Region", ["Region", "Orders", "Revenue"], SalesBy(o => Region(contacts.GetValueOrDefault(o.ContactId)), region => [region]), sortColumn, sortDirection);
+            return Report("Sales by Region", new[] { "Region", "Orders", "Revenue" }, SalesBy(o => Region(contacts.GetValueOrDefault(o.ContactId), countries), region => new object?[] { region }), sortColumn, sortDirection);
         }
 
-        public ReportModel GetSalesTrendByMonth(string? sortColumn, string sortDirection) =>
-            Report("Sales Trend By Month", ["Month", "Orders", "Revenue"], SalesBy(o => Month(o.DateCreated), period => [period]), sortColumn, sortDirection);
+        private static string? Region(contact? contact, Dictionary<int, string> countries)
+        {
+            return string.IsNullOrEmpty(contact?.BillingRegion) ? countries.GetValueOrDefault(contact?.BillingCountryId ?? 0) : contact.BillingRegion;
+        }
 
-        public ReportModel GetSalesTrendByWeek(string? sortColumn, string sortDirection) =>
-            Report("Sales Trend By Week", ["Week", "Orders", "Revenue"], SalesBy(o => Week(o.DateCreated), period => [period]), sortColumn, sortDirection);
+        public ReportModel GetSalesTrendByMonth(string? sortColumn, string sortDirection)
+        {
+            return Report("Sales Trend By Month", new[] { "Month", "Orders", "Revenue" }, SalesBy(o => Month(o.DateCreated), period => new object?[] { period }), sortColumn, sortDirection);
+        }
 
-        public ReportModel GetSalesConversionByWeek(string? sortColumn, string sortDirection) => Conversion("Sales Conversion By Week", "Week", Week, sortColumn, sortDirection);
+        public ReportModel GetSalesTrendByWeek(string? sortColumn, string sortDirection)
+        {
+            return Report("Sales Trend By Week", new[] { "Week", "Orders", "Revenue" }, SalesBy(o => Week(o.DateCreated), period => new object?[] { period }), sortColumn, sortDirection);
+        }
 
-        public ReportModel GetSalesConversionByMonth(string? sortColumn, string sortDirection) => Conversion("Sales Conversion By Month", "Month", Month, sortColumn, sortDirection);
+        public ReportModel GetSalesConversionByWeek(string? sortColumn, string sortDirection)
+        {
+            return Conversion("Sales Conversion By Week", "Week", Week, sortColumn, sortDirection);
+        }
+
+        public ReportModel GetSalesConversionByMonth(string? sortColumn, string sortDirection)
+        {
+            return Conversion("Sales Conversion By Month", "Month", Month, sortColumn, sortDirection);
+        }
 
         /// <summary>
         /// Quotes (status Quotation or a quote number) by the period they were made, and how many
@@ -122,19 +132,25 @@ namespace DalteRio.Service
                 int converted = g.Count(IsSale);
                 return new object?[] { g.Key, g.Count(), converted, Percent(converted, g.Count()) };
             });
-            return Report(name, [periodName, "Quotes", "Converted", "Conversion %"], rows, sortColumn, sortDirection);
+            return Report(name, new[] { periodName, "Quotes", "Converted", "Conversion %" }, rows, sortColumn, sortDirection);
         }
 
-        public ReportModel GetSalesRepPerformanceByWeek(string? sortColumn, string sortDirection) => SalesRepresentatives("Sales Representatives By Week", "Week", Week, sortColumn, sortDirection);
+        public ReportModel GetSalesRepPerformanceByWeek(string? sortColumn, string sortDirection)
+        {
+            return SalesRepresentatives("Sales Representatives By Week", "Week", Week, sortColumn, sortDirection);
+        }
 
-        public ReportModel GetSalesRepPerformanceByMonth(string? sortColumn, string sortDirection) => SalesRepresentatives("Sales Representatives By Month", "Month", Month, sortColumn, sortDirection);
+        public ReportModel GetSalesRepPerformanceByMonth(string? sortColumn, string sortDirection)
+        {
+            return SalesRepresentatives("Sales Representatives By Month", "Month", Month, sortColumn, sortDirection);
+        }
 
         private ReportModel SalesRepresentatives(string name, string periodName, Func<DateTime, string> period, string? sortColumn, string sortDirection)
         {
             int companyId = Database.CurrentCompanyId();
             var users = _database.User.Where(c => c.CompanyId == companyId).ToDictionary(c => c.Id, c => (c.Name + " " + c.Surname).Trim());
-            var rows = SalesBy(o => (Period: period(o.DateCreated), o.SalesRepresentative), key => [key.Period, users.GetValueOrDefault(key.SalesRepresentative)]);
-            return Report(name, [periodName, "Sales Representative", "Orders", "Revenue"], rows, sortColumn, sortDirection);
+            var rows = SalesBy(o => (Period: period(o.DateCreated), o.SalesRepresentative), key => new object?[] { key.Period, users.GetValueOrDefault(key.SalesRepresentative) });
+            return Report(name, new[] { periodName, "Sales Representative", "Orders", "Revenue" }, rows, sortColumn, sortDirection);
         }
     }
 }

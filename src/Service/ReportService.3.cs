@@ -14,9 +14,7 @@ namespace DalteRio.Service
         /// </summary>
         private Dictionary<(string, int), string> Items()
         {
-            int companyId = Database.CurrentCompanyId();
-            return Products().Select(p => (Key: ("Product", p.Id), p.Name))
-                .Concat(_database.RawProduct.Where(c => c.CompanyId == companyId).AsEnumerable().Select(r => (Key: ("RawProduct", r.Id), r.Name)))
+            return Products().Select(p => (Key: ("Product", p.Id), p.Name)).Concat(RawProducts().Select(r => (Key: ("RawProduct", r.Id), r.Name)))
                 .ToDictionary(x => x.Key, x => x.Name);
         }
 
@@ -41,7 +39,7 @@ namespace DalteRio.Service
                 decimal? alert = g.Key.ProductType == "Product" ? alerts.GetValueOrDefault(g.Key.ProductId) : null;
                 return new object?[] { items.GetValueOrDefault((g.Key.ProductType, g.Key.ProductId)), locations.GetValueOrDefault(g.Key.StockLocationId), stock, alert == null ? null : stock <= alert ? "Yes" : "No" };
             });
-            return Report("Stock Levels", ["Item", "Location", "Stock", "Low Stock"], rows, sortColumn, sortDirection);
+            return Report("Stock Levels", new[] { "Item", "Location", "Stock", "Low Stock" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetStockMovements(string? sortColumn, string sortDirection)
@@ -49,7 +47,7 @@ namespace DalteRio.Service
             var items = Items();
             var locations = Locations();
             var rows = Movements().Select(m => new object?[] { m.DateCreated, items.GetValueOrDefault((m.ProductType, m.ProductId)), locations.GetValueOrDefault(m.StockLocationId), m.AddSubtract, m.Qty });
-            return Report("Stock Movement", ["Date", "Item", "Location", "Add / Subtract", "Quantity"], rows, sortColumn, sortDirection);
+            return Report("Stock Movement", new[] { "Date", "Item", "Location", "Add / Subtract", "Quantity" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -57,13 +55,11 @@ namespace DalteRio.Service
         /// </summary>
         public ReportModel GetInventoryValuation(string? sortColumn, string sortDirection)
         {
-            int companyId = Database.CurrentCompanyId();
             var movements = Movements().ToLookup(m => (m.ProductType, m.ProductId));
             var rows = Products().Select(p => (p.Name, Stock: Stock(movements[("Product", p.Id)]), Cost: p.CostExcl))
-                .Concat(_database.RawProduct.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).AsEnumerable()
-                    .Select(r => (r.Name, Stock: Stock(movements[("RawProduct", r.Id)]), Cost: r.Qty == 0 ? 0 : r.Price / r.Qty)))
+                .Concat(RawProducts().Select(r => (r.Name, Stock: Stock(movements[("RawProduct", r.Id)]), Cost: r.Qty == 0 ? 0 : r.Price / r.Qty)))
                 .Select(x => new object?[] { x.Name, x.Stock, Math.Round(x.Cost, 2), Math.Round(x.Stock * x.Cost, 2) });
-            return Report("Inventory Valuation", ["Item", "Stock", "Unit Cost", "Value"], rows, sortColumn, sortDirection);
+            return Report("Inventory Valuation", new[] { "Item", "Stock", "Unit Cost", "Value" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -76,7 +72,7 @@ namespace DalteRio.Service
             var rows = Products().Select(p => (p.Name, Movements: movements[("Product", p.Id)].ToList()))
                 .Where(x => Stock(x.Movements) > 0 && !x.Movements.Any(m => m.AddSubtract == "Subtract" && m.DateCreated >= since))
                 .Select(x => new object?[] { x.Name, Stock(x.Movements), x.Movements.Max(m => m.DateCreated) });
-            return Report("Dead Stock", ["Product", "Stock", "Last Movement"], rows, sortColumn, sortDirection);
+            return Report("Dead Stock", new[] { "Product", "Stock", "Last Movement" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -94,7 +90,7 @@ namespace DalteRio.Service
                 decimal use = productMovements.Where(m => m.AddSubtract == "Subtract" && m.DateCreated >= since).Sum(m => m.Qty) / days;
                 return new object?[] { p.Name, stock, Math.Round(use, 2), use == 0 ? null : Math.Round(stock / use, 2) };
             });
-            return Report("Stock Forecasting", ["Product", "Stock", "Average Daily Use", "Days Of Stock Left"], rows, sortColumn, sortDirection);
+            return Report("Stock Forecasting", new[] { "Product", "Stock", "Average Daily Use", "Days Of Stock Left" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetPurchaseOrderFullfilment(string? sortColumn, string sortDirection)
@@ -106,7 +102,7 @@ namespace DalteRio.Service
                 decimal received = p.Lines.Sum(l => l.QtyReceived);
                 return new object?[] { p.Order.Id, ContactName(contacts, p.Order.SupplierId), p.Order.DateCreated, ordered, received, Percent(received, ordered) };
             });
-            return Report("Purchase Order Fullfilment", ["Purchase Order", "Supplier", "Date", "Quantity Ordered", "Quantity Received", "Fulfilled %"], rows, sortColumn, sortDirection);
+            return Report("Purchase Order Fullfilment", new[] { "Purchase Order", "Supplier", "Date", "Quantity Ordered", "Quantity Received", "Fulfilled %" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -121,7 +117,7 @@ namespace DalteRio.Service
                 int recent = g.Count(o => o.DateCreated >= since);
                 return new object?[] { ContactName(contacts, g.Key), g.Max(o => o.DateCreated), recent, recent > 0 ? "Active" : "Inactive" };
             });
-            return Report("Customer Activity", ["Customer", "Last Order", "Orders", "Status"], rows, sortColumn, sortDirection);
+            return Report("Customer Activity", new[] { "Customer", "Last Order", "Orders", "Status" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetCustomerRetention(string? sortColumn, string sortDirection)
@@ -129,14 +125,13 @@ namespace DalteRio.Service
             var contacts = Contacts();
             var rows = Orders().Where(IsSale).GroupBy(o => o.ContactId)
                 .Select(g => new object?[] { ContactName(contacts, g.Key), g.Min(o => o.DateCreated), g.Max(o => o.DateCreated), g.Count(), g.Count() > 1 ? "Yes" : "No" });
-            return Report("Customer Retention", ["Customer", "First Order", "Last Order", "Orders", "Repeat Customer"], rows, sortColumn, sortDirection);
+            return Report("Customer Retention", new[] { "Customer", "First Order", "Last Order", "Orders", "Repeat Customer" }, rows, sortColumn, sortDirection);
         }
 
         public ReportModel GetTopCustomers(string? sortColumn, string sortDirection)
         {
-            var contacts = Contacts();
-            var rows = SalesBy(o => o.ContactId, id => [ContactName(contacts, id)]).OrderByDescending(r => (decimal)r[2]!);
-            return Report("Top Customers", ["Customer", "Orders", "Revenue"], rows, sortColumn, sortDirection);
+            var sales = GetSalesByCustomer(null, "asc");
+            return Report("Top Customers", sales.Columns.ToArray(), sales.Rows.OrderByDescending(r => (decimal)r[2]!), sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -153,7 +148,7 @@ namespace DalteRio.Service
                 return new object?[] { s.CompanyName, orders.Count(p => p.SupplierId == s.Id), onTime, Percent(onTime, received.Count),
                     received.Count == 0 ? null : Math.Round((decimal)received.Average(p => (p.DateReceived!.Value.Date - p.DateCreated.Date).Days), 2) };
             });
-            return Report("Supplier Performance", ["Supplier", "Purchase Orders", "Received On Time", "On-Time %", "Average Days To Receive"], rows, sortColumn, sortDirection);
+            return Report("Supplier Performance", new[] { "Supplier", "Purchase Orders", "Received On Time", "On-Time %", "Average Days To Receive" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -172,7 +167,7 @@ namespace DalteRio.Service
                 DateTime? last = orders[c.Id].Select(o => o.DateCreated).Concat(contactNotes.Select(n => n.DateCreated)).Max(d => (DateTime?)d);
                 return new object?[] { c.CompanyName, orders[c.Id].Count(), contactLeads.Count, contactNotes.Count, last };
             });
-            return Report("Contact Engagement", ["Contact", "Orders", "Leads", "Lead Notes", "Last Interaction"], rows, sortColumn, sortDirection);
+            return Report("Contact Engagement", new[] { "Contact", "Orders", "Leads", "Lead Notes", "Last Interaction" }, rows, sortColumn, sortDirection);
         }
 
         /// <summary>
@@ -188,7 +183,7 @@ namespace DalteRio.Service
                 var typeSales = g.SelectMany(c => sales[c.Id]).ToList();
                 return new object?[] { types.GetValueOrDefault(g.Key), g.Count(), typeSales.Count, Math.Round(typeSales.Sum(Value), 2) };
             });
-            return Report("Customer Category", ["Contact Type", "Contacts", "Orders", "Revenue"], rows, sortColumn, sortDirection);
+            return Report("Customer Category", new[] { "Contact Type", "Contacts", "Orders", "Revenue" }, rows, sortColumn, sortDirection);
         }
     }
 }

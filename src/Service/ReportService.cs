@@ -32,11 +32,11 @@ namespace DalteRio.Service
 
             response.Reports = new Dictionary<string, List<string>>
             {
-                { "Finance", ["Customer Credit Utilization", "Supplier Spend", "Account Payable Aging", "Account Receivable Aging"] },
-                { "Sales", ["Sales by Product", "Sales by Customer", "Sales by Region", "Sales Trend By Month", "Sales Trend By Week",
-                    "Sales Conversion By Week", "Sales Conversion By Month", "Sales Representatives By Week", "Sales Representatives By Month"] },
-                { "Inventory", ["Stock Levels", "Stock Movement", "Inventory Valuation", "Dead Stock", "Stock Forecasting", "Purchase Order Fullfilment"] },
-                { "Customer", ["Customer Activity", "Customer Retention", "Top Customers", "Supplier Performance", "Contact Engagement", "Customer Category"] }
+                { "Finance", new List<string> { "Customer Credit Utilization", "Supplier Spend", "Account Payable Aging", "Account Receivable Aging" } },
+                { "Sales", new List<string> { "Sales by Product", "Sales by Customer", "Sales by Region", "Sales Trend By Month", "Sales Trend By Week",
+                    "Sales Conversion By Week", "Sales Conversion By Month", "Sales Representatives By Week", "Sales Representatives By Month" } },
+                { "Inventory", new List<string> { "Stock Levels", "Stock Movement", "Inventory Valuation", "Dead Stock", "Stock Forecasting", "Purchase Order Fullfilment" } },
+                { "Customer", new List<string> { "Customer Activity", "Customer Retention", "Top Customers", "Supplier Performance", "Contact Engagement", "Customer Category" } }
             };
             return response;
         }
@@ -58,26 +58,15 @@ namespace DalteRio.Service
             return new ReportModel { Name = name, Columns = columns.ToList(), Rows = sorted };
         }
 
-        /// <summary>
-        /// An .xlsx with one sheet, named after the report: the header row, then the rows.
-        /// </summary>
-        private static byte[] Excel(ReportModel model) => SpreadsheetWriter.Workbook(model.Name, [model.Columns.ToArray(), .. model.Rows]);
+        private static byte[] Excel(ReportModel model)
+        {
+            return SpreadsheetWriter.Workbook(model.Name, model.Rows.Prepend(model.Columns.ToArray()).ToList());
+        }
 
-        /// <summary>
-        /// The company's orders with their lines, oldest first.
-        /// </summary>
         private List<order> Orders()
         {
             int companyId = Database.CurrentCompanyId();
             return _database.Order.Include(o => o.OrderProducts).Where(o => o.CompanyId == companyId).OrderBy(o => o.DateCreated).ThenBy(o => o.Id).ToList();
-        }
-
-        /// <summary>
-        /// A line's value as OrderService totals the order's figures, VAT included where the order carries VAT.
-        /// </summary>
-        private decimal Value(order order, orderproduct line)
-        {
-            return OrderService.OrderFigures(order, new List<orderproduct> { line }).Total;
         }
 
         /// <summary>
@@ -88,21 +77,26 @@ namespace DalteRio.Service
             return OrderService.OrderFigures(order, order.OrderProducts.ToList()).Total;
         }
 
-        /// <summary>
-        /// A sale is an order that is neither a quotation nor cancelled.
-        /// </summary>
-        private static bool IsSale(order order) => order.Status != "Quotation" && order.Status != "Cancelled";
+        private static bool IsSale(order order)
+        {
+            return order.Status != "Quotation" && order.Status != "Cancelled";
+        }
 
         /// <summary>
         /// An open order, as in OrderService.DetailsPageContent: New, Processing or Completed, and not paid.
         /// </summary>
-        private static bool IsOpen(order order) => (order.Status == "New" || order.Status == "Processing" || order.Status == "Completed") && order.StatusPayment != "Completed";
+        private static bool IsOpen(order order)
+        {
+            return (order.Status == "New" || order.Status == "Processing" || order.Status == "Completed") && order.StatusPayment != "Completed";
+        }
 
         /// <summary>
         /// The company's sales grouped by key: the key's cells, then the orders and their revenue.
         /// </summary>
-        private IEnumerable<object?[]> SalesBy<T>(Func<order, T> key, Func<T, object?[]> cells) => Orders().Where(IsSale).GroupBy(key)
-            .Select(g => cells(g.Key).Append(g.Count()).Append(Math.Round(g.Sum(Value), 2)).ToArray());
+        private IEnumerable<object?[]> SalesBy<T>(Func<order, T> key, Func<T, object?[]> cells)
+        {
+            return Orders().Where(IsSale).GroupBy(key).Select(g => cells(g.Key).Append(g.Count()).Append(Math.Round(g.Sum(Value), 2)).ToArray());
+        }
 
         private Dictionary<int, contact> Contacts()
         {
@@ -110,7 +104,10 @@ namespace DalteRio.Service
             return _database.Contact.Where(c => c.CompanyId == companyId).ToDictionary(c => c.Id);
         }
 
-        private string? ContactName(Dictionary<int, contact> contacts, int contactId) => contacts.GetValueOrDefault(contactId)?.CompanyName;
+        private string? ContactName(Dictionary<int, contact> contacts, int contactId)
+        {
+            return contacts.GetValueOrDefault(contactId)?.CompanyName;
+        }
 
         /// <summary>
         /// Suppliers are the contacts named by purchase orders or raw products.
@@ -122,9 +119,6 @@ namespace DalteRio.Service
                 .OrderBy(c => c.CompanyName).ToList();
         }
 
-        /// <summary>
-        /// The company's purchase orders with their lines, oldest first.
-        /// </summary>
         private List<(purchaseorder Order, List<purchaseorderrawproduct> Lines)> PurchaseOrders()
         {
             int companyId = Database.CurrentCompanyId();
@@ -133,21 +127,21 @@ namespace DalteRio.Service
             return orders.Select(o => (o, lines[o.Id].ToList())).ToList();
         }
 
-        private static decimal Amount(List<purchaseorderrawproduct> lines) => lines.Sum(l => l.Qty * l.UnitCost);
+        private static decimal Amount(List<purchaseorderrawproduct> lines)
+        {
+            return lines.Sum(l => l.Qty * l.UnitCost);
+        }
 
-        /// <summary>
-        /// The company's stock movements, oldest first.
-        /// </summary>
         private List<stockmovement> Movements()
         {
             int companyId = Database.CurrentCompanyId();
             return _database.StockMovement.Where(c => c.CompanyId == companyId).OrderBy(c => c.DateCreated).ThenBy(c => c.Id).ToList();
         }
 
-        /// <summary>
-        /// Stock is the sum of the added quantities minus the subtracted ones.
-        /// </summary>
-        private static decimal Stock(IEnumerable<stockmovement> movements) => movements.Sum(m => m.AddSubtract == "Add" ? m.Qty : m.AddSubtract == "Subtract" ? -m.Qty : 0);
+        private static decimal Stock(IEnumerable<stockmovement> movements)
+        {
+            return movements.Sum(m => m.AddSubtract == "Add" ? m.Qty : m.AddSubtract == "Subtract" ? -m.Qty : 0);
+        }
 
         private List<product> Products()
         {
@@ -155,39 +149,126 @@ namespace DalteRio.Service
             return _database.Product.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).ToList();
         }
 
-        /// <summary>
-        /// Part as a percentage of whole, blank when whole is 0.
-        /// </summary>
-        private static decimal? Percent(decimal part, decimal whole) => whole == 0 ? null : Math.Round(part / whole * 100, 2);
+        private List<rawproduct> RawProducts()
+        {
+            int companyId = Database.CurrentCompanyId();
+            return _database.RawProduct.Where(c => c.CompanyId == companyId).OrderBy(c => c.Name).ToList();
+        }
 
-        private static string Month(DateTime date) => date.ToString("yyyy-MM");
+        private static decimal? Percent(decimal part, decimal whole)
+        {
+            return whole == 0 ? null : Math.Round(part / whole * 100, 2);
+        }
 
-        private static string Week(DateTime date) => $"{System.Globalization.ISOWeek.GetYear(date)}-W{System.Globalization.ISOWeek.GetWeekOfYear(date):00}";
+        private static string Month(DateTime date)
+        {
+            return date.ToString("yyyy-MM");
+        }
 
-        public byte[] ExportCustomerCreditUtilization(string? sortColumn, string sortDirection) => Excel(GetCustomerCreditUtilization(sortColumn, sortDirection));
-        public byte[] ExportSupplierSpend(string? sortColumn, string sortDirection) => Excel(GetSupplierSpend(sortColumn, sortDirection));
-        public byte[] ExportAccountPayableAging(string? sortColumn, string sortDirection) => Excel(GetAccountPayableAging(sortColumn, sortDirection));
-        public byte[] ExportAccountReceivableAging(string? sortColumn, string sortDirection) => Excel(GetAccountReceivableAging(sortColumn, sortDirection));
-        public byte[] ExportSalesByProduct(string? sortColumn, string sortDirection) => Excel(GetSalesByProduct(sortColumn, sortDirection));
-        public byte[] ExportSalesByCustomer(string? sortColumn, string sortDirection) => Excel(GetSalesByCustomer(sortColumn, sortDirection));
-        public byte[] ExportSalesByRegion(string? sortColumn, string sortDirection) => Excel(GetSalesByRegion(sortColumn, sortDirection));
-        public byte[] ExportSalesTrendByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesTrendByMonth(sortColumn, sortDirection));
-        public byte[] ExportSalesTrendByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesTrendByWeek(sortColumn, sortDirection));
-        public byte[] ExportSalesConversionByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesConversionByWeek(sortColumn, sortDirection));
-        public byte[] ExportSalesConversionByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesConversionByMonth(sortColumn, sortDirection));
-        public byte[] ExportSalesRepPerformanceByWeek(string? sortColumn, string sortDirection) => Excel(GetSalesRepPerformanceByWeek(sortColumn, sortDirection));
-        public byte[] ExportSalesRepPerformanceByMonth(string? sortColumn, string sortDirection) => Excel(GetSalesRepPerformanceByMonth(sortColumn, sortDirection));
-        public byte[] ExportStockLevel(string? sortColumn, string sortDirection) => Excel(GetStockLevel(sortColumn, sortDirection));
-        public byte[] ExportStockMovements(string? sortColumn, string sortDirection) => Excel(GetStockMovements(sortColumn, sortDirection));
-        public byte[] ExportInventoryValuation(string? sortColumn, string sortDirection) => Excel(GetInventoryValuation(sortColumn, sortDirection));
-        public byte[] ExportDeadStock(int days, string? sortColumn, string sortDirection) => Excel(GetDeadStock(days, sortColumn, sortDirection));
-        public byte[] ExportStockForecasting(int days, string? sortColumn, string sortDirection) => Excel(GetStockForecasting(days, sortColumn, sortDirection));
-        public byte[] ExportPurchaseOrderFulfilment(string? sortColumn, string sortDirection) => Excel(GetPurchaseOrderFullfilment(sortColumn, sortDirection));
-        public byte[] ExportCustomerActivity(int days, string? sortColumn, string sortDirection) => Excel(GetCustomerActivity(days, sortColumn, sortDirection));
-        public byte[] ExportCustomerRetention(string? sortColumn, string sortDirection) => Excel(GetCustomerRetention(sortColumn, sortDirection));
-        public byte[] ExportTopCustomers(string? sortColumn, string sortDirection) => Excel(GetTopCustomers(sortColumn, sortDirection));
-        public byte[] ExportSupplierPerformance(string? sortColumn, string sortDirection) => Excel(GetSupplierPerformance(sortColumn, sortDirection));
-        public byte[] ExportContactEngagement(string? sortColumn, string sortDirection) => Excel(GetContactEngagement(sortColumn, sortDirection));
-        public byte[] ExportCustomerCategory(string? sortColumn, string sortDirection) => Excel(GetCustomerCategory(sortColumn, sortDirection));
+        private static string Week(DateTime date)
+        {
+            return $"{System.Globalization.ISOWeek.GetYear(date)}-W{System.Globalization.ISOWeek.GetWeekOfYear(date):00}";
+        }
+
+        public byte[] ExportCustomerCreditUtilization(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetCustomerCreditUtilization(sortColumn, sortDirection));
+        }
+        public byte[] ExportSupplierSpend(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSupplierSpend(sortColumn, sortDirection));
+        }
+        public byte[] ExportAccountPayableAging(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetAccountPayableAging(sortColumn, sortDirection));
+        }
+        public byte[] ExportAccountReceivableAging(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetAccountReceivableAging(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesByProduct(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesByProduct(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesByCustomer(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesByCustomer(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesByRegion(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesByRegion(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesTrendByMonth(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesTrendByMonth(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesTrendByWeek(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesTrendByWeek(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesConversionByWeek(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesConversionByWeek(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesConversionByMonth(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesConversionByMonth(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesRepPerformanceByWeek(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesRepPerformanceByWeek(sortColumn, sortDirection));
+        }
+        public byte[] ExportSalesRepPerformanceByMonth(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSalesRepPerformanceByMonth(sortColumn, sortDirection));
+        }
+        public byte[] ExportStockLevel(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetStockLevel(sortColumn, sortDirection));
+        }
+        public byte[] ExportStockMovements(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetStockMovements(sortColumn, sortDirection));
+        }
+        public byte[] ExportInventoryValuation(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetInventoryValuation(sortColumn, sortDirection));
+        }
+        public byte[] ExportDeadStock(int days, string? sortColumn, string sortDirection)
+        {
+            return Excel(GetDeadStock(days, sortColumn, sortDirection));
+        }
+        public byte[] ExportStockForecasting(int days, string? sortColumn, string sortDirection)
+        {
+            return Excel(GetStockForecasting(days, sortColumn, sortDirection));
+        }
+        public byte[] ExportPurchaseOrderFulfilment(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetPurchaseOrderFullfilment(sortColumn, sortDirection));
+        }
+        public byte[] ExportCustomerActivity(int days, string? sortColumn, string sortDirection)
+        {
+            return Excel(GetCustomerActivity(days, sortColumn, sortDirection));
+        }
+        public byte[] ExportCustomerRetention(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetCustomerRetention(sortColumn, sortDirection));
+        }
+        public byte[] ExportTopCustomers(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetTopCustomers(sortColumn, sortDirection));
+        }
+        public byte[] ExportSupplierPerformance(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetSupplierPerformance(sortColumn, sortDirection));
+        }
+        public byte[] ExportContactEngagement(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetContactEngagement(sortColumn, sortDirection));
+        }
+        public byte[] ExportCustomerCategory(string? sortColumn, string sortDirection)
+        {
+            return Excel(GetCustomerCategory(sortColumn, sortDirection));
+        }
     }
 }
