@@ -53,12 +53,10 @@ public class QzSignController : ControllerBase
                 flags = System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.UserKeySet;
             }
 
-            var cert = new System.Security.Cryptography.X509Certificates.X509Certificate2(
+            using (var cert = new System.Security.Cryptography.X509Certificates.X509Certificate2(
                 certPath,
                 certPassword,
-                flags | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
-
-
+                flags | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable))
             // Get RSA private key from certificate
             using (var rsaPrivateKey = RSACertificateExtensions.GetRSAPrivateKey(cert))
             {

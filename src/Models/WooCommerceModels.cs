@@ -59,9 +59,8 @@ namespace DalteRio.Models
     }
 
     /// <summary>
-    /// WooCommerce order read through Newtonsoft.Json. Properties without JsonProperty
-    /// (PaymentMethod, Total and so on) will not bind to snake_case names like "payment_method"
-    /// under default settings.
+    /// WooCommerce order read through Newtonsoft.Json. Snake_case names such as
+    /// "payment_method" bind through JsonProperty; single-word names such as "total" bind by name.
     /// </summary>
     public class WooOrder
     {
@@ -74,8 +73,11 @@ namespace DalteRio.Models
         [JsonProperty("currency")]
         public string Currency { get; set; }
 
-        public string PaymentMethod { get; set; }     // "payment_method"
-        public string PaymentMethodTitle { get; set; } // "payment_method_title"
+        [JsonProperty("payment_method")]
+        public string PaymentMethod { get; set; }
+        [JsonProperty("payment_method_title")]
+        public string PaymentMethodTitle { get; set; }
+        [JsonProperty("transaction_id")]
         public string TransactionId { get; set; }
         /// <summary>
         /// date_created is non-nullable, so a missing or null value either fails or leaves
@@ -86,8 +88,10 @@ namespace DalteRio.Models
         [JsonProperty("date_completed")]
         public DateTime? DateCompleted { get; set; }
 
+        [JsonProperty("customer_note")]
         public string CustomerNote { get; set; }
 
+        [JsonProperty("customer_id")]
         public int CustomerId { get; set; }
 
         [JsonProperty("billing")]
@@ -124,8 +128,10 @@ namespace DalteRio.Models
         /// -&gt; 12.50m.
         /// </summary>
         public string Subtotal { get; set; }          // "subtotal"
-        public string DiscountTotal { get; set; }     // "discount_total"
-        public string ShippingTotal { get; set; }     // "shipping_total"
+        [JsonProperty("discount_total")]
+        public string DiscountTotal { get; set; }
+        [JsonProperty("shipping_total")]
+        public string ShippingTotal { get; set; }
         [JsonProperty("date_paid")]
         public DateTime? DatePaid { get; set; }
 
@@ -213,9 +219,12 @@ namespace DalteRio.Models
     public class WooShippingLine
     {
         public int Id { get; set; }
+        [JsonProperty("method_title")]
         public string MethodTitle { get; set; }
+        [JsonProperty("method_id")]
         public string MethodId { get; set; }
         public string Total { get; set; }
+        [JsonProperty("meta_data")]
         public List<WooMetaData> MetaData { get; set; }
 
         /// <summary>

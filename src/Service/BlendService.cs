@@ -124,8 +124,8 @@ namespace DalteRio.Service
 
         /// <summary>
         /// Whether a costing row's requirement (UnitQty times UnitBatchRequired, 0 counting as 1)
-        /// is covered by the raw product's net stock at the row's location, or, with none set, at
-        /// the first location that holds a positive stock. Exact stock is enough.
+        /// is covered by the raw product's net stock at the row's location, or, with none set, over
+        /// every location once one holds a positive stock. Exact stock is enough.
         /// </summary>
         private static bool HasStock(productionrecipecosting costing, List<stockmovement> movements)
         {
@@ -134,7 +134,7 @@ namespace DalteRio.Service
                 .Select(g => new { LocationId = g.Key, Qty = g.Sum(m => m.AddSubtract == "Add" ? m.Qty : m.AddSubtract == "Subtract" ? -m.Qty : 0) })
                 .ToList();
             int locationId = costing.StockLocationId > 0 ? costing.StockLocationId : stock.FirstOrDefault(s => s.Qty > 0)?.LocationId ?? 0;
-            decimal have = stock.FirstOrDefault(s => s.LocationId == locationId)?.Qty ?? 0;
+            decimal have = stock.Where(s => s.LocationId == locationId || locationId > 0 && costing.StockLocationId <= 0).Sum(s => s.Qty);
             return costing.UnitQty * (costing.UnitBatchRequired == 0 ? 1 : costing.UnitBatchRequired) <= have;
         }
 

@@ -400,17 +400,17 @@ namespace DalteRio.Service
             // shortage check and global product totals.
             var stockMovementsAll = _database.StockMovement.ToList()
              .Where(c => c.CompanyId == companyId).ToList();
-            // This company-filtered costing list is loaded but not used by the loop below.
+            // The company's costing rows, matched to each run by lot in the loop below.
             var productionRecipeCosting = _database.ProductionRecipeCosting.Where(c => c.CompanyId == companyId).ToList();
+            var products = _database.Product.Where(c => c.CompanyId == companyId).ToList();
+            var recipes = _database.Recipe.Where(c => c.CompanyId == companyId).ToList();
 
             // Build the model list without loading Job in initial query shape
             foreach (var item in bottlingList)
             {
-                // Costing rows are matched only by ProcessLot, with no company filter, so any row
-                // sharing this run's LotBottling value feeds the shortage check. The
-                // company-filtered productionRecipeCosting list loaded above is not the source
-                // here.
-                var prodCosting = _database.ProductionRecipeCosting.Where(x => x.ProcessLot == item.LotBottling).ToList();
+                // Only this company's costing rows sharing the run's LotBottling value feed the
+                // shortage check; another company may hold the same lot number.
+                var prodCosting = productionRecipeCosting.Where(x => x.ProcessLot == item.LotBottling).ToList();
                 var stockShortages = new List<string>();
                 foreach (var costing in prodCosting)
                 {
@@ -424,16 +424,16 @@ namespace DalteRio.Service
                             .ToList();
 
                     // An explicit location on the costing row wins. A null or 0 location means no
-                    // location was chosen.
+                    // location was chosen, and then the stock of every location counts.
                     int? effectiveStockLocationId = costing.StockLocationId;
+                    bool everyLocation = effectiveStockLocationId == null || effectiveStockLocationId == 0;
 
 
                     if (effectiveStockLocationId == null || effectiveStockLocationId == 0)
                     {
-                        // With no stock location on the costing row, the first location in
-                        // grouping order whose net stock is positive is used. That is not the
-                        // location with the most stock. Example: net 0 at location 3, then 5 at
-                        // location 7, then 40 at location 9 gives location 7.
+                        // With no stock location on the costing row, some location must hold a
+                        // positive net stock. Example: net 0 at location 3, 5 at location 7 and
+                        // 40 at location 9 gives 45.
                         var dominant = movements
                         .GroupBy(m => m.StockLocationId)
                         .Select(g => new { LocationId = g.Key, Stock = g.Sum(sm => sm.AddSubtract == "Add" ? sm.Qty : -sm.Qty) })
@@ -447,7 +447,7 @@ namespace DalteRio.Service
                     // requirement is reported as a shortage.
                     if (effectiveStockLocationId != null && effectiveStockLocationId > 0)
                     {
-                        foreach (var movement in movements.Where(m => m.StockLocationId == effectiveStockLocationId))
+                        foreach (var movement in movements.Where(m => everyLocation || m.StockLocationId == effectiveStockLocationId))
                         {
                             // Movements marked neither "Add" nor "Subtract" are ignored, and the
                             // string match is case-sensitive.
@@ -498,11 +498,10 @@ namespace DalteRio.Service
                 string stockShortageTooltip = string.Join(", ", stockShortages);
                 // First throws if a run's StatusId has no matching BottlingStatus row.
                 string statusName = bottlingStatus.First(c => c.Id == item.StatusId).Name;
-                // Names are resolved from the dropdown lists, which hold only active products and
-                // recipes. A run that points to an inactive or removed product or recipe shows
-                // "n/a".
-                string productName = response.Products.Items.FirstOrDefault(c => c.Id == item.ProductId)?.Name ?? "n/a";
-                string recipeName = response.Recipes.Items.FirstOrDefault(c => c.Id == item.RecipeId)?.Name ?? "n/a";
+                // Names are resolved from all of the company's products and recipes, active or
+                // not. A run that points to a removed product or recipe shows "n/a".
+                string productName = products.FirstOrDefault(c => c.Id == item.ProductId)?.Name ?? "n/a";
+                string recipeName = recipes.FirstOrDefault(c => c.Id == item.RecipeId)?.Name ?? "n/a";
                 var equipment = response.Equipments?.Items.FirstOrDefault(c => c.Id == item.EquipmentId);
                 // The fallback text keeps the equipment id visible for runs whose equipment no
                 // longer exists for this company.

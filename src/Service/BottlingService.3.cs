@@ -12,6 +12,8 @@ namespace DalteRio.Service
             model.StatusId = 1;
             model.CompanyId = companyId;
 
+            // The run, its cost lines and its history entry are kept together or not at all.
+            using var transaction = _database.Database.BeginTransaction();
             _database.Bottling.Add(model);
             // Saved first so model.Id exists for the history entry.
             _database.SaveChanges();
@@ -56,6 +58,7 @@ namespace DalteRio.Service
             _database.SaveChanges();
 
             History.Create("Filling", "Create", model.Id,"");
+            transaction.Commit();
             return true;
 
         }

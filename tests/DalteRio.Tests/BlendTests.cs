@@ -115,12 +115,12 @@ public class BlendTests
     }
 
     [Fact]
-    public void StockIsSufficientWhenEveryCostingRowOfTheBatchIsCoveredAtItsOrTheFirstStockedLocation()
+    public void StockIsSufficientWhenEveryCostingRowOfTheBatchIsCoveredAtItsLocationOrOverEveryLocation()
     {
         var user = Company(3);
         _factory.Add(
             new productionrecipecosting { CompanyId = user.CompanyId, RawProductId = 7, StockLocationId = 1, UnitQty = 4, ProcessLot = "BL-0", RawProductLot = "" },
-            new productionrecipecosting { CompanyId = user.CompanyId, RawProductId = 7, UnitQty = 3, ProcessLot = "BL-1", RawProductLot = "" },
+            new productionrecipecosting { CompanyId = user.CompanyId, RawProductId = 7, UnitQty = 7, ProcessLot = "BL-1", RawProductLot = "" },
             new stockmovement { CompanyId = user.CompanyId, ProductId = 7, ProductType = "RawProduct", StockLocationId = 1, AddSubtract = "Add", Qty = 3 },
             new stockmovement { CompanyId = user.CompanyId, ProductId = 7, ProductType = "RawProduct", StockLocationId = 2, AddSubtract = "Add", Qty = 5 },
             new stockmovement { CompanyId = user.CompanyId, ProductId = 7, ProductType = "RawProduct", StockLocationId = 2, AddSubtract = "Subtract", Qty = 1 });

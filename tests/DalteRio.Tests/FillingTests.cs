@@ -31,7 +31,7 @@ public class FillingTests
 
     /// <summary>
     /// A company whose recipe needs 1000 corks, with corkStock corks in its cellar, and a planned run of it whose
-    /// costing row names no location. The lot is the company's own: costing rows are matched by lot alone.
+    /// costing row names no location.
     /// </summary>
     private (TestUser User, bottling Run) Company(decimal corkStock = 640, Action<UserSettingsModel>? changeSettings = null)
     {
@@ -85,9 +85,15 @@ public class FillingTests
     }
 
     [Fact]
-    public void ExactStockIsNoShortage()
+    public void ExactStockOverEveryLocationIsNoShortageAndOtherCompaniesRowsOfTheSameLotDoNotCount()
     {
-        var (user, run) = Company(corkStock: 1000);
+        var (user, run) = Company(corkStock: 640);
+        var (other, _) = Company();
+        var corkId = _factory.Query(db => db.ProductionRecipeCosting.Single(c => c.ProcessLot == run.LotBottling).RawProductId);
+        var store = new stocklocation { CompanyId = user.CompanyId, LocationName = "Store" };
+        _factory.Add(store);
+        _factory.Add(new stockmovement { CompanyId = user.CompanyId, ProductId = corkId, ProductType = "RawProduct", StockLocationId = store.Id, AddSubtract = "Add", Qty = 360 },
+            new productionrecipecosting { CompanyId = other.CompanyId, RawProductId = corkId + 1, UnitQty = 5000, RawProductLot = "N/A", ProcessLot = run.LotBottling });
         using var scope = _factory.Scope(user);
 
         var row = Assert.Single(Service(scope).PageContent(1).Bottling);
