@@ -134,7 +134,7 @@ namespace DalteRio.Service
                 .Select(g => new { LocationId = g.Key, Qty = g.Sum(m => m.AddSubtract == "Add" ? m.Qty : m.AddSubtract == "Subtract" ? -m.Qty : 0) })
                 .ToList();
             int locationId = costing.StockLocationId > 0 ? costing.StockLocationId : stock.FirstOrDefault(s => s.Qty > 0)?.LocationId ?? 0;
-            decimal have = stock.Where(s => s.LocationId == locationId || locationId > 0 && costing.StockLocationId <= 0).Sum(s => s.Qty);
+            decimal have = stock.Where(s => s.LocationId == locationId || (locationId > 0 && costing.StockLocationId <= 0)).Sum(s => s.Qty);
             return costing.UnitQty * (costing.UnitBatchRequired == 0 ? 1 : costing.UnitBatchRequired) <= have;
         }
 

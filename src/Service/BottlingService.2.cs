@@ -429,7 +429,7 @@ namespace DalteRio.Service
                     bool everyLocation = effectiveStockLocationId == null || effectiveStockLocationId == 0;
 
 
-                    if (effectiveStockLocationId == null || effectiveStockLocationId == 0)
+                    if (everyLocation)
                     {
                         // With no stock location on the costing row, some location must hold a
                         // positive net stock. Example: net 0 at location 3, 5 at location 7 and
