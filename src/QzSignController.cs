@@ -42,21 +42,21 @@ public class QzSignController : ControllerBase
             }
 
             // Load certificate from file
-            var flags = System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.UserKeySet;
+            var flags = X509KeyStorageFlags.UserKeySet;
             if (_env.IsProduction())
             {
-                flags = System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.MachineKeySet;
+                flags = X509KeyStorageFlags.MachineKeySet;
             }
             else
             {
                 // In development, use UserKeySet so no elevated permission needed
-                flags = System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.UserKeySet;
+                flags = X509KeyStorageFlags.UserKeySet;
             }
 
-            using (var cert = new System.Security.Cryptography.X509Certificates.X509Certificate2(
+            using (var cert = new X509Certificate2(
                 certPath,
                 certPassword,
-                flags | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable))
+                flags | X509KeyStorageFlags.Exportable))
             // Get RSA private key from certificate
             using (var rsaPrivateKey = RSACertificateExtensions.GetRSAPrivateKey(cert))
             {
