@@ -58,7 +58,7 @@ public class QzSignController : ControllerBase
                 certPassword,
                 flags | X509KeyStorageFlags.Exportable))
             // Get RSA private key from certificate
-            using (var rsaPrivateKey = RSACertificateExtensions.GetRSAPrivateKey(cert))
+            using (var rsaPrivateKey = cert.GetRSAPrivateKey())
             {
                 if (rsaPrivateKey == null)
                 {
