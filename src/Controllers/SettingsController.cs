@@ -76,47 +76,41 @@ namespace DalteRio.Controllers
         [Route("settings/updateLogo")]
         public async Task<bool> UpdateLogo([FromForm] IFormFile file)
         {
-            var logo = await Settings.UploadLogo(file);
-            return logo;
+            return await Settings.UploadLogo(file);
         }
 
         [HttpPost]
         [Route("settings/removeLogo")]
         public async Task<bool> RemoveLogo()
         {
-            var logo = await Settings.RemoveLogo();
-            return logo;
+            return await Settings.RemoveLogo();
         }
         [HttpPost]
         [Route("settings/updateBarcode")]
         public async Task<bool> UpdateBarcode([FromForm] IFormFile file)
         {
-            var logo = await Settings.UploadBarcode(file);
-            return logo;
+            return await Settings.UploadBarcode(file);
         }
 
         [HttpPost]
         [Route("settings/removeBarcode")]
         public async Task<bool> RemoveBarcode()
         {
-            var logo = await Settings.RemoveBarcode();
-            return logo;
+            return await Settings.RemoveBarcode();
         }
 
         [HttpPost]
         [Route("settings/updateInvoice")]
         public async Task<bool> UpdateInvoiceBarcode([FromForm] IFormFile file)
         {
-            var logo = await Settings.UploadInvoiceBarcode(file);
-            return logo;
+            return await Settings.UploadInvoiceBarcode(file);
         }
 
         [HttpPost]
         [Route("settings/removeInvoice")]
         public async Task<bool> RemoveInvoiceBarcode()
         {
-            var logo = await Settings.RemoveInvoiceBarcode();
-            return logo;
+            return await Settings.RemoveInvoiceBarcode();
         }
 
         [HttpPost]
@@ -208,15 +202,13 @@ namespace DalteRio.Controllers
         [Route("settings/reservations/save")]
         public bool SaveReservation(PrefferedSeatingModel model)
         {
-            bool saved = Settings.SaveReservation(model);
-            return saved;
+            return Settings.SaveReservation(model);
         }
         [HttpGet]
         [Route("settings/switchplan")]
         public bool SaveReservation(int planId)
         {
-            bool saved = Settings.SwitchPlan(planId);
-            return saved;
+            return Settings.SwitchPlan(planId);
         }
 
         [HttpPost]
