@@ -206,7 +206,7 @@ namespace DalteRio.Controllers
         }
         [HttpGet]
         [Route("settings/switchplan")]
-        public bool SaveReservation(int planId)
+        public bool SwitchPlan(int planId)
         {
             return Settings.SwitchPlan(planId);
         }
