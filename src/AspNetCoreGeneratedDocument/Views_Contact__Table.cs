@@ -40,7 +40,7 @@ using DalteRio.Models;
   
     // First() throws if IntFilters is empty, so the first filter must always exist and must be the
     // company-type filter. A null SelectedValue means no type is selected.
-    Nullable<int> businessType = Model.PageSettings.IntFilters.First().SelectedValue;
+    int? businessType = Model.PageSettings.IntFilters.First().SelectedValue;
 
 #line default
 #line hidden
