@@ -543,8 +543,7 @@ WriteAttributeValue("", 5245, statusColour, 5245, 12, false);
                      // included, gives "Gallons". The volume is printed as stored with no
                      // conversion, so the label must agree with the unit the value is already in.
                      // This runs for every blend, even when the volume column is hidden.
-                     string volUnit = Model.UnitSystem;
-                    string unit = volUnit == "Metric" ? "Liters" : "Gallons";
+                     string unit = Model.UnitSystem == "Metric" ? "Liters" : "Gallons";
 
 #line default
 #line hidden
