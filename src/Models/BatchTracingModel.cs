@@ -21,18 +21,18 @@ namespace DalteRio.Models
         public int Page { get; set; }
 
         /// <summary>
-        /// Fully qualified types keep these entity lists distinct from view models with similar
-        /// names in this namespace.
+        /// The traced stages' entity rows, one list per stage, each null until the search fills
+        /// it.
         /// </summary>
-        public List<DalteRio.Models.Database.distillation>? Distillations { get; set; }
-        public List<DalteRio.Models.Database.blend>? Blends { get; set; }
-        public List<DalteRio.Models.Database.mashfermentation>? Mashfermentations { get; set; }
-        public List<DalteRio.Models.Database.containertracking>? Containertrackings { get; set; }
-        public List<DalteRio.Models.Database.bottling>? Bottlings { get; set; }
-        public List<DalteRio.Models.Database.harvestpressing>? HarvestPressing { get; set; }
-        public List<DalteRio.Models.Database.barrel>? Barrels { get; set; }
-        public List<DalteRio.Models.Database.bonded>? Bondeds { get; set; }
-        public List<DalteRio.Models.Database.lab>? Labs { get; set; }
+        public List<distillation>? Distillations { get; set; }
+        public List<blend>? Blends { get; set; }
+        public List<mashfermentation>? Mashfermentations { get; set; }
+        public List<containertracking>? Containertrackings { get; set; }
+        public List<bottling>? Bottlings { get; set; }
+        public List<harvestpressing>? HarvestPressing { get; set; }
+        public List<barrel>? Barrels { get; set; }
+        public List<bonded>? Bondeds { get; set; }
+        public List<lab>? Labs { get; set; }
         /// <summary>
         /// Raw materials used across the traced batch, for report costing.
         /// </summary>

@@ -20,6 +20,6 @@ namespace DalteRio.Models
         public string Country { get; set; }
         public Dictionary<string, object>? Properties { get; set; }
         public List<string>? Tags { get; set; }
-        public System.DateTime UpdatedAt { get; set; }
+        public DateTime UpdatedAt { get; set; }
     }
 }
