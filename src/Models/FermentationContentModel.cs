@@ -1,3 +1,5 @@
+using DalteRio.Models.Database;
+
 namespace DalteRio.Models
 {
     /// <summary>
@@ -6,7 +8,7 @@ namespace DalteRio.Models
     /// </summary>
     public class FermentationContentModel
     {
-        public DalteRio.Models.Database.mashfermentation MashFermentation { get; set; } = new DalteRio.Models.Database.mashfermentation();
+        public mashfermentation MashFermentation { get; set; } = new mashfermentation();
         public CustomDropdownModel YeastTypes { get; set; } = new CustomDropdownModel();
         public string CurrencySymbol { get; set; }
         public List<FermentationCostingModel> Costing = new List<FermentationCostingModel>();

@@ -1,3 +1,4 @@
+using DalteRio.Models.Database;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 
@@ -38,7 +39,7 @@ namespace DalteRio.Models
     /// </summary>
     public class UpdateLabReceivedModel
     {
-        public DalteRio.Models.Database.lab Lab { get; set; }
+        public lab Lab { get; set; }
         public IFormFile? LabFile { get; set; }
     }
 

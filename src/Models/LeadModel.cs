@@ -1,3 +1,4 @@
+using DalteRio.Models.Database;
 using Newtonsoft.Json;
 
 namespace DalteRio.Models
@@ -58,7 +59,7 @@ namespace DalteRio.Models
         public CustomDropdownStringModel? Probabilities;
         public CustomDropdownStringModel? Steps;
         public PermissionModel PageSettings = new PermissionModel();
-        public List<DalteRio.Models.Database.leadnote> LeadNotes { get; set; } = new List<DalteRio.Models.Database.leadnote>();
+        public List<leadnote> LeadNotes { get; set; } = new List<leadnote>();
     }
 
     /// <summary>
@@ -67,15 +68,15 @@ namespace DalteRio.Models
     /// </summary>
     public class LeadContactModel
     {
-        public DalteRio.Models.Database.contact? Contact;
-        public DalteRio.Models.Database.lead? Lead;
+        public contact? Contact;
+        public lead? Lead;
         public string CompanyTypeName;
         public string LeadStatusName;
         public string LeadSourceName;
         public string? AssignedTo { get; set; }
         public string? LastNote { get; set; }
         public ContactPhoneNumbersModel ContactPhone = new ContactPhoneNumbersModel();
-        public List<DalteRio.Models.Database.leadnote>? LeadNotes { get; set; } = new List<DalteRio.Models.Database.leadnote>();
+        public List<leadnote>? LeadNotes { get; set; } = new List<leadnote>();
     }
 
     public class LeadUpdateModel
@@ -96,6 +97,6 @@ namespace DalteRio.Models
         public string Value { get; set; }
         public string Probability { get; set; }
         public string LossReason { get; set; }
-        public List<DalteRio.Models.Database.leadnote> LeadNotes { get; set; } = new List<DalteRio.Models.Database.leadnote>();
+        public List<leadnote> LeadNotes { get; set; } = new List<leadnote>();
     }
 }

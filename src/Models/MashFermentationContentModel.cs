@@ -1,3 +1,4 @@
+using DalteRio.Models.Database;
 using Newtonsoft.Json;
 
 namespace DalteRio.Models
@@ -13,12 +14,12 @@ namespace DalteRio.Models
         public int TotalPages { get; set; } = 10;
         public List<MashFermentationTableModel> MashFermentation { get; set; } = new List<MashFermentationTableModel>();
         public CustomDropdownModel Equipments { get; set; } = new CustomDropdownModel();
-        public List<DalteRio.Models.Database.mashstatus> MashStatuses { get; set; } = new List<DalteRio.Models.Database.mashstatus>();
-        public List<DalteRio.Models.Database.fermentationstatus> FermentationStatuses { get; set; } = new List<DalteRio.Models.Database.fermentationstatus>();
+        public List<mashstatus> MashStatuses { get; set; } = new List<mashstatus>();
+        public List<fermentationstatus> FermentationStatuses { get; set; } = new List<fermentationstatus>();
         public CustomDropdownModel Recipes { get; set; } = new CustomDropdownModel();
-        public List<DalteRio.Models.Database.Yeasttype> YeastTypes { get; set; } = new List<DalteRio.Models.Database.Yeasttype>();
-        public List<DalteRio.Models.Database.graintype> GrainTypes { get; set; } = new List<DalteRio.Models.Database.graintype>();
-        public List<DalteRio.Models.Database.unitofmeasurement> UnitOfMeasurements { get; set; } = new List<DalteRio.Models.Database.unitofmeasurement>();
+        public List<Yeasttype> YeastTypes { get; set; } = new List<Yeasttype>();
+        public List<graintype> GrainTypes { get; set; } = new List<graintype>();
+        public List<unitofmeasurement> UnitOfMeasurements { get; set; } = new List<unitofmeasurement>();
         public CustomDropdownModel Lots { get; set; } = new CustomDropdownModel();
         /// <summary>
         /// Public field, so it is not filled by model binding on post.

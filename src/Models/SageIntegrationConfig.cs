@@ -1,3 +1,5 @@
+using DalteRio.Models.Database;
+
 namespace DalteRio.Models
 {
 	/// <summary>
@@ -50,29 +52,29 @@ namespace DalteRio.Models
 		public SageIntegrationConfig SageSettings { get; set; }
 
 		// All DB data
-		public List<DalteRio.Models.Database.chartaccount> Accounts { get; set; }
-		public List<DalteRio.Models.Database.countrycurrency> Countries { get; set; }
-		public List<DalteRio.Models.Database.contact> Contacts { get; set; }
+		public List<chartaccount> Accounts { get; set; }
+		public List<countrycurrency> Countries { get; set; }
+		public List<contact> Contacts { get; set; }
 		/// <summary>
 		/// Suppliers use the same contact type as Contacts and are kept in a separate list.
 		/// </summary>
-		public List<DalteRio.Models.Database.contact> Suppliers { get; set; }
-		public List<DalteRio.Models.Database.ordercreditnote> CreditNotes { get; set; }
-		public List<DalteRio.Models.Database.contactphone> ContactPhones { get; set; }
-		public List<DalteRio.Models.Database.order> Orders { get; set; }
-		public List<DalteRio.Models.Database.orderproduct> OrderProducts { get; set; }
-		public List<DalteRio.Models.Database.posorder> PosOrders { get; set; }
-		public List<DalteRio.Models.Database.posorderproduct> PosOrderProducts { get; set; }
+		public List<contact> Suppliers { get; set; }
+		public List<ordercreditnote> CreditNotes { get; set; }
+		public List<contactphone> ContactPhones { get; set; }
+		public List<order> Orders { get; set; }
+		public List<orderproduct> OrderProducts { get; set; }
+		public List<posorder> PosOrders { get; set; }
+		public List<posorderproduct> PosOrderProducts { get; set; }
 		/// <summary>
 		/// Only the price list IDs are held; the matching PricelistProducts are in the next list.
 		/// </summary>
 		public List<int> PricelistIds { get; set; }
-		public List<DalteRio.Models.Database.pricelistproduct> PricelistProducts { get; set; }
-		public List<DalteRio.Models.Database.product> Products { get; set; }
-		public List<DalteRio.Models.Database.purchaseorder> PurchaseOrders { get; set; }
-		public List<DalteRio.Models.Database.purchaseorderrawproduct> PurchaseOrderRawProducts { get; set; }
-		public List<DalteRio.Models.Database.rawproduct> RawProducts { get; set; }
-		public List<DalteRio.Models.Database.paymentterms> PaymentTerms { get; set; }
+		public List<pricelistproduct> PricelistProducts { get; set; }
+		public List<product> Products { get; set; }
+		public List<purchaseorder> PurchaseOrders { get; set; }
+		public List<purchaseorderrawproduct> PurchaseOrderRawProducts { get; set; }
+		public List<rawproduct> RawProducts { get; set; }
+		public List<paymentterms> PaymentTerms { get; set; }
 
 		// All data from Sage
 		public SageCombinedDataModel ImportedSageData { get; set; } = new SageCombinedDataModel();
