@@ -1,4 +1,5 @@
 using DalteRio.Models.Database;
+using System.Text.Json.Serialization;
 
 namespace DalteRio.Models
 {
@@ -142,106 +143,106 @@ namespace DalteRio.Models
 	/// </summary>
 	public class SageInvoiceLineItemModel
 	{
-		[System.Text.Json.Serialization.JsonPropertyName("SelectionId")]
+		[JsonPropertyName("SelectionId")]
 		public int SelectionId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Description")]
+		[JsonPropertyName("Description")]
 		public string Description { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Quantity")]
+		[JsonPropertyName("Quantity")]
 		public decimal Quantity { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceExclusive")]
+		[JsonPropertyName("UnitPriceExclusive")]
 		public decimal UnitPriceExclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceInclusive")]
+		[JsonPropertyName("UnitPriceInclusive")]
 		public decimal UnitPriceInclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Unit")]
+		[JsonPropertyName("Unit")]
 		public string Unit { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("TaxTypeId")]
+		[JsonPropertyName("TaxTypeId")]
 		public int TaxTypeId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DiscountPercentage")]
+		[JsonPropertyName("DiscountPercentage")]
 		public decimal? DiscountPercentage { get; set; }
 		/// <summary>
 		/// Exclusive, Tax and Total are nullable, so a line can be sent without them.
 		/// </summary>
-		[System.Text.Json.Serialization.JsonPropertyName("Exclusive")]
+		[JsonPropertyName("Exclusive")]
 		public decimal? Exclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Tax")]
+		[JsonPropertyName("Tax")]
 		public decimal? Tax { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Total")]
+		[JsonPropertyName("Total")]
 		public decimal? Total { get; set; }
 	}
 
 	public class SageAttachedContactModel
 	{
-		[System.Text.Json.Serialization.JsonPropertyName("ContactID")]
+		[JsonPropertyName("ContactID")]
 		public string ContactID { get; set; }
 	}
 
 	public class SageInvoiceModel
 	{
-		[System.Text.Json.Serialization.JsonPropertyName("Type")]
+		[JsonPropertyName("Type")]
 		public string Type { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("InvoiceID")]
+		[JsonPropertyName("InvoiceID")]
 		public string InvoiceID { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DocumentNumber")]
+		[JsonPropertyName("DocumentNumber")]
 		public string DocumentNumber { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Reference")]
+		[JsonPropertyName("Reference")]
 		public string Reference { get; set; }
 		/// <summary>
 		/// Has no JSON name attribute, so it is serialized under the default policy.
 		/// </summary>
 		public string FromDocument { get; set; } = "";
-		[System.Text.Json.Serialization.JsonPropertyName("Status")]
+		[JsonPropertyName("Status")]
 		public string Status { get; set; }
 		/// <summary>
 		/// Says whether the line prices include tax; it decides whether UnitPriceInclusive or
 		/// UnitPriceExclusive carries the price.
 		/// </summary>
-		[System.Text.Json.Serialization.JsonPropertyName("Inclusive")]
+		[JsonPropertyName("Inclusive")]
 		public bool Inclusive { get; set; } // true for Gross, false for Net
-		[System.Text.Json.Serialization.JsonPropertyName("Date")]
+		[JsonPropertyName("Date")]
 		public DateTime Date { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UpdatedDateUTC")]
+		[JsonPropertyName("UpdatedDateUTC")]
 		public DateTime UpdatedDateUTC { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("CustomerId")]
+		[JsonPropertyName("CustomerId")]
 		public int CustomerId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("CustomerName")]
+		[JsonPropertyName("CustomerName")]
 		public string CustomerName { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryDate")]
+		[JsonPropertyName("DeliveryDate")]
 		public DateTime DeliveryDate { get; set; }
 		/// <summary>
 		/// Nullable, unlike DeliveryDate, which defaults to DateTime.MinValue when missing.
 		/// </summary>
-		[System.Text.Json.Serialization.JsonPropertyName("DueDate")]
+		[JsonPropertyName("DueDate")]
 		public DateTime? DueDate { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Contact")]
+		[JsonPropertyName("Contact")]
 		public SageAttachedContactModel Contact { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Lines")]
+		[JsonPropertyName("Lines")]
 		public List<SageInvoiceLineItemModel> Lines { get; set; } = new List<SageInvoiceLineItemModel>();
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress01")]
+		[JsonPropertyName("PostalAddress01")]
 		public string PostalAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress02")]
+		[JsonPropertyName("PostalAddress02")]
 		public string PostalAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress03")]
+		[JsonPropertyName("PostalAddress03")]
 		public string PostalAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress04")]
+		[JsonPropertyName("PostalAddress04")]
 		public string PostalAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress05")]
+		[JsonPropertyName("PostalAddress05")]
 		public string PostalAddress05 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress01")]
+		[JsonPropertyName("DeliveryAddress01")]
 		public string DeliveryAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress02")]
+		[JsonPropertyName("DeliveryAddress02")]
 		public string DeliveryAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress03")]
+		[JsonPropertyName("DeliveryAddress03")]
 		public string DeliveryAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress04")]
+		[JsonPropertyName("DeliveryAddress04")]
 		public string DeliveryAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress05")]
+		[JsonPropertyName("DeliveryAddress05")]
 		public string DeliveryAddress05 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("TaxReference")]
+		[JsonPropertyName("TaxReference")]
 		public string TaxReference { get; set; }
 		/// <summary>
 		/// ID is a string here, whereas CustomerId is an int.
 		/// </summary>
-		[System.Text.Json.Serialization.JsonPropertyName("ID")]
+		[JsonPropertyName("ID")]
 		public string ID { get; set; }
 	}
 
@@ -306,65 +307,65 @@ namespace DalteRio.Models
 		/// Defaults to "PURCHASEORDER" so every new instance is marked as a purchase order.
 		/// </summary>
 		public string Type { get; set; } = "PURCHASEORDER";
-		[System.Text.Json.Serialization.JsonPropertyName("DocumentNumber")]
+		[JsonPropertyName("DocumentNumber")]
 		public string DocumentNumber { get; set; }
 		public string Reference { get; set; } = "";
 		public bool Inclusive { get; set; } // true for Gross, false for Net
-		[System.Text.Json.Serialization.JsonPropertyName("PurchaseOrderId")]
+		[JsonPropertyName("PurchaseOrderId")]
 		public int? PurchaseOrderId { get; set; }
 		public DateTime Date { get; set; }
 		public int SupplierId { get; set; }
 		public DateTime? DeliveryDate { get; set; }
 		public List<SagePurchaseOrderLineModel> Lines { get; set; } = new List<SagePurchaseOrderLineModel>();
-		[System.Text.Json.Serialization.JsonPropertyName("TaxReference")]
+		[JsonPropertyName("TaxReference")]
 		public string TaxReference { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress01")]
+		[JsonPropertyName("PostalAddress01")]
 		public string PostalAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress02")]
+		[JsonPropertyName("PostalAddress02")]
 		public string PostalAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress03")]
+		[JsonPropertyName("PostalAddress03")]
 		public string PostalAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress04")]
+		[JsonPropertyName("PostalAddress04")]
 		public string PostalAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress05")]
+		[JsonPropertyName("PostalAddress05")]
 		public string PostalAddress05 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress01")]
+		[JsonPropertyName("DeliveryAddress01")]
 		public string DeliveryAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress02")]
+		[JsonPropertyName("DeliveryAddress02")]
 		public string DeliveryAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress03")]
+		[JsonPropertyName("DeliveryAddress03")]
 		public string DeliveryAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress04")]
+		[JsonPropertyName("DeliveryAddress04")]
 		public string DeliveryAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress05")]
+		[JsonPropertyName("DeliveryAddress05")]
 		public string DeliveryAddress05 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("ID")]
+		[JsonPropertyName("ID")]
 		public string ID { get; set; }
 	}
 
 	public class SagePurchaseOrderLineModel
 	{
-		[System.Text.Json.Serialization.JsonPropertyName("SelectionId")]
+		[JsonPropertyName("SelectionId")]
 		public int SelectionId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Description")]
+		[JsonPropertyName("Description")]
 		public string Description { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Quantity")]
+		[JsonPropertyName("Quantity")]
 		public decimal Quantity { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceExclusive")]
+		[JsonPropertyName("UnitPriceExclusive")]
 		public decimal UnitPriceExclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceInclusive")]
+		[JsonPropertyName("UnitPriceInclusive")]
 		public decimal UnitPriceInclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Unit")]
+		[JsonPropertyName("Unit")]
 		public string Unit { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("TaxTypeId")]
+		[JsonPropertyName("TaxTypeId")]
 		public int TaxTypeId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DiscountPercentage")]
+		[JsonPropertyName("DiscountPercentage")]
 		public decimal? DiscountPercentage { get; set; }        // 0-100
-		[System.Text.Json.Serialization.JsonPropertyName("Exclusive")]
+		[JsonPropertyName("Exclusive")]
 		public decimal? Exclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Tax")]
+		[JsonPropertyName("Tax")]
 		public decimal? Tax { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Total")]
+		[JsonPropertyName("Total")]
 		public decimal? Total { get; set; }
 	}
 
@@ -392,56 +393,56 @@ namespace DalteRio.Models
 		// Lines in the invoice
 		public List<SageSupplierInvoiceLineModel> Lines { get; set; } =
 			new List<SageSupplierInvoiceLineModel>();
-		[System.Text.Json.Serialization.JsonPropertyName("DocumentNumber")]
+		[JsonPropertyName("DocumentNumber")]
 		public string DocumentNumber { get; set; }
 		public string FromDocument { get; set; } = "";
-		[System.Text.Json.Serialization.JsonPropertyName("TaxReference")]
+		[JsonPropertyName("TaxReference")]
 		public string TaxReference { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress01")]
+		[JsonPropertyName("PostalAddress01")]
 		public string PostalAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress02")]
+		[JsonPropertyName("PostalAddress02")]
 		public string PostalAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress03")]
+		[JsonPropertyName("PostalAddress03")]
 		public string PostalAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress04")]
+		[JsonPropertyName("PostalAddress04")]
 		public string PostalAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("PostalAddress05")]
+		[JsonPropertyName("PostalAddress05")]
 		public string PostalAddress05 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress01")]
+		[JsonPropertyName("DeliveryAddress01")]
 		public string DeliveryAddress01 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress02")]
+		[JsonPropertyName("DeliveryAddress02")]
 		public string DeliveryAddress02 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress03")]
+		[JsonPropertyName("DeliveryAddress03")]
 		public string DeliveryAddress03 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress04")]
+		[JsonPropertyName("DeliveryAddress04")]
 		public string DeliveryAddress04 { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DeliveryAddress05")]
+		[JsonPropertyName("DeliveryAddress05")]
 		public string DeliveryAddress05 { get; set; }
 	}
 
 	public class SageSupplierInvoiceLineModel
 	{
-		[System.Text.Json.Serialization.JsonPropertyName("SelectionId")]
+		[JsonPropertyName("SelectionId")]
 		public int SelectionId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Description")]
+		[JsonPropertyName("Description")]
 		public string Description { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Quantity")]
+		[JsonPropertyName("Quantity")]
 		public decimal Quantity { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceExclusive")]
+		[JsonPropertyName("UnitPriceExclusive")]
 		public decimal UnitPriceExclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("UnitPriceInclusive")]
+		[JsonPropertyName("UnitPriceInclusive")]
 		public decimal UnitPriceInclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Unit")]
+		[JsonPropertyName("Unit")]
 		public string Unit { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("TaxTypeId")]
+		[JsonPropertyName("TaxTypeId")]
 		public int TaxTypeId { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("DiscountPercentage")]
+		[JsonPropertyName("DiscountPercentage")]
 		public decimal? DiscountPercentage { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Exclusive")]
+		[JsonPropertyName("Exclusive")]
 		public decimal? Exclusive { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Tax")]
+		[JsonPropertyName("Tax")]
 		public decimal? Tax { get; set; }
-		[System.Text.Json.Serialization.JsonPropertyName("Total")]
+		[JsonPropertyName("Total")]
 		public decimal? Total { get; set; }
 	}
 }
