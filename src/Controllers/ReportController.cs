@@ -63,7 +63,7 @@ namespace DalteRio.Controllers
                 "Contact Engagement" => ReportService.GetContactEngagement(sortColumn, sortDirection),
                 "Customer Category" => ReportService.GetCustomerCategory(sortColumn, sortDirection),
 
-                _ => new DalteRio.Models.ReportModel()
+                _ => new ReportModel()
             };
 
             ViewBag.SortColumn = sortColumn;

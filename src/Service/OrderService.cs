@@ -169,7 +169,7 @@ namespace DalteRio.Service
                             from ce in inspectionKegs
                             join p in _database.Product
                                 on ce.c.ProductId equals p.Id
-                            select new Models.orderproductkeg
+                            select new orderproductkeg
                             {
                                 // existing mapping
                                 Id = _database.OrderProductKeg
