@@ -91,14 +91,14 @@ namespace DalteRio.Service
                 else
                 {
                     var prod = products.First(c => c.Id == item.ProductId);
-                    string productVolume = unitOfMeasures.FirstOrDefault(c => c.Id == prod.UnitOfMeasureId)?.Name ?? "N/A";
+                    string unitOfMeasureName = unitOfMeasures.FirstOrDefault(c => c.Id == prod.UnitOfMeasureId)?.Name ?? "N/A";
 
                     productDetails.OrderProduct = item;
                     productDetails.Product = prod;
                     productDetails.ProductName = prod.Name;
                     productDetails.ABV = prod.ABV;
                     productDetails.Volume = prod.Volume;
-                    productDetails.UOMName = productVolume;
+                    productDetails.UOMName = unitOfMeasureName;
                     productDetails.Active = prod.Active;
                     productDetails.UnitPrice = prod.CostExcl;
                     // The sell price is rounded before multiplying by quantity. For example, 2.345
@@ -206,11 +206,11 @@ namespace DalteRio.Service
                 // This runs after the line loop, so ProductName on each line keeps the bare name.
                 // The suffix only changes the in-memory product objects, e.g. "Lager - (30
                 // Litre)". A volume of 0 leaves the name unchanged.
-                var productVolume = unitOfMeasures.FirstOrDefault(c => c.Id == item.UnitOfMeasureId)?.Name ?? "N/A";
+                var unitOfMeasureName = unitOfMeasures.FirstOrDefault(c => c.Id == item.UnitOfMeasureId)?.Name ?? "N/A";
 
                 if (item.Volume != 0)
                 {
-                    item.Name = $"{item.Name} - ({item.Volume} {productVolume})";
+                    item.Name = $"{item.Name} - ({item.Volume} {unitOfMeasureName})";
                 }
                 else
                 {
