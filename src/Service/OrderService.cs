@@ -72,10 +72,10 @@ namespace DalteRio.Service
                         FieldName = "XeroAccountId",
                         FieldDisplayName = "Xero Account",
                         FieldIcon = "fa-solid fa-money-check",
-                        Items = chartAccounts.Where(c => c.Class == "REVENUE" && (c.Type == "REVENUE" || c.Type == "SALES")).Select(item => new CustomDropdownItemModel()
+                        Items = chartAccounts.Where(c => c.Class == "REVENUE" && (c.Type == "REVENUE" || c.Type == "SALES")).Select(account => new CustomDropdownItemModel()
                         {
-                            Id = item.Id,
-                            Name = item.Code + " " + item.Name
+                            Id = account.Id,
+                            Name = account.Code + " " + account.Name
                         }).ToList(),
                         SelectedId = item.XeroAccountId
                     };
