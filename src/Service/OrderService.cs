@@ -30,7 +30,7 @@ namespace DalteRio.Service
             var orderStatuses = _database.OrderStatuses.OrderBy(c => c.Key).Select(c => c.Key).ToList();
             var paymentStatuses = _database.PaymentStatuses.OrderBy(c => c.Key).Select(c => c.Key).ToList();
             // Contacts are included from every company, with inactive ones kept only if they
-            // belong to this order. The price list id at line 153 is read from this list.
+            // belong to this order. The price list id below is read from this list.
             var contacts = _database.Contact.Where(c => c.Active || c.Id == model.Order.ContactId).ToList();
             var contact = _database.Contact.FirstOrDefault(c => c.Id == model.Order.ContactId && c.CompanyId == companyId);
             if (contact != null)
