@@ -531,12 +531,12 @@ namespace DalteRio.Service
                 // loaded only when it exists. If a run has several jobs, only the first one
                 // returned is used.
                 var jobEntity = _database.BottlingJob.FirstOrDefault(j => j.BottlingId == item.Id);
-                DalteRio.Models.BottlingJobModel? jobModel = null;
+                BottlingJobModel? jobModel = null;
                 if (jobEntity != null)
                 {
                     var materials = _database.BottlingJobMaterial
                         .Where(m => m.BottlingJobId == jobEntity.Id)
-                        .Select(m => new DalteRio.Models.Database.bottlingjobmaterial
+                        .Select(m => new bottlingjobmaterial
                         {
                             Id = m.Id,
                             BottlingJobId = m.BottlingJobId,
@@ -551,7 +551,7 @@ namespace DalteRio.Service
 
                     var processes = _database.BottlingJobProcess
                         .Where(p => p.BottlingJobId == jobEntity.Id)
-                        .Select(p => new DalteRio.Models.Database.bottlingjobprocess
+                        .Select(p => new bottlingjobprocess
                         {
                             Id = p.Id,
                             BottlingJobId = p.BottlingJobId,
@@ -561,7 +561,7 @@ namespace DalteRio.Service
                         })
                         .ToList();
 
-                    jobModel = new DalteRio.Models.BottlingJobModel
+                    jobModel = new BottlingJobModel
                     {
                         Id = jobEntity.Id,
                         CompanyId = jobEntity.CompanyId,
