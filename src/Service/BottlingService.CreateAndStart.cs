@@ -39,7 +39,7 @@ namespace DalteRio.Service
                 var productCost = rawMaterial.First(c => c.Id == cost.RawProductId);
                 // Cost scales the raw product's price per unit of its own quantity, e.g. price 50
                 // for qty 10 and a recipe qty of 3 gives 15. A zero Qty throws.
-                decimal subTotalCost = (productCost.Price / (decimal)productCost.Qty) * cost.Qty;
+                decimal subTotalCost = (productCost.Price / productCost.Qty) * cost.Qty;
 
                 unitCost.CompanyId = Database.CurrentCompanyId();
                 unitCost.RawProductId = cost.RawProductId;

@@ -129,22 +129,22 @@ namespace DalteRio.Service
                 var vat = (companySetting.VATPercentage / 100) + 1;
 
                 // YTDorderIds is still a query, so Contains becomes a subquery and this sum runs
-                // in SQL. Qty is cast to int, so any fraction is dropped; price 100, Qty 2 and a
+                // in SQL; price 100, Qty 2 and a
                 // factor of 1.15 give 230. POS amounts are summed in memory after ToList, across
                 // every POS order of the year, paid or not.
-                data.YTDRevenue = _database.OrderProduct.Where(c => YTDorderIds.Contains(c.OrderId)).Sum(c => c.SellPriceExcl * (int)c.Qty * vat) +
+                data.YTDRevenue = _database.OrderProduct.Where(c => YTDorderIds.Contains(c.OrderId)).Sum(c => c.SellPriceExcl * c.Qty * vat) +
                 _database.POSOrder.Where(po => po.DateCreated.Year == DateTime.Now.Year && po.CompanyId == companyId).ToList().Sum(po => po.BankPaymentAmount + po.CashPaymentAmount);
 
                 data.MTDRevenue = _database.OrderProduct
                     .Where(c => MTDorderIds.Contains(c.OrderId))
-                    .Sum(c => c.SellPriceExcl * (int)c.Qty * vat) + _database.POSOrder
+                    .Sum(c => c.SellPriceExcl * c.Qty * vat) + _database.POSOrder
                     .Where(po => po.DateCreated.Month == DateTime.Now.Month &&
                     po.DateCreated.Year == DateTime.Now.Year && po.CompanyId == companyId).ToList().Sum(po => po.BankPaymentAmount + po.CashPaymentAmount);
 
                 // Unpaid Invoices
                 data.UnPaidInvoices = _database.OrderProduct
                     .Where(c => UnpaidorderIds.Contains(c.OrderId))
-                    .Sum(c => c.SellPriceExcl * (int)c.Qty * vat);
+                    .Sum(c => c.SellPriceExcl * c.Qty * vat);
 
                 // Profit Margin
                 data.MTDProfitMargin = data.MTDRevenue - data.MTDExpenses;
