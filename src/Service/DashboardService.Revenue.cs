@@ -77,13 +77,13 @@ namespace DalteRio.Service
             // date.
             decimal lastMonthPOSOrders = _database.POSOrder.Where(po => po.CompanyId == companyId && po.DateCreated.Year == lastMonth.Year
                 && po.DateCreated.Month == lastMonth.Month).ToList().Sum(po => po.SalesTotalIncl);
-            decimal monthBeforeLastOtrderRevenue = _database.Order.Where(o => o.CompanyId == companyId && o.Status == "Completed" && o.StatusPayment == "Completed" && o.DatePayment.HasValue && o.DatePayment.Value.Year == monthBeforeLast.Year && o.DatePayment.Value.Month == monthBeforeLast.Month)
+            decimal monthBeforeLastOrderRevenue = _database.Order.Where(o => o.CompanyId == companyId && o.Status == "Completed" && o.StatusPayment == "Completed" && o.DatePayment.HasValue && o.DatePayment.Value.Year == monthBeforeLast.Year && o.DatePayment.Value.Month == monthBeforeLast.Month)
                 .SelectMany(o => o.OrderProducts)
                 .Sum(op => op.Qty * op.SellPriceExcl * vat);
             decimal monthBeforeLastPOSOrders = _database.POSOrder.Where(po => po.CompanyId == companyId && po.DateCreated.Year == monthBeforeLast.Year
                 && po.DateCreated.Month == monthBeforeLast.Month).ToList().Sum(po => po.SalesTotalIncl);
             decimal lastMonthRevenue = lastMonthOrderRevenue + lastMonthPOSOrders;
-            decimal monthBeforeLastRevenue = monthBeforeLastOtrderRevenue + monthBeforeLastPOSOrders;
+            decimal monthBeforeLastRevenue = monthBeforeLastOrderRevenue + monthBeforeLastPOSOrders;
             // The growth is the percentage change of last month over the month before. For
             // example, 1200 against 1000 gives 20, and 800 against 1000 gives -20. When the
             // earlier month has no revenue, 0 is reported instead of dividing by zero.

@@ -39,10 +39,10 @@ namespace DalteRio.Service
                             c.SyncType == "Xero")
                 .Count();
 
-            var currenUser = _database.User.FirstOrDefault(u => u.Id == currentUserId);
+            var currentUser = _database.User.FirstOrDefault(u => u.Id == currentUserId);
             // Trim drops the stray space when Name or Surname is empty; with no user row the
             // greeting is "User".
-            data.CurrentUserName = currenUser != null ? (currenUser.Name + " " + currenUser.Surname).Trim() : "User";
+            data.CurrentUserName = currentUser != null ? (currentUser.Name + " " + currentUser.Surname).Trim() : "User";
 
             // Runs only when the stored version differs from the newest feature. It raises the
             // message flag and saves the new version, so the message shows once per release. First
