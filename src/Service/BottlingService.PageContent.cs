@@ -434,11 +434,11 @@ namespace DalteRio.Service
                         // With no stock location on the costing row, some location must hold a
                         // positive net stock. Example: net 0 at location 3, 5 at location 7 and
                         // 40 at location 9 gives 45.
-                        var dominant = movements
+                        var stockedLocation = movements
                         .GroupBy(m => m.StockLocationId)
                         .Select(g => new { LocationId = g.Key, Stock = g.Sum(sm => sm.AddSubtract == "Add" ? sm.Qty : -sm.Qty) })
                         .FirstOrDefault(g => g.Stock > 0);
-                        if (dominant != null) effectiveStockLocationId = dominant.LocationId;
+                        if (stockedLocation != null) effectiveStockLocationId = stockedLocation.LocationId;
                     }
 
 
@@ -526,7 +526,7 @@ namespace DalteRio.Service
                 string unitOfMeasurement = unitSystem == "Metric" ? "Liters" : "Gallons";
 
                 // Check for 3rd-party job and load it separately (keeps EF query strongly typed)
-                bool hasTp = _database.BottlingJob.Any(j => j.BottlingId == item.Id);
+                bool hasThirdPartyJob = _database.BottlingJob.Any(j => j.BottlingId == item.Id);
                 // The job is loaded in a separate query, and its materials and processes are
                 // loaded only when it exists. If a run has several jobs, only the first one
                 // returned is used.
@@ -628,7 +628,7 @@ namespace DalteRio.Service
                     BatchABVVerified = item.BatchABVVerified,
                     Kegging = item.Kegging,
                     TotalStockAllLocations = productGlobalStock.ContainsKey(item.ProductId) ? productGlobalStock[item.ProductId] : 0,
-                    HasThirdPartyBottlingJob = hasTp,
+                    HasThirdPartyBottlingJob = hasThirdPartyJob,
                     Job = jobModel
                 });
             }
