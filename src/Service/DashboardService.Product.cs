@@ -57,31 +57,31 @@ namespace DalteRio.Service
                 // This total counts every product sold this year, not just the best seller. Online
                 // orders count only when both payment and status are "Completed", while till
                 // orders are never filtered on status.
-                decimal ytdUnitSold1 = _database.Order
+                decimal ytdOrderUnitsSold = _database.Order
                     .Where(o => o.DateCreated.Year == DateTime.Now.Year && o.CompanyId == companyId && o.StatusPayment == "Completed" && o.Status == "Completed").Join(_database.OrderProduct, o => o.Id, op => op.OrderId, (o, op) => op).Sum(op => (int?)op.Qty) ?? 0;
-                decimal ytdUnitSold2 = _database.POSOrder
+                decimal ytdPosUnitsSold = _database.POSOrder
                     .Where(p => p.DateCreated.Year == DateTime.Now.Year && p.CompanyId == companyId)
                     .Join(_database.POSOrderProduct, po => po.Id, pop => pop.PosOrderId, (po, pop) => pop).Sum(pop => (int?)pop.Qty) ?? 0;
-                content.YTDUnitSold = (int)(ytdUnitSold1 + ytdUnitSold2);
+                content.YTDUnitSold = (int)(ytdOrderUnitsSold + ytdPosUnitsSold);
 
-                decimal productSold1Year1 = _database.Order
+                decimal thisYearOrderQty = _database.Order
                   .Where(o => o.DateCreated.Year == DateTime.Now.Year && o.CompanyId == companyId && o.StatusPayment == "Completed" && o.Status == "Completed").Join(_database.OrderProduct, o => o.Id, op => op.OrderId, (o, op) => op).Where(op => op.ProductId == bestSellingProduct.ProductId).Sum(op => (int?)op.Qty) ?? 0;
-                decimal productSold1Year2 = _database.POSOrder
+                decimal thisYearPosQty = _database.POSOrder
                     .Where(po => po.DateCreated.Year == DateTime.Now.Year && po.CompanyId == companyId)
                   .Join(_database.POSOrderProduct, po => po.Id, pop => pop.PosOrderId, (po, pop) => pop).Where(pop => pop.ProductId == bestSellingProduct.ProductId).Sum(pop => (int?)pop.Qty) ?? 0;
-                decimal productSold1 = productSold1Year1 + productSold1Year2;
+                decimal thisYearQty = thisYearOrderQty + thisYearPosQty;
 
-                decimal productSold2Year1 = _database.Order
+                decimal lastYearOrderQty = _database.Order
                     .Where(o => o.DateCreated.Year == DateTime.Now.AddYears(-1).Year && o.CompanyId == companyId && o.StatusPayment == "Completed" && o.Status == "Completed").Join(_database.OrderProduct, o => o.Id, op => op.OrderId, (o, op) => op).Where(op => op.ProductId == bestSellingProduct.ProductId).Sum(op => (int?)op.Qty) ?? 0;
-                decimal productSold2Year2 = _database.POSOrder
+                decimal lastYearPosQty = _database.POSOrder
                     .Where(po => po.DateCreated.Year == DateTime.Now.AddYears(-1).Year && po.CompanyId == companyId)
                   .Join(_database.POSOrderProduct, po => po.Id, pop => pop.PosOrderId, (po, pop) => pop).Where(pop => pop.ProductId == bestSellingProduct.ProductId).Sum(pop => (int?)pop.Qty) ?? 0;
-                decimal productSold2 = productSold2Year1 + productSold2Year2;
+                decimal lastYearQty = lastYearOrderQty + lastYearPosQty;
 
                 // When last year's sales are zero the rate is fixed at 100 rather than divided by
                 // zero. Otherwise, 150 sold this year against 120 last year gives (150 - 120) /
                 // 120 * 100 = 25.
-                content.TopProductGrowthRate = productSold2 == 0 ? 100 : ((productSold1 - productSold2) / productSold2) * 100;
+                content.TopProductGrowthRate = lastYearQty == 0 ? 100 : ((thisYearQty - lastYearQty) / lastYearQty) * 100;
             }
 
             // Stock on hand is the sum of "Add" movements minus "Subtract" movements; any other
