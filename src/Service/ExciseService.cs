@@ -4,8 +4,8 @@ using Microsoft.EntityFrameworkCore;
 namespace DalteRio.Service
 {
     /// <summary>
-    /// Only ConvertVolume is reached by a job of this slice (the dashboard's production volume).
-    /// The excise returns and their prints lie outside it, so those members throw
+    /// Only ConvertVolume is called (for the dashboard's production volume).
+    /// The excise returns and their prints are not built here, so those members throw
     /// NotSupportedException.
     /// </summary>
     public class ExciseService : IExciseService
