@@ -1,7 +1,7 @@
 namespace DalteRio.Service
 {
     /// <summary>
-    /// Contract for container (keg) tracking. No member is called in this slice.
+    /// Contract for container (keg) tracking. No member is called.
     /// </summary>
     public interface IContainerTrackingService
     {
