@@ -129,9 +129,8 @@ namespace DalteRio.Service
                 var vat = (companySetting.VATPercentage / 100) + 1;
 
                 // YTDorderIds is still a query, so Contains becomes a subquery and this sum runs
-                // in SQL; price 100, Qty 2 and a
-                // factor of 1.15 give 230. POS amounts are summed in memory after ToList, across
-                // every POS order of the year, paid or not.
+                // in SQL; price 100, Qty 2 and a factor of 1.15 give 230. POS amounts are summed in
+                // memory after ToList, across every POS order of the year, paid or not.
                 data.YTDRevenue = _database.OrderProduct.Where(c => YTDorderIds.Contains(c.OrderId)).Sum(c => c.SellPriceExcl * c.Qty * vat) +
                 _database.POSOrder.Where(po => po.DateCreated.Year == DateTime.Now.Year && po.CompanyId == companyId).ToList().Sum(po => po.BankPaymentAmount + po.CashPaymentAmount);
 
